@@ -1,0 +1,87 @@
+using System.ComponentModel;
+using System.Collections;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Xml.Serialization;
+
+namespace SFCEditor
+{
+	/// <summary>
+	/// Summary description for SFCDefaults.
+	/// </summary>
+	public partial class SFCDefaults
+	{
+		internal Size				CellSize;
+		[XmlAttribute("S")][DefaultValue("")]		public string Selected;
+		private int		width;
+		private	int		abnwidth,	abtypewidth,	abtimewidth;
+		private int		vspacing;
+		ArrayList	Elements;
+
+		/// <summary>
+		/// Setting the width also sets the height, so a square cell needs only CW in the XML.
+		/// </summary>
+		[XmlAttribute("CW")][DefaultValue((int)6)]	public int __CellWidth
+		{	//	make cell size consistent, allow serialize/deserialize
+			get {return CellSize.Width; }
+			set 
+			{
+				CellSize.Width	= value;
+				CellSize.Height	= value;
+			}
+		}
+
+		[XmlAttribute("CH")][DefaultValue((int)0)]	public int __CellHeight
+		{	//	used to determine the default for CellHeight
+			// Returns 0 for a square cell so the default value is not written; a different height
+			// is written.
+			get {return (CellSize.Height==CellSize.Width) ? 0 : CellSize.Height;}
+			// Must be set after __CellWidth, which would otherwise overwrite the height.
+			set {CellSize.Height = value;}
+		}
+
+		[XmlAttribute("W")][DefaultValue((int)0)]	public int Width
+		{
+			get {return width;}
+			set {width=value;}
+		}
+
+		[XmlAttribute("ABNW")][DefaultValue((int)66)]	public int ABNWidth
+		{
+			get {return abnwidth;}
+			set {abnwidth=value;}
+		}
+
+		[XmlAttribute("TypeW")][DefaultValue((int)18)]	public int ABTypeWidth
+		{
+			get {return abtypewidth;}
+			set {abtypewidth=value;}
+		}
+
+		[XmlAttribute("TimeW")][DefaultValue((int)24)]	public int ABTimeWidth
+		{
+			get {return abtimewidth;}
+			set {abtimewidth=value;}
+		}
+
+		[XmlAttribute("V")][DefaultValue((int)6)]	public int VSpacing
+		{
+			get {return vspacing;}
+			set {vspacing=value;}
+		}
+
+
+		/// <summary>
+		/// Keeps a reference to the element list for the SetBest methods.
+		/// </summary>
+		internal void SetBestDefaults(ArrayList elements)
+		{
+			Elements	= elements;
+			SetBestWidthDefault();
+			SetBestABNWidthDefault();
+			SetBestABTypeWidthDefault();
+			SetBestABTimeWidthDefault();
+			SetBestVSpacingDefault();
+		}
+	}
+}
