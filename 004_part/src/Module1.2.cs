@@ -1,0 +1,186 @@
+using System;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// The C++/CLI start-up names Module1.cs uses. A C# assembly has no module constructor that runs
+/// them, so they only take effect when the host calls the start-up routines itself.
+/// </summary>
+internal partial class Module1
+{
+    internal static uint __native_dllmain_reason = uint.MaxValue;
+
+    internal static uint __native_vcclrit_reason = uint.MaxValue;
+
+    internal static __enative_startup_state __native_startup_state;
+
+    internal static bool ay;
+
+    internal static bool ba;
+
+    internal static bool be;
+
+    internal static int bb;
+
+    internal static uint bi;
+
+    // Begin and end of the process-level at-exit list. They are void* rather than
+    // delegate*<void>*, because Mono aborts when it compiles a method using that type.
+    internal unsafe static void* bj;
+
+    internal unsafe static void* bk;
+
+    // A C# module has no per-process or native initialisers.
+    internal static bool cw()
+    {
+        return false;
+    }
+
+    internal static bool cx()
+    {
+        return false;
+    }
+
+    internal static void cz()
+    {
+        _initatexit_m();
+    }
+
+    internal unsafe static void dn(b.LanguageSupport* pInitValue)
+    {
+        vtablesState = b.Progress.State.Completed;
+        InitializeDefaultAppDomain(pInitValue);
+        nativeState = b.Progress.State.Completed;
+        perProcessState = b.Progress.State.Completed;
+        _initatexit_app_domain();
+        perAppDomainState = b.Progress.State.Completed;
+        RegisterUnloadEvents(pInitValue);
+        isInitialized = 1;
+    }
+
+    internal unsafe static void dr()
+    {
+        UninitializeProcess(null);
+    }
+
+    internal static ValueType ee()
+    {
+        return GetDomainCookie();
+    }
+
+    internal unsafe static void ed(object value)
+    {
+        domainCookieHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+    }
+
+    internal unsafe static void ef()
+    {
+        if (domainCookieHandle != null)
+        {
+            GCHandle.FromIntPtr(new IntPtr(domainCookieHandle)).Free();
+            domainCookieHandle = null;
+        }
+    }
+
+    internal unsafe static void _app_exit_callback()
+    {
+        void* begin = __onexitbegin_app_domain;
+        void* end = __onexitend_app_domain;
+        __onexitbegin_app_domain = null;
+        __onexitend_app_domain = null;
+        RunExitList(begin, end);
+    }
+
+    internal unsafe static void _exit_callback()
+    {
+        void* begin = bj;
+        void* end = bk;
+        bj = null;
+        bk = null;
+        RunExitList(begin, end);
+    }
+
+    /// <summary>
+    /// Calls the encoded function pointers of an at-exit list in reverse order of registration,
+    /// then frees the list.
+    /// </summary>
+    private unsafe static void RunExitList(void* encodedBegin, void* encodedEnd)
+    {
+        if (encodedBegin == null)
+        {
+            return;
+        }
+        var begin = (void**)_decode_pointer(encodedBegin);
+        var end = (void**)_decode_pointer(encodedEnd);
+        while (--end >= begin)
+        {
+            var function = _decode_pointer(*end);
+            if (function != null && function != _encoded_null())
+            {
+                ((delegate*<void>)function)();
+            }
+        }
+        Marshal.FreeHGlobal(new IntPtr(begin));
+    }
+
+    // Native routines of the simulator: fr tells the native side which task to simulate again,
+    // fp destroys the simulator facade.
+    [DllImport("NCSimulatorNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    internal static extern void fr(int pThis, int nTaskNo);
+
+    [DllImport("NCSimulatorNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    internal unsafe static extern void fp(CNewNCFSimulator* pThis);
+
+    internal static class b
+    {
+        internal static class Progress
+        {
+            internal enum State
+            {
+                NotStarted,
+                Started,
+                Completed
+            }
+        }
+
+        internal struct LanguageSupport
+        {
+        }
+
+        internal struct ThisModule
+        {
+        }
+    }
+
+    // GCHandle holders, read and written through (int*) casts: c the stage message, k the main
+    // form, l the reload arguments, n the parent window, o the logger, v the data.
+    internal struct c
+    {
+    }
+
+    internal struct k
+    {
+    }
+
+    internal struct l
+    {
+    }
+
+    internal struct n
+    {
+    }
+
+    internal struct o
+    {
+    }
+
+    internal struct v
+    {
+    }
+
+    internal enum __enative_startup_state
+    {
+        __uninitialized,
+        __initializing,
+        __initialized
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Windows.Forms;
+
+namespace Example
+{
+    /// <summary>
+    /// The start: plays the native host's part for each tool.
+    ///   sim records.csv [unit exponents]
+    /// </summary>
+    internal static class Program
+    {
+        [STAThread]
+        private static int Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            string mode = args.Length > 0 ? args[0] : "";
+            switch (mode)
+            {
+                case "sim":
+                    if (args.Length < 2)
+                    {
+                        break;
+                    }
+                    SimHost.Run(args[1], SimHost.ParseUnits(args, 2));
+                    return 0;
+            }
+            Console.Error.WriteLine("usage: Example.exe sim records.csv [unit exponents]");
+            return 2;
+        }
+    }
+}
