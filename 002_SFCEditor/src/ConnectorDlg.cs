@@ -473,11 +473,11 @@ namespace SFCEditor
 				// that element's first input instead.
 				if(iIndex1 != -1 || iIndex2 != -1)
 				{
-					SFCElement e = Editor.FindElement(elementName);
+					SFCElement el = Editor.FindElement(elementName);
 
-					if(e != null)
+					if(el != null)
 					{
-						SFCElement o = e.FirstInput;
+						SFCElement o = el.FirstInput;
 
 						if(o != null)
 						{
@@ -671,10 +671,12 @@ namespace SFCEditor
 			checkboxShowAsJump.Enabled = bUseDrawAsJump;
 		}
 
+		// The help file name has no path, so it is resolved relative to the process.
+		internal const string HelpFile = "CX-P.chm";
+
 		private void ConnectorDlg_HelpRequested(object sender, System.Windows.Forms.HelpEventArgs hlpevent)
 		{
-			// The help file name has no path, so it is resolved relative to the process.
-			Help.ShowHelp(this, "CX-P.chm", HelpNavigator.Topic, "SFC/SFC_Add_Connection_Dialog.htm");
+			Help.ShowHelp(this, HelpFile, HelpNavigator.Topic, "SFC/SFC_Add_Connection_Dialog.htm");
 
 			hlpevent.Handled = true;
 		}

@@ -403,6 +403,50 @@ namespace SFCEditor
 			return -1;
 		}
 
+		/// <summary>
+		/// The precedence number clicked last (PrecedenceNum) sits 6 units right of its output's
+		/// connection point, where Paint draws it. When editing, the box is at least as wide as
+		/// the 20-unit hit area of PtOverPrecedence and is placed in scrolled diagram units.
+		/// </summary>
+		internal override bool GetTextSize(SFCSubElement subEl, Graphics g, string text, bool editing, ref Size size, ref Point location)
+		{
+			if (Editor == null || subEl != SFCSubElement.DivPrecedence)
+				return false;
+
+			foreach (SFCElement e in Outputs)
+			{
+				// The rank is found as Paint finds it: the last matching index wins.
+				int rank = -1;
+				for (int j = 0; j < OutPrecedence.Count; j++)
+				{
+					if (OutPrecedence[j].ToString() == e.Name)
+						rank = j + 1;
+				}
+				if (rank != PrecedenceNum)
+					continue;
+
+				Graphics mg = (g != null) ? g : Editor.CreateGraphics();
+				Size textSize = mg.MeasureString(text, Editor.textFont).ToSize();
+				if (g == null)
+					mg.Dispose();
+				Point pt = ConnectionPt(ConnectionPtType.Output, e);
+				pt.X += 6;
+				if (editing)
+				{
+					size = new Size(Math.Max(textSize.Width + 8, 20), textSize.Height + 4);
+					pt.X += Editor.UnScaleValue(Editor.AutoScrollPosition.X);
+					pt.Y += Editor.UnScaleValue(Editor.AutoScrollPosition.Y);
+				}
+				else
+				{
+					size = textSize;
+				}
+				location = pt;
+				return true;
+			}
+			return false;
+		}
+
 		internal override Cursor GetCursor(Point pt)
 		{
 			if (Selected && PtOverPrecedence(pt) != -1)

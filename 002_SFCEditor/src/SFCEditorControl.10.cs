@@ -391,7 +391,7 @@ namespace SFCEditor
 			// edit uses the time variables to force to OFF for the indicator variable, 
 			// whereas a forced edit takes the value of the variable. Would confuse the edit
 			// function, if there WAS an edit function.
-			if(inPlaceEditSubEl != SFCSubElement.ABQualifierTime)
+			if(subEl != SFCSubElement.ABQualifierTime)
 				this.textBox1.Text = "";
 			this.Focus();
 
@@ -524,7 +524,7 @@ namespace SFCEditor
 				tabIndent = 0;
 				/// if this is the main chart, find and put out the initial step as the first element of the .ST
 				/// if this is a subchart, find and put out the entry step as the first element.
-				if ( this.ChartType == SFCChartType.Main )
+				if ( this.ChartType == SFCChartType.SFCChart )
 				{
 					foreach(SFCElement el in Elements)
 					{ 
@@ -1108,6 +1108,8 @@ namespace SFCEditor
 			serializableData.PrepareToSerializeOut(this, elements, connectors, curElement, selectionType, CellSize);
 			/// serialize!
 			System.IO.StringWriter writer = new System.IO.StringWriter(); 
+			// PostProcessXML and PreProcessXML expect CRLF line ends on every platform.
+			writer.NewLine = "\r\n";
 			try
 			{
 				// If serialization fails, the error is shown and whatever was written so far is

@@ -165,7 +165,7 @@ namespace SFCEditor
 							// first action block, and existing settings are never cleared.
 							if ( currentStep.actionBlocks.Count == 0 )
 							{
-								currentStep.DisplayIndicatorOnDiagram |= serializedActionBlock.DisplayIndicator;
+								currentStep.DisplayIndicatorOnDiagram |= serializedActionBlock.DisplayIndicatorOnDiagram;
 							}
 						}
 						else
@@ -588,7 +588,7 @@ namespace SFCEditor
 			// Nothing happens during in-place text editing, so clipboard keys are left to the
 			// editor. Copy runs before Delete so the removed elements are already on the
 			// clipboard.
-			if ( inPlaceEditSubEl != InPlaceEditSubEl.None)
+			if ( inPlaceEditSubEl != SFCSubElement.None)
 				return false;
 			Copy();
 			Delete();
@@ -601,7 +601,7 @@ namespace SFCEditor
 		/// <returns></returns>
 		public bool Copy()
 		{
-			if ( inPlaceEditSubEl != InPlaceEditSubEl.None)
+			if ( inPlaceEditSubEl != SFCSubElement.None)
 				return false;
 			// The clipboard holds the selected elements as XML, which paste can read back.
 			string text = GetDataAsXml(SelectionType.Selected, true);
@@ -645,7 +645,7 @@ namespace SFCEditor
 		/// <returns></returns>
 		public bool Undo()
 		{
-			if ( inPlaceEditSubEl != InPlaceEditSubEl.None)
+			if ( inPlaceEditSubEl != SFCSubElement.None)
 				return false;
 
 			if ( !CanUndo() ) return false;
@@ -675,7 +675,7 @@ namespace SFCEditor
 		/// <returns></returns>
 		public bool Redo()
 		{
-			if ( inPlaceEditSubEl != InPlaceEditSubEl.None)
+			if ( inPlaceEditSubEl != SFCSubElement.None)
 				return false;
 			if ( !CanRedo() ) return false;
 

@@ -329,13 +329,13 @@ namespace SFCEditor
 		public bool CanToggleInitialStep()
 		{
 			return this.currentElement is SFCStep
-				&& this.ChartType == SFCChartType.Chart
+				&& this.ChartType == SFCChartType.SFCChart
 				&& (((SFCStep)currentElement).StepType != SFCStepType.Subchart);
 		}
 
 		public bool CanSetInitialStep()
 		{
-			return this.ChartType == SFCChartType.Chart
+			return this.ChartType == SFCChartType.SFCChart
 				&& this.currentElement is SFCStep
 				&& (((SFCStep)currentElement).StepType != SFCStepType.Subchart);
 		}
@@ -556,14 +556,12 @@ namespace SFCEditor
 
 		private void DeleteConnectionFrom_Click(object sender, System.EventArgs e)
 		{
-			DeleteConnectionFrom(Connectors, currentElement);
-			UpdateAfterChange();
+			DeleteConnectionFrom();
 		}
 
 		private void DeleteConnectionTo_Click(object sender, System.EventArgs e)
 		{
-			DeleteConnectionTo(Connectors, currentElement);
-			UpdateAfterChange();
+			DeleteConnectionTo();
 		}
 
 
@@ -650,7 +648,7 @@ namespace SFCEditor
 
 		private void OnInitialStep(object sender, System.EventArgs e)
 		{
-			if (this.ChartType == SFCChartType.Chart 
+			if (this.ChartType == SFCChartType.SFCChart 
 				&& this.currentElement is SFCStep)
 			{
 				SFCStep step = (SFCStep) this.currentElement;
@@ -1184,7 +1182,7 @@ namespace SFCEditor
 		{
 			// If no validation callback is attached, numErrors keeps the value the caller passed
 			// in. The result then depends only on that value.
-			if (f != null)
+			if (validationHandler != null)
 			{
 				// The event must be reset before calling out. Otherwise a Set left over from an
 				// earlier reply would satisfy WaitOne at once, and the results read would be
@@ -1195,7 +1193,7 @@ namespace SFCEditor
 					// The host is expected to reply through ValidationResult, which stores the
 					// count and text and then sets ValidationEvent. It may reply on another
 					// thread.
-					f(validationType, nameOrExpression);
+					validationHandler(validationType, nameOrExpression);
 					// The wait is capped at one second. A host that does not answer in time is
 					// counted as one error with a timeout message, so the name or expression is
 					// rejected.

@@ -260,12 +260,12 @@ namespace SFCEditor
             string strReturn = "";
             // The host callback is optional; with none set, nothing happens. Any exception from
             // the host or from adding the action is reported to the user rather than passed on.
-            if (addLadderActionBody != null)
+            if (addActionBodyHandler != null)
             {
                 AddActionBodyEvent.Reset();
                 try
                 {
-                    addLadderActionBody("LADDER", out strReturn);
+                    addActionBodyHandler("LADDER", out strReturn);
                     AddActionWithName(strReturn, false);
                 }
                 catch (Exception E)
@@ -280,12 +280,12 @@ namespace SFCEditor
             string strReturn = "";
             // Uses the same host callback as ladder bodies; the "ST" argument selects the body
             // language.
-            if (addLadderActionBody != null)
+            if (addActionBodyHandler != null)
             {
                 AddActionBodyEvent.Reset();
                 try
                 {
-                    addLadderActionBody("ST", out strReturn);
+                    addActionBodyHandler("ST", out strReturn);
                     AddActionWithName(strReturn, false);
                 }
                 catch (Exception E)
@@ -298,12 +298,12 @@ namespace SFCEditor
         private void AddSubchartBody()
         {
             string strReturn = "";
-            if (addSubchartBody != null)
+            if (addSubchartBodyHandler != null)
             {
                 AddSubchartBodyEvent.Reset();
                 try
                 {
-                    addSubchartBody(out strReturn);
+                    addSubchartBodyHandler(out strReturn);
                     // UI updates are suspended and the step creation is grouped as one change.
                     // Editing starts only after both are restored, so the in-place editor appears
                     // on an up-to-date chart.
@@ -470,7 +470,7 @@ namespace SFCEditor
             BeginMultipleChanges();
             SFCStep step;
             // Programs start with an Initial step; other chart types start with an Entry step.
-            if (ChartType == SFCChartType.SFCProgram)
+            if (ChartType == SFCChartType.SFCChart)
             {
                 step = CreateStep(SFCStepType.Initial);
             }
@@ -790,7 +790,7 @@ namespace SFCEditor
                     }
                     break;
                 case Keys.Escape:
-                    if (connectorDrawingStatus != SFCEditorControl.ConnectorDrawingStatus.None)
+                    if (connectorDrawingStatus != SFCEditorControl.ConnectorDrawingStatus.NotDrawing)
                     {
                         ResetConnectorDrawingStatus();
                     }
@@ -1014,10 +1014,10 @@ namespace SFCEditor
                     break;
 
                 case Keys.Apps:
-                    // With no current element, the menu opens at the control's Location, which is
-                    // in the parent's coordinates. With a current element, it opens at the
-                    // element's bottom-right corner.
-                    Point mousepos = Location;
+                    // With no current element, the menu opens near the top-left corner of the
+                    // control. With a current element, it opens at the element's bottom-right
+                    // corner.
+                    Point mousepos = new Point(10, 10);
 
                     if (currentElement != null)
                     {
@@ -1204,7 +1204,7 @@ namespace SFCEditor
             {
                 return false; // there are no action blocks to select
             }
-            if (selectElement == null)
+            if (selElementHandler == null)
             {
                 return false; // method not defined
             }
@@ -1231,11 +1231,11 @@ namespace SFCEditor
                 LastSelElement = actionName;
                 if (action.BoolAction)
                 {
-                    selectElement(actionName, "BOOLACTION", actionName);
+                    selElementHandler(actionName, "BOOLACTION", actionName);
                 }
                 else
                 {
-                    selectElement(actionName, "ACTION", actionName);
+                    selElementHandler(actionName, "ACTION", actionName);
                 }
             }
             if (SpinButton.Visible)
@@ -1268,7 +1268,7 @@ namespace SFCEditor
             {
                 return false; // action block can only be selected when there is no where else to go
             }
-            if (selectElement == null)
+            if (selElementHandler == null)
             {
                 return false; // method not defined
             }
@@ -1280,11 +1280,11 @@ namespace SFCEditor
                 LastSelElement = actionName;
                 if (action.BoolAction)
                 {
-                    selectElement(actionName, "BOOLACTION", actionName);
+                    selElementHandler(actionName, "BOOLACTION", actionName);
                 }
                 else
                 {
-                    selectElement(actionName, "ACTION", actionName);
+                    selElementHandler(actionName, "ACTION", actionName);
                 }
             }
             return true;
@@ -1292,7 +1292,7 @@ namespace SFCEditor
 
         private void ResetConnectorDrawingStatus()
         {
-            connectorDrawingStatus = SFCEditorControl.ConnectorDrawingStatus.None;
+            connectorDrawingStatus = SFCEditorControl.ConnectorDrawingStatus.NotDrawing;
             UpdateCursor(MousePoint);
             OldPt1.X = 0;
             OldPt1.Y = 0;
@@ -1370,9 +1370,9 @@ namespace SFCEditor
 
         private void SetStepTimerValue(string name, int time)
         {
-            if (setTimerValue != null)
+            if (stepTimerHandler != null)
             {
-                setTimerValue(name, time);
+                stepTimerHandler(name, time);
             }
         }
         private void OnSelElement(SFCElement selElement, bool forceUpdate)
@@ -1385,7 +1385,7 @@ namespace SFCEditor
                 return;
                 // ignore selections if looking at references
             }
-            if (selectElement == null)
+            if (selElementHandler == null)
             {
                 return;
                 // no event is defined
@@ -1453,7 +1453,7 @@ namespace SFCEditor
             {
                 if (forceUpdate || (elementName != LastSelElement) || (name != LastSelElName))
                 {
-                    selectElement(elementName, type, name);
+                    selElementHandler(elementName, type, name);
                     LastSelElement = elementName;
                     LastSelElName = name;
                 }

@@ -15,93 +15,93 @@ namespace SFCEditor
 		/// </summary>
 		public event ChangedEventHandler DisplayModifiedCallback
 		{
-			add { d += value; }
-			remove { d -= value; }
+			add { changedHandler += value; }
+			remove { changedHandler -= value; }
 		}
 		public event ValidationEventHandler ValidationCallback
 		{
-			add { f += value; }
-			remove { f -= value; }
+			add { validationHandler += value; }
+			remove { validationHandler -= value; }
 		}
 		public event UpdateSFCSymbolsEventHandler UpdateSFCSymbolsCallback
 		{
-			add { h += value; }
-			remove { h -= value; }
+			add { updateSFCSymbolsHandler += value; }
+			remove { updateSFCSymbolsHandler -= value; }
 		}
 		public event AddActionBodyEventHandler AddActionBodyCallback
 		{
-			add { i += value; }
-			remove { i -= value; }
+			add { addActionBodyHandler += value; }
+			remove { addActionBodyHandler -= value; }
 		}
 		public event AddSubchartBodyEventHandler AddSubchartBodyCallback
 		{
-			add { j += value; }
-			remove { j -= value; }
+			add { addSubchartBodyHandler += value; }
+			remove { addSubchartBodyHandler -= value; }
 		}
 		public event ForceEventHandler ForceCallback
 		{
-			add { k += value; }
-			remove { k -= value; }
+			add { forceHandler += value; }
+			remove { forceHandler -= value; }
 		}
 		public event StepTimerEventHandler SetStepTimerCallback
 		{
-			add { l += value; }
-			remove { l -= value; }
+			add { stepTimerHandler += value; }
+			remove { stepTimerHandler -= value; }
 		}
 		public event SelElementEventHandler SelElementCallback
 		{
-			add { o += value; }
-			remove { o -= value; }
+			add { selElementHandler += value; }
+			remove { selElementHandler -= value; }
 		}
 		public event UpdateSTEventHandler UpdateSTCallback
 		{
-			add { q += value; }
-			remove { q -= value; }
+			add { updateSTHandler += value; }
+			remove { updateSTHandler -= value; }
 		}
 		public event UpdateXMLEventHandler UpdateXMLCallback
 		{
-			add { r += value; }
-			remove { r -= value; }
+			add { updateXMLHandler += value; }
+			remove { updateXMLHandler -= value; }
 		}
 		public event GetSymbolsEventHandler GetSymbolsCallback
 		{
-			add { t += value; }
-			remove { t -= value; }
+			add { getSymbolsHandler += value; }
+			remove { getSymbolsHandler -= value; }
 		}
 		public event OpenSubchartDefEventHandler OpenSubchartDefCallback
 		{
-			add { u += value; }
-			remove { u -= value; }
+			add { openSubchartDefHandler += value; }
+			remove { openSubchartDefHandler -= value; }
 		}
 		public event OpenTransitionDefEventHandler OpenTransitionDefCallback
 		{
-			add { v += value; }
-			remove { v -= value; }
+			add { openTransitionDefHandler += value; }
+			remove { openTransitionDefHandler -= value; }
 		}
 		public event OpenActionDefEventHandler OpenActionDefCallback
 		{
-			add { w += value; }
-			remove { w -= value; }
+			add { openActionDefHandler += value; }
+			remove { openActionDefHandler -= value; }
 		}
 		public event MessageEventHandler MessageCallback
 		{
-			add { z += value; }
-			remove { z -= value; }
+			add { messageHandler += value; }
+			remove { messageHandler -= value; }
 		}
 		public event GetSymbolAttrEventHandler GetSymbolAttrCallback
 		{
-			add { aa += value; }
-			remove { aa -= value; }
+			add { getSymbolAttrHandler += value; }
+			remove { getSymbolAttrHandler -= value; }
 		}
 		public event SetStepTimerIntervalFlagEventHandler SetStepTimerIntervalFlagCallback
 		{
-			add { ac += value; }
-			remove { ac -= value; }
+			add { setStepTimerIntervalFlagHandler += value; }
+			remove { setStepTimerIntervalFlagHandler -= value; }
 		}
 		public event CreateBooleanSymbolEventHandler CreateBooleanSymbolCallback
 		{
-			add { ad += value; }
-			remove { ad -= value; }
+			add { createBooleanSymbolHandler += value; }
+			remove { createBooleanSymbolHandler -= value; }
 		}
 
 

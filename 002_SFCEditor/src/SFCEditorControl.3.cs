@@ -597,6 +597,7 @@ namespace SFCEditor
             this.menuItemCut.ShowShortcut = ((bool)(resources.GetObject("menuItemCut.ShowShortcut")));
             this.menuItemCut.Text = resources.GetString("menuItemCut.Text");
             this.menuItemCut.Visible = ((bool)(resources.GetObject("menuItemCut.Visible")));
+            this.menuItemCut.Click += new System.EventHandler(this.OnEditCut);
             // 
             // menuItemCopy
             // 
@@ -606,6 +607,7 @@ namespace SFCEditor
             this.menuItemCopy.ShowShortcut = ((bool)(resources.GetObject("menuItemCopy.ShowShortcut")));
             this.menuItemCopy.Text = resources.GetString("menuItemCopy.Text");
             this.menuItemCopy.Visible = ((bool)(resources.GetObject("menuItemCopy.Visible")));
+            this.menuItemCopy.Click += new System.EventHandler(this.OnEditCopy);
             // 
             // menuItemPaste
             // 
@@ -625,6 +627,7 @@ namespace SFCEditor
             this.menuItemDelete.ShowShortcut = ((bool)(resources.GetObject("menuItemDelete.ShowShortcut")));
             this.menuItemDelete.Text = resources.GetString("menuItemDelete.Text");
             this.menuItemDelete.Visible = ((bool)(resources.GetObject("menuItemDelete.Visible")));
+            this.menuItemDelete.Click += new System.EventHandler(this.OnEditDelete);
             // 
             // menuItemSelectAll
             // 
@@ -899,6 +902,7 @@ namespace SFCEditor
             this.menuItemActionEditor.ShowShortcut = ((bool)(resources.GetObject("menuItemActionEditor.ShowShortcut")));
             this.menuItemActionEditor.Text = resources.GetString("menuItemActionEditor.Text");
             this.menuItemActionEditor.Visible = ((bool)(resources.GetObject("menuItemActionEditor.Visible")));
+            this.menuItemActionEditor.Click += new System.EventHandler(this.menuItemOpenActionDef_Click);
             // 
             // contextMenuStep
             // 

@@ -309,6 +309,7 @@ namespace SFCEditor
             this.menuItemStepActionEditor.ShowShortcut = ((bool)(resources.GetObject("menuItemStepActionEditor.ShowShortcut")));
             this.menuItemStepActionEditor.Text = resources.GetString("menuItemStepActionEditor.Text");
             this.menuItemStepActionEditor.Visible = ((bool)(resources.GetObject("menuItemStepActionEditor.Visible")));
+            this.menuItemStepActionEditor.Click += new System.EventHandler(this.menuItemOpenActionDef_Click);
             this.contextMenuTransition.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.menuItemTransEdit,
             this.menuItem63,

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
 using System.Runtime.InteropServices.ComTypes;
-using ESIL;
 
 namespace SFCEditor
 {
@@ -22,6 +21,7 @@ namespace SFCEditor
 			this.menuItemDivCut.ShowShortcut = ((bool)(resources.GetObject("menuItemDivCut.ShowShortcut"))); 
 			this.menuItemDivCut.Text = resources.GetString("menuItemDivCut.Text"); 
 			this.menuItemDivCut.Visible = ((bool)(resources.GetObject("menuItemDivCut.Visible"))); 
+			this.menuItemDivCut.Click += new System.EventHandler(this.OnEditCut); 
 			// 
 			// menuItemDivCopy
 			// 
@@ -31,6 +31,7 @@ namespace SFCEditor
 			this.menuItemDivCopy.ShowShortcut = ((bool)(resources.GetObject("menuItemDivCopy.ShowShortcut"))); 
 			this.menuItemDivCopy.Text = resources.GetString("menuItemDivCopy.Text"); 
 			this.menuItemDivCopy.Visible = ((bool)(resources.GetObject("menuItemDivCopy.Visible"))); 
+			this.menuItemDivCopy.Click += new System.EventHandler(this.OnEditCopy); 
 			// 
 			// menuItemDivPaste
 			// 
@@ -40,6 +41,7 @@ namespace SFCEditor
 			this.menuItemDivPaste.ShowShortcut = ((bool)(resources.GetObject("menuItemDivPaste.ShowShortcut"))); 
 			this.menuItemDivPaste.Text = resources.GetString("menuItemDivPaste.Text"); 
 			this.menuItemDivPaste.Visible = ((bool)(resources.GetObject("menuItemDivPaste.Visible"))); 
+			this.menuItemDivPaste.Click += new System.EventHandler(this.OnEditPaste); 
 			// 
 			// menuItemDivDelete
 			// 
@@ -294,6 +296,7 @@ namespace SFCEditor
 			this.menuItemConvCut.ShowShortcut = ((bool)(resources.GetObject("menuItemConvCut.ShowShortcut"))); 
 			this.menuItemConvCut.Text = resources.GetString("menuItemConvCut.Text"); 
 			this.menuItemConvCut.Visible = ((bool)(resources.GetObject("menuItemConvCut.Visible"))); 
+			this.menuItemConvCut.Click += new System.EventHandler(this.OnEditCut); 
 			// 
 			// menuItemConvCopy
 			// 
@@ -303,6 +306,7 @@ namespace SFCEditor
 			this.menuItemConvCopy.ShowShortcut = ((bool)(resources.GetObject("menuItemConvCopy.ShowShortcut"))); 
 			this.menuItemConvCopy.Text = resources.GetString("menuItemConvCopy.Text"); 
 			this.menuItemConvCopy.Visible = ((bool)(resources.GetObject("menuItemConvCopy.Visible"))); 
+			this.menuItemConvCopy.Click += new System.EventHandler(this.OnEditCopy); 
 			// 
 			// menuItemConvPaste
 			// 
@@ -312,6 +316,7 @@ namespace SFCEditor
 			this.menuItemConvPaste.ShowShortcut = ((bool)(resources.GetObject("menuItemConvPaste.ShowShortcut"))); 
 			this.menuItemConvPaste.Text = resources.GetString("menuItemConvPaste.Text"); 
 			this.menuItemConvPaste.Visible = ((bool)(resources.GetObject("menuItemConvPaste.Visible"))); 
+			this.menuItemConvPaste.Click += new System.EventHandler(this.OnEditPaste); 
 			// 
 			// menuItemConvDelete
 			// 
@@ -511,6 +516,7 @@ namespace SFCEditor
 			this.menuItemSSDCut.ShowShortcut = ((bool)(resources.GetObject("menuItemSSDCut.ShowShortcut"))); 
 			this.menuItemSSDCut.Text = resources.GetString("menuItemSSDCut.Text"); 
 			this.menuItemSSDCut.Visible = ((bool)(resources.GetObject("menuItemSSDCut.Visible"))); 
+			this.menuItemSSDCut.Click += new System.EventHandler(this.OnEditCut); 
 			// 
 			// menuItemSSDCopy
 			// 
@@ -520,6 +526,7 @@ namespace SFCEditor
 			this.menuItemSSDCopy.ShowShortcut = ((bool)(resources.GetObject("menuItemSSDCopy.ShowShortcut"))); 
 			this.menuItemSSDCopy.Text = resources.GetString("menuItemSSDCopy.Text"); 
 			this.menuItemSSDCopy.Visible = ((bool)(resources.GetObject("menuItemSSDCopy.Visible"))); 
+			this.menuItemSSDCopy.Click += new System.EventHandler(this.OnEditCopy); 
 			// 
 			// menuItemSSDPaste
 			// 
@@ -529,6 +536,7 @@ namespace SFCEditor
 			this.menuItemSSDPaste.ShowShortcut = ((bool)(resources.GetObject("menuItemSSDPaste.ShowShortcut"))); 
 			this.menuItemSSDPaste.Text = resources.GetString("menuItemSSDPaste.Text"); 
 			this.menuItemSSDPaste.Visible = ((bool)(resources.GetObject("menuItemSSDPaste.Visible"))); 
+			this.menuItemSSDPaste.Click += new System.EventHandler(this.OnEditPaste); 
 			// 
 			// menuItemSSDDelete
 			// 
@@ -728,6 +736,7 @@ namespace SFCEditor
 			this.menuItemSSCCut.ShowShortcut = ((bool)(resources.GetObject("menuItemSSCCut.ShowShortcut"))); 
 			this.menuItemSSCCut.Text = resources.GetString("menuItemSSCCut.Text"); 
 			this.menuItemSSCCut.Visible = ((bool)(resources.GetObject("menuItemSSCCut.Visible"))); 
+			this.menuItemSSCCut.Click += new System.EventHandler(this.OnEditCut); 
 			// 
 			// menuItemSSCCopy
 			// 
@@ -737,6 +746,7 @@ namespace SFCEditor
 			this.menuItemSSCCopy.ShowShortcut = ((bool)(resources.GetObject("menuItemSSCCopy.ShowShortcut"))); 
 			this.menuItemSSCCopy.Text = resources.GetString("menuItemSSCCopy.Text"); 
 			this.menuItemSSCCopy.Visible = ((bool)(resources.GetObject("menuItemSSCCopy.Visible"))); 
+			this.menuItemSSCCopy.Click += new System.EventHandler(this.OnEditCopy); 
 			// 
 			// menuItemSSCPaste
 			// 
@@ -746,6 +756,7 @@ namespace SFCEditor
 			this.menuItemSSCPaste.ShowShortcut = ((bool)(resources.GetObject("menuItemSSCPaste.ShowShortcut"))); 
 			this.menuItemSSCPaste.Text = resources.GetString("menuItemSSCPaste.Text"); 
 			this.menuItemSSCPaste.Visible = ((bool)(resources.GetObject("menuItemSSCPaste.Visible"))); 
+			this.menuItemSSCPaste.Click += new System.EventHandler(this.OnEditPaste); 
 			// 
 			// menuItemSSCDelete
 			// 

@@ -39,6 +39,7 @@ namespace SFCEditor
             this.menuItemEditActionBody.ShowShortcut = ((bool)(resources.GetObject("menuItemEditActionBody.ShowShortcut")));
             this.menuItemEditActionBody.Text = resources.GetString("menuItemEditActionBody.Text");
             this.menuItemEditActionBody.Visible = ((bool)(resources.GetObject("menuItemEditActionBody.Visible")));
+            this.menuItemEditActionBody.Click += new System.EventHandler(this.menuItemOpenActionDef_Click);
             this.menuItemDisplayABodyOnDiagram.Enabled = ((bool)(resources.GetObject("menuItemDisplayABodyOnDiagram.Enabled")));
             this.menuItemDisplayABodyOnDiagram.Index = 16;
             this.menuItemDisplayABodyOnDiagram.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("menuItemDisplayABodyOnDiagram.Shortcut")));

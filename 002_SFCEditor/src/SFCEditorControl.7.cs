@@ -11,7 +11,7 @@ using System.Globalization;
 
 namespace SFCEditor
 {
-    public partial class SFCEditorControl : UserControl, SFCEditorCtrlLib.ComClass1Interface
+    public partial class SFCEditorControl : UserControl, ComClass1Interface
     {
         public void Find()
         {
@@ -778,139 +778,139 @@ namespace SFCEditor
             return elRet;
         }
 
-        public bool CanPerformOp(SFCEditorCtrlLib.OperationType op)
+        public bool CanPerformOp(OperationType op)
         {
             // Operations not listed here are always reported as allowed.
             bool result = true;
             switch (op)
             {
-                case SFCEditorCtrlLib.OperationType.Redo:
+                case OperationType.Redo:
                     result = CanRedo();
                     break;
-                case SFCEditorCtrlLib.OperationType.Undo:
+                case OperationType.Undo:
                     result = CanUndo();
                     break;
-                case SFCEditorCtrlLib.OperationType.Cut:
+                case OperationType.Cut:
                     result = CanCut();
                     break;
-                case SFCEditorCtrlLib.OperationType.Copy:
+                case OperationType.Copy:
                     result = CanCopy();
                     break;
-                case SFCEditorCtrlLib.OperationType.Paste:
+                case OperationType.Paste:
                     result = CanPaste();
                     break;
-                case SFCEditorCtrlLib.OperationType.AddStep:
+                case OperationType.AddStep:
                     result = CanCreateStep();
                     break;
-                case SFCEditorCtrlLib.OperationType.AddTransition:
+                case OperationType.AddTransition:
                     result = CanCreateTransition();
                     break;
-                case SFCEditorCtrlLib.OperationType.AddConvergence:
+                case OperationType.AddConvergence:
                     result = CanCreateConvergence();
                     break;
-                case SFCEditorCtrlLib.OperationType.AddDivergence:
+                case OperationType.AddDivergence:
                     result = CanCreateDivergence();
                     break;
-                case SFCEditorCtrlLib.OperationType.AddSSConvergence:
+                case OperationType.AddSSConvergence:
                     result = CanCreateSSConvergence();
                     break;
-                case SFCEditorCtrlLib.OperationType.AddSSDivergence:
+                case OperationType.AddSSDivergence:
                     result = CanCreateSSDivergence();
                     break;
-                case SFCEditorCtrlLib.OperationType.AddStepAndTransition:
+                case OperationType.AddStepAndTransition:
                     result = CanCreateStepTransition();
                     break;
-                case SFCEditorCtrlLib.OperationType.AddTransitionAndStep:
+                case OperationType.AddTransitionAndStep:
                     result = CanCreateTransitionStep();
                     break;
-                case SFCEditorCtrlLib.OperationType.AddConvergentTransitionAbove:
+                case OperationType.AddConvergentTransitionAbove:
                     result = CanInsertConvergentTransitionAbove();
                     break;
-                case SFCEditorCtrlLib.OperationType.AddSSConvergentStepAbove:
+                case OperationType.AddSSConvergentStepAbove:
                     result = CanInsertSSConvergentStepAbove();
                     break;
-                case SFCEditorCtrlLib.OperationType.TidyDescendantElements:
+                case OperationType.TidyDescendantElements:
                     result = CanTidyDescendantElements();
                     break;
-                case SFCEditorCtrlLib.OperationType.AddConnectionFrom:
+                case OperationType.AddConnectionFrom:
                     result = CanConnectFromCurrent();
                     break;
-                case SFCEditorCtrlLib.OperationType.AddConnectionTo:
+                case OperationType.AddConnectionTo:
                     result = CanConnectToCurrent();
                     break;
-                case SFCEditorCtrlLib.OperationType.DeleteConnectionFrom:
+                case OperationType.DeleteConnectionFrom:
                     result = CanDeleteConnectionFrom();
                     break;
-                case SFCEditorCtrlLib.OperationType.DeleteConnectionTo:
+                case OperationType.DeleteConnectionTo:
                     result = CanDeleteConnectionTo();
                     break;
-                case SFCEditorCtrlLib.OperationType.Edit:
+                case OperationType.Edit:
                     result = CanEdit();
                     break;
-                case SFCEditorCtrlLib.OperationType.MonitorOn:
+                case OperationType.MonitorOn:
                     result = CanMonitor(true);
                     break;
-                case SFCEditorCtrlLib.OperationType.MonitorOff:
+                case OperationType.MonitorOff:
                     result = CanMonitor(false);
                     break;
-                case SFCEditorCtrlLib.OperationType.EditStepName:
+                case OperationType.EditStepName:
                     result = CanEditStepName();
                     break;
-                case SFCEditorCtrlLib.OperationType.EditTransitionCondition:
+                case OperationType.EditTransitionCondition:
                     result = CanEditTransitionCondition();
                     break;
-                case SFCEditorCtrlLib.OperationType.EditActionName:
+                case OperationType.EditActionName:
                     result = CanEditActionDetails();
                     break;
-                case SFCEditorCtrlLib.OperationType.EditActionQualifier:
+                case OperationType.EditActionQualifier:
                     result = CanEditActionDetails();
                     break;
-                case SFCEditorCtrlLib.OperationType.EditActionQualifierTime:
+                case OperationType.EditActionQualifierTime:
                     result = CanEditActionQualifierTime();
                     break;
-                case SFCEditorCtrlLib.OperationType.EditActionIndicatorVariable:
+                case OperationType.EditActionIndicatorVariable:
                     result = CanEditActionIndicatorVariable();
                     break;
-                case SFCEditorCtrlLib.OperationType.SelectAll:
+                case OperationType.SelectAll:
                     result = CanSelectAll();
                     break;
-                case SFCEditorCtrlLib.OperationType.AddConnector:
+                case OperationType.AddConnector:
                     result = CanAddConnector();
                     break;
-                case SFCEditorCtrlLib.OperationType.AddSubchartStep:
+                case OperationType.AddSubchartStep:
                     result = CanCreateSubchartStep();
                     break;
-                case SFCEditorCtrlLib.OperationType.AddEntryStep:
+                case OperationType.AddEntryStep:
                     result = CanCreateEntryStep();
                     break;
-                case SFCEditorCtrlLib.OperationType.AddReturnStep:
+                case OperationType.AddReturnStep:
                     result = CanCreateReturnStep();
                     break;
-                case SFCEditorCtrlLib.OperationType.ZoomIn:
+                case OperationType.ZoomIn:
                     result = CanZoomIn();
                     break;
-                case SFCEditorCtrlLib.OperationType.ZoomOut:
+                case OperationType.ZoomOut:
                     result = CanZoomOut();
                     break;
-                case SFCEditorCtrlLib.OperationType.ZoomToFit:
+                case OperationType.ZoomToFit:
                     result = CanZoomToFit();
                     break;
-                case SFCEditorCtrlLib.OperationType.ResetZoom:
+                case OperationType.ResetZoom:
                     result = CanResetZoom();
                     break;
-                case SFCEditorCtrlLib.OperationType.ForceOn:
+                case OperationType.ForceOn:
                     result = CanForceOn();
                     break;
 
-                case SFCEditorCtrlLib.OperationType.ForceOff:
+                case OperationType.ForceOff:
                     result = CanForceOff();
                     break;
 
-                case SFCEditorCtrlLib.OperationType.ForceCancel:
+                case OperationType.ForceCancel:
                     result = CanForceCancel();
                     break;
 
-                case SFCEditorCtrlLib.OperationType.SetStepTimerValue:
+                case OperationType.SetStepTimerValue:
                     result = CanSetStepTimerValue();
                     break;
 
@@ -923,239 +923,239 @@ namespace SFCEditor
             return success;
         }
 
-        public bool PerformOp(SFCEditorCtrlLib.OperationType op)
+        public bool PerformOp(OperationType op)
         {
             // Cases that return directly skip the MainMenuOp reset below; cases that set it always
             // use break so the flag is cleared after the operation.
             bool success = true;
             switch (op)
             {
-                case SFCEditorCtrlLib.OperationType.Redo:
+                case OperationType.Redo:
                     return Redo();
-                case SFCEditorCtrlLib.OperationType.Undo:
+                case OperationType.Undo:
                     return Undo();
-                case SFCEditorCtrlLib.OperationType.Cut:
+                case OperationType.Cut:
                     return Cut();
-                case SFCEditorCtrlLib.OperationType.Copy:
+                case OperationType.Copy:
                     return Copy();
-                case SFCEditorCtrlLib.OperationType.Paste:	
+                case OperationType.Paste:	
                     MainMenuOp = true;
                     success = Paste();
                     break;
-                case SFCEditorCtrlLib.OperationType.AddStep:
+                case OperationType.AddStep:
                     MainMenuOp = true;
                     success = (CreateStep(SFCStepType.Normal) != null);
                     break;
-                case SFCEditorCtrlLib.OperationType.AddTransition:
+                case OperationType.AddTransition:
                     MainMenuOp = true;
                     success = (CreateTransition() != null);
                     break;
-                case SFCEditorCtrlLib.OperationType.AddConvergence:
+                case OperationType.AddConvergence:
                     MainMenuOp = true;
                     success = (CreateConvergence() != null);
                     break;
-                case SFCEditorCtrlLib.OperationType.AddDivergence:
+                case OperationType.AddDivergence:
                     MainMenuOp = true;
                     success = (CreateDivergence() != null);
                     break;
-                case SFCEditorCtrlLib.OperationType.AddSSConvergence:
+                case OperationType.AddSSConvergence:
                     MainMenuOp = true;
                     success = (CreateSSConvergence() != null);
                     break;
-                case SFCEditorCtrlLib.OperationType.AddSSDivergence:
+                case OperationType.AddSSDivergence:
                     MainMenuOp = true;
                     success = (CreateSSDivergence() != null);
                     break;
-                case SFCEditorCtrlLib.OperationType.AddConnector:
+                case OperationType.AddConnector:
                     MainMenuOp = true;
                     DrawConnector();
                     success = true;
                     break;
-                case SFCEditorCtrlLib.OperationType.AddStepAndTransition:
+                case OperationType.AddStepAndTransition:
                     MainMenuOp = true;
                     success = (CreateStepTransition() != null);
                     break;
-                case SFCEditorCtrlLib.OperationType.AddTransitionAndStep:
+                case OperationType.AddTransitionAndStep:
                     MainMenuOp = true;
                     success = (CreateTransitionStep() != null);
                     break;
-                case SFCEditorCtrlLib.OperationType.AddConvergentTransitionAbove:
+                case OperationType.AddConvergentTransitionAbove:
                     MainMenuOp = true;
                     success = (InsertConvergentTransitionAbove() != null);
                     break;
-                case SFCEditorCtrlLib.OperationType.AddSSConvergentStepAbove:
+                case OperationType.AddSSConvergentStepAbove:
                     MainMenuOp = true;
                     success = (InsertSSConvergentStepAbove() != null);
                     break;
-                case SFCEditorCtrlLib.OperationType.TidyElements:
+                case OperationType.TidyElements:
                     TidyAllElementPositions(false);
                     return true;
-                case SFCEditorCtrlLib.OperationType.TidyDescendantElements:
+                case OperationType.TidyDescendantElements:
                     TidyDescendantElementPositions();
                     return true;
-                case SFCEditorCtrlLib.OperationType.ValidateSFC:
+                case OperationType.ValidateSFC:
                     ValidateSFC();
                     return true;
-                case SFCEditorCtrlLib.OperationType.ExportXML:
+                case OperationType.ExportXML:
                     ExportToXML();
                     return true;
-                case SFCEditorCtrlLib.OperationType.ImportXML:
+                case OperationType.ImportXML:
                     ImportFromXML();
                     return true;
-                case SFCEditorCtrlLib.OperationType.ActionEditor:
+                case OperationType.ActionEditor:
                     return true;
-                case SFCEditorCtrlLib.OperationType.Find:
+                case OperationType.Find:
                     Find();
                     break;
-                case SFCEditorCtrlLib.OperationType.FindNext:
+                case OperationType.FindNext:
                     FindNext();
                     break;
-                case SFCEditorCtrlLib.OperationType.FindReplace:
+                case OperationType.FindReplace:
                     FindReplace();
                     break;
-                case SFCEditorCtrlLib.OperationType.DisplayST:
+                case OperationType.DisplayST:
                     DisplayAsST();
                     break;
-                case SFCEditorCtrlLib.OperationType.DisplayXML:
+                case OperationType.DisplayXML:
                     DisplayAsXML();
                     break;
-                case SFCEditorCtrlLib.OperationType.AddConnectionFrom:
+                case OperationType.AddConnectionFrom:
                     ConnectFrom();
                     break;
-                case SFCEditorCtrlLib.OperationType.AddConnectionTo:
+                case OperationType.AddConnectionTo:
                     ConnectTo();
                     break;
-                case SFCEditorCtrlLib.OperationType.DeleteConnectionFrom:
+                case OperationType.DeleteConnectionFrom:
                     DeleteConnectionFrom();
                     break;
-                case SFCEditorCtrlLib.OperationType.DeleteConnectionTo:
+                case OperationType.DeleteConnectionTo:
                     DeleteConnectionTo();
                     break;
-                case SFCEditorCtrlLib.OperationType.TidyBeforeClose:
+                case OperationType.TidyBeforeClose:
                     return TidyBeforeClose();
-                case SFCEditorCtrlLib.OperationType.Edit:
+                case OperationType.Edit:
                     success = Edit();
                     return success;
-                case SFCEditorCtrlLib.OperationType.MonitorOn:
+                case OperationType.MonitorOn:
                     Monitor(true);
                     return true;
-                case SFCEditorCtrlLib.OperationType.MonitorOff:
+                case OperationType.MonitorOff:
                     Monitor(false);
                     return true;
-                case SFCEditorCtrlLib.OperationType.ExportST:
+                case OperationType.ExportST:
                     ExportToST();
                     return true;
-                case SFCEditorCtrlLib.OperationType.ImportST:
+                case OperationType.ImportST:
                     ImportFromST();
                     return true;
-                case SFCEditorCtrlLib.OperationType.EditStepName:
+                case OperationType.EditStepName:
                     EditStepName();
                     return true;
-                case SFCEditorCtrlLib.OperationType.EditTransitionCondition:
+                case OperationType.EditTransitionCondition:
                     EditTransitionExpression();
                     return true;
-                case SFCEditorCtrlLib.OperationType.EditActionName:
+                case OperationType.EditActionName:
                     EditActionName();
                     return true;
-                case SFCEditorCtrlLib.OperationType.EditActionQualifier:
+                case OperationType.EditActionQualifier:
                     EditActionQualifier();
                     return true;
-                case SFCEditorCtrlLib.OperationType.EditActionQualifierTime:
+                case OperationType.EditActionQualifierTime:
                     EditActionQualifierTime();
                     return true;
-                case SFCEditorCtrlLib.OperationType.EditActionIndicatorVariable:
+                case OperationType.EditActionIndicatorVariable:
                     EditActionIndicator();
                     return true;
-                case SFCEditorCtrlLib.OperationType.ClearAllElements:
+                case OperationType.ClearAllElements:
                     ClearAllElements();
                     return true;
-                case SFCEditorCtrlLib.OperationType.BeginMultipleChanges:
+                case OperationType.BeginMultipleChanges:
                     BeginMultipleChanges();
                     return true;
-                case SFCEditorCtrlLib.OperationType.EndMultipleChanges:
+                case OperationType.EndMultipleChanges:
                     EndMultipleChanges();
                     return true;
-                case SFCEditorCtrlLib.OperationType.InplaceEdit:
+                case OperationType.InplaceEdit:
                 {
                     success = IsInplaceEdit();
                     return success;
                 }
-                case SFCEditorCtrlLib.OperationType.SelectAll:
+                case OperationType.SelectAll:
                     SelectAll();
                     return true;
-                case SFCEditorCtrlLib.OperationType.AddSubchartStep:
+                case OperationType.AddSubchartStep:
                     MainMenuOp = true;
                     success = (CreateStep(SFCStepType.Subchart) != null);
                     break;
-                case SFCEditorCtrlLib.OperationType.AddEntryStep:
+                case OperationType.AddEntryStep:
                     MainMenuOp = true;
                     success = (CreateStep(SFCStepType.Entry) != null);
                     break;
-                case SFCEditorCtrlLib.OperationType.AddReturnStep:
+                case OperationType.AddReturnStep:
                     MainMenuOp = true;
                     success = (CreateStep(SFCStepType.Return) != null);
                     break;
-                case SFCEditorCtrlLib.OperationType.NoSelect:
+                case OperationType.NoSelect:
                 {
                     // Returns directly; MainMenuOp is not set on this path.
                     success = SetNoSelect();
                     return success;
                 }
-                case SFCEditorCtrlLib.OperationType.ZoomIn:
+                case OperationType.ZoomIn:
                     ZoomIn();
                     return true;
-                case SFCEditorCtrlLib.OperationType.ZoomOut:
+                case OperationType.ZoomOut:
                     ZoomOut();
                     return true;
-                case SFCEditorCtrlLib.OperationType.ZoomToFit:
+                case OperationType.ZoomToFit:
                     ZoomToFit();
                     return true;
-                case SFCEditorCtrlLib.OperationType.ResetZoom:
+                case OperationType.ResetZoom:
                     ResetZoom();
                     return true;
-                case SFCEditorCtrlLib.OperationType.EnableSTCallbackUpdates:
+                case OperationType.EnableSTCallbackUpdates:
                     this.EnableSTCallbackUpdates = true;
                     return true;
-                case SFCEditorCtrlLib.OperationType.DisableSTCallbackUpdates:
+                case OperationType.DisableSTCallbackUpdates:
                     this.EnableSTCallbackUpdates = false;
                     return true;
-                case SFCEditorCtrlLib.OperationType.EnableXMLCallbackUpdates:
+                case OperationType.EnableXMLCallbackUpdates:
                     this.EnableXmlCallbackUpdates = true;
                     return true;
-                case SFCEditorCtrlLib.OperationType.DisableXMLCallbackUpdates:
+                case OperationType.DisableXMLCallbackUpdates:
                     this.EnableXmlCallbackUpdates = false;
                     return true;
-                case SFCEditorCtrlLib.OperationType.DrawInitialSFCElements:
+                case OperationType.DrawInitialSFCElements:
                     MainMenuOp = true;
                     DrawInitialSFCElements();
                     success = true;
                     break;
-                case SFCEditorCtrlLib.OperationType.InvokeRightButtonMenu:
+                case OperationType.InvokeRightButtonMenu:
                     MainMenuOp = true;
                     InvokeRightButtonMenu();
                     success = true;
                     break;
-                case SFCEditorCtrlLib.OperationType.ForceOn:
+                case OperationType.ForceOn:
                     ForceOn();
                     success = true;
                     break;
 
-                case SFCEditorCtrlLib.OperationType.ForceOff:
+                case OperationType.ForceOff:
                     ForceOff();
                     success = true;
                     break;
 
-                case SFCEditorCtrlLib.OperationType.ForceCancel:
+                case OperationType.ForceCancel:
                     ForceCancel();
                     success = true;
                     break;
 
-                case SFCEditorCtrlLib.OperationType.SetStepTimerValue:
+                case OperationType.SetStepTimerValue:
                     SetStepTimerValue();
                     success = true;
                     break;
 
-                case SFCEditorCtrlLib.OperationType.EndInPlaceEdit:
+                case OperationType.EndInPlaceEdit:
                     EndInPlaceEdit();
                     success = true;
                     break;
@@ -1299,9 +1299,9 @@ namespace SFCEditor
             // The host is not notified while UI updates are off during a batch.
             if(UIEnabled)
             {
-                if (d != null)
+                if (changedHandler != null)
                 {
-                    d();
+                    changedHandler();
                 }
             }
         }
@@ -1357,7 +1357,7 @@ namespace SFCEditor
             // Reset so the next traversal starts from zero counts and the connector check is
             // recomputed.
             this.ClearAlreadyProcessedFlags();
-            if (this.connectorDrawingStatus != ConnectorDrawingStatus.None)
+            if (this.connectorDrawingStatus != ConnectorDrawingStatus.NotDrawing)
             {
                 this.ResetConnectorDrawingStatus();
             }

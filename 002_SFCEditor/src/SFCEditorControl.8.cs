@@ -109,7 +109,7 @@ namespace SFCEditor
         }
 
         /// <summary>
-        /// Raises OnSymbolsChanged only when at least one of the seven lists differs from its Old
+        /// Raises updateSFCSymbolsHandler only when at least one of the seven lists differs from its Old
         /// copy. The Old copies are updated only after the handler returns without throwing, so a
         /// rejected set is offered again on the next call.
         /// </summary>
@@ -124,7 +124,7 @@ namespace SFCEditor
 
             if (fireIt)
             {
-                if (OnSymbolsChanged != null)
+                if (updateSFCSymbolsHandler != null)
                 {
                     // The editor operation event is reset before the host is called back. The
                     // visibility of the in-place editors is captured first, because the host may
@@ -136,7 +136,7 @@ namespace SFCEditor
                     
                     try
                     {
-                        OnSymbolsChanged(NewStepList, NewTransitionList, NewSubchartList, UsedActionList, UsedTransitionList, UsedSubchartList, UsedBooleanActions);
+                        updateSFCSymbolsHandler(NewStepList, NewTransitionList, NewSubchartList, UsedActionList, UsedTransitionList, UsedSubchartList, UsedBooleanActions);
                         // These lines run only if the handler did not throw. If it threw, the Old
                         // lists keep their previous values and the same symbols count as changed
                         // next time.
@@ -165,7 +165,7 @@ namespace SFCEditor
         }
 
         /// <summary>
-        /// Generates the structured text and raises OnSTChanged only if it differs from the last
+        /// Generates the structured text and raises updateSTHandler only if it differs from the last
         /// text the host accepted. Nothing is generated while callbacks are disabled or no handler
         /// is attached.
         /// </summary>
@@ -174,7 +174,7 @@ namespace SFCEditor
             //Determine if events have been enabled for performance reasons
             if (this.EnableSTCallbackUpdates)
             {
-                if (OnSTChanged != null)
+                if (updateSTHandler != null)
                 {
                     int CharCount = 0;
                     string MaxLineString = "";
@@ -185,7 +185,7 @@ namespace SFCEditor
                     {
                         try
                         {
-                            OnSTChanged(ST, CharCount, MaxLineString);
+                            updateSTHandler(ST, CharCount, MaxLineString);
                             // OldST is set only after a successful callback, so text the host
                             // failed to take is sent again on the next change.
                             OldST = ST;
@@ -209,13 +209,13 @@ namespace SFCEditor
             //Determine if events have been enabled for performance reasons
             if (this.EnableXmlCallbackUpdates)
             {
-                if (OnXMLChanged != null)
+                if (updateXMLHandler != null)
                 {
                     if (OldXML != NewXML)
                     {
                         try
                         {
-                            OnXMLChanged(NewXML);
+                            updateXMLHandler(NewXML);
                             OldXML = NewXML;
                         }
                         catch (Exception)
@@ -351,14 +351,13 @@ namespace SFCEditor
 
         /// <summary>
         /// Re-paths only the wires touching el, plus the wires touching selected elements when
-        /// allSelected is true. Because of the operator grouping, a wire whose Output is selected
-        /// is re-pathed even when allSelected is false.
+        /// allSelected is true.
         /// </summary>
         internal void SetWires(SFCElement el, bool allSelected)
         {
             foreach (Wire wr in Connectors)
             {
-                if ((wr.Input == el) || (wr.Output == el) || ((allSelected) && (wr.Input.Selected) || (wr.Output.Selected)))
+                if ((wr.Input == el) || (wr.Output == el) || (allSelected && (wr.Input.Selected || wr.Output.Selected)))
                     wr.SetPath();
             }
         }
@@ -758,14 +757,14 @@ namespace SFCEditor
                 //We can check to see if clicking on the editing element and ignore if
                 //that is the case. This way, using the usual mouse down (to start moving/selecting an
                 //element in the editbox) won't close it!
-                if (inPlaceEditSubEl != InPlaceEditSubElType.None)
+                if (inPlaceEditSubEl != SFCSubElement.None)
                 {
                     // Finishing the in-place edit may fail validation and show a message box. If
                     // the edit is still active, or a message box was shown, the click is swallowed
                     // so the user stays in the editor.
                     int orgMsgBoxCount = msgBoxCount;
                     UpdateAfterInPlaceEdit();
-                    if ((inPlaceEditSubEl != InPlaceEditSubElType.None) || (msgBoxCount > orgMsgBoxCount))        //Check still in edit
+                    if ((inPlaceEditSubEl != SFCSubElement.None) || (msgBoxCount > orgMsgBoxCount))        //Check still in edit
                         return;             //Return if clicked somewhere else (but reset in-place edit status)
                 }
 
@@ -779,7 +778,7 @@ namespace SFCEditor
                             // hit-testing, so a handle that overlaps a neighbouring element still
                             // resizes.
                             resizingDirection = currentElement.GetResizeDirection(MousePoint);
-                            if (resizingDirection != ResizeDirection.None)
+                            if (resizingDirection != ResizingDirection.None)
                             {
                                 resizing = true;
                                 currentElement.StartDragging(resizingDirection, MousePoint);
@@ -808,8 +807,8 @@ namespace SFCEditor
                                 {
                                     // The host is notified on every mouse-down on an element, not
                                     // only on a double click.
-                                    if (OnDoubleClickElement != null)
-                                        OnDoubleClickElement("", "SYMBOL", tmpEl.Name);
+                                    if (selElementHandler != null)
+                                        selElementHandler("", "SYMBOL", tmpEl.Name);
 
                                     // A drag starts unless the click is on the current element and
                                     // that element handles the mouse-down itself.

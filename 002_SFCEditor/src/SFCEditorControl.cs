@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
 using System.Xml.Serialization;
-using MiroRexDataAccess;
 
 
 namespace SFCEditor
@@ -81,19 +80,23 @@ namespace SFCEditor
         internal string[] Keywords;
 
         /// <summary>
-        /// Progress of a connector drag: Pending before it begins, Started while it is drawn, one
-        /// of the End states once the end point has been judged, and Executing while the result is
-        /// applied.
+        /// Progress of a connector drag: NotDrawing when idle, ConnectingStart until the first
+        /// element is picked, then ConnectingFrom or ConnectingTo while the wire is drawn from or
+        /// to that element. Pending, Started, the End states and Executing are not used.
         /// </summary>
         internal enum ConnectorDrawingStatus
         {
+            NotDrawing,
             Pending,
             Started,
             EndInvalid,
             EndNormal,
             EndHanging,
             EndSTVar,
-            Executing
+            Executing,
+            ConnectingStart,
+            ConnectingFrom,
+            ConnectingTo
         };
 
         internal ConnectorDrawingStatus connectorDrawingStatus;

@@ -522,6 +522,18 @@ namespace SFCEditor
 		///</summary>
 		protected SFCEditorControl Editor;
 
+		/// <summary>
+		/// X and Y start Uninitialised (-999), so an element whose X or Y was left out of the XML
+		/// is placed again from its input by ProcessAfterSerializeIn. OutputNames starts empty,
+		/// as an element without outputs leaves the O attribute out.
+		/// </summary>
+		public SFCElement()
+		{
+			rect.X = SFCEditorControl.Uninitialised;
+			rect.Y = SFCEditorControl.Uninitialised;
+			outputNames = "";
+			tracker = new Tracker();
+		}
 
 		/// <summary>
 		/// Sets SFCEditorControl for this element
@@ -1647,7 +1659,7 @@ namespace SFCEditor
 		{
 			if (Editor == null)
 			{
-				MessageBox.Show(Editor.GetResourceString("SFCCheckFailed"));
+				MessageBox.Show(new System.Resources.ResourceManager(typeof(SFCEditorControl)).GetString("SFCCheckFailed"));
 				return false;
 			}			
 			return Editor.IsKeyword(text);

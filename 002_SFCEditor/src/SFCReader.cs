@@ -32,7 +32,7 @@ namespace SFCEditor
 
 			if (GetNextWord(sourceText, ref word, ref wordpos, ref pos))
 			{
-				if (word=="INITIAL_STEP" || word=="STEP" || word=="TRANSITION" || word=="ACTION") result=true;
+				if (word=="INITIAL_STEP" || word=="ENTRY_STEP" || word=="RETURN_STEP" || word=="SUBCHART_STEP" || word=="STEP" || word=="SUBCHART" || word=="TRANSITION") result=true;
 			}
 			return result;
 		}
@@ -186,7 +186,7 @@ namespace SFCEditor
 			SkipWhitespace(sourceText, ref pos);
 			// No '(' means no priority clause, which is not an error, so position is restored and
 			// the priority left unchanged.
-			if (pos> sourceText.Length || sourceText[pos]!='(')
+			if (pos>= sourceText.Length || sourceText[pos]!='(')
 			{
 				pos=oldpos;	//	reset position
 				return true;
@@ -214,7 +214,7 @@ namespace SFCEditor
 
 			//	Should end on a ')' character
 			SkipWhitespace(sourceText, ref pos);
-			if (pos> sourceText.Length || sourceText[pos]!=')') return false;
+			if (pos>= sourceText.Length || sourceText[pos]!=')') return false;
 			pos++;
 			return true;
 		}
@@ -223,7 +223,7 @@ namespace SFCEditor
 		{
 			//	Should end on a ')' character
 			SkipWhitespace(sourceText, ref pos);
-			if (pos>sourceText.Length) return false;
+			if (pos>=sourceText.Length) return false;
 
 			string		word="";
 			int			wordpos=0;
@@ -355,7 +355,7 @@ namespace SFCEditor
 
 			// Step types are mapped to the editor's chart type: standard charts use Initial,
 			// others use Entry.
-			if (Editor.ChartType==SFCChartType.Standard)
+			if (Editor.ChartType==SFCChartType.SFCChart)
 			{
 				//	Guard against import of INITIAL_STEP as though main sfc chart which is standard
 				if (steptype==SFCStepType.Entry) steptype=SFCStepType.Initial;
@@ -588,6 +588,7 @@ namespace SFCEditor
 					errorcount++;
 				}
 			}
+			if (errorcount > 0) Editor.Show(errmsgs);
 			return SFC;
 		}
 	}

@@ -18,7 +18,7 @@ namespace SFCEditor
 		//   	Xml stuff
 
 		[XmlElement("Defaults")]
-		public SFCDefaults Defaults;
+		public SFCDefaults Defaults = new SFCDefaults();
 
 
 		internal SFCEditorControl.SelectionType SelectionType;
@@ -47,10 +47,10 @@ namespace SFCEditor
 		[XmlArrayItem(Type=typeof(SFCConvergence))]
 		[XmlArrayItem(Type=typeof(SFCDivergence))]
 		[XmlArrayItem(Type=typeof(SFCSSConvergence))] 
-		public ArrayList Elements;
+		public ArrayList Elements = new ArrayList();
 
 		[XmlArrayItem(Type=typeof(Wire))]
-		public ArrayList Connectors;
+		public ArrayList Connectors = new ArrayList();
 
 		internal bool SerializingIn;
 		internal bool SerializingOut;
@@ -83,7 +83,7 @@ namespace SFCEditor
 			set{}
 		}
 
-		private SFCStep Step;
+		private SFCStep Step = new SFCStep();
 		private SFCElement FindName(string name)
 		{
 			foreach (SFCElement el in Elements)

@@ -922,6 +922,24 @@ namespace SFCEditor
             g.DrawString(numberOfActions, Editor.textFont, textBrush, numberOfActionsRect);
         }
 
+        /// <summary>
+        /// While monitoring, shows the step's timer inside the right end of the step, in ms or in
+        /// whole seconds as DisplayMSTime selects, and records where it is for InvalidateTimer.
+        /// </summary>
+        private void DisplayTime(Graphics g, Brush b)
+        {
+            string text = DisplayMSTime ? TimerValue.ToString() + "ms" : (TimerValue / 1000).ToString() + "s";
+            // Measured with two more digits, so that a longer value later still falls inside the
+            // rectangle that InvalidateTimer repaints. The 5-unit margin keeps clear of the inner
+            // outline of an initial step and the side bars of a subchart step.
+            Size textSize = g.MeasureString(text + "00", Editor.smallTextFont).ToSize();
+            timervalueRect = new Rectangle(Rect.Right - 5 - textSize.Width, Rect.Top + (Rect.Height - textSize.Height) / 2,
+                textSize.Width, textSize.Height);
+            StringFormat format = new StringFormat();
+            format.Alignment = StringAlignment.Far;
+            g.DrawString(text, Editor.smallTextFont, b, timervalueRect, format);
+        }
+
         private void LocateSpinButton()
         {
             int x = this.Location.X + this.Size.Width + 8;
@@ -929,6 +947,44 @@ namespace SFCEditor
             Editor.LocateSpinButton(new Point(x, y), actionBlocks.Count);
         }
 
+
+        /// <summary>
+        /// The step name is centred in the step; a subchart step shows its name in the upper half
+        /// and the subchart name in the lower half. When editing, the box fits the text with a
+        /// margin, so it grows about the step's centre as the text grows, and is placed in
+        /// scrolled diagram units.
+        /// </summary>
+        internal override bool GetTextSize(SFCSubElement subEl, Graphics g, string text, bool editing,
+            ref Size size, ref Point location)
+        {
+            if (Editor == null || (subEl != SFCSubElement.StepName && subEl != SFCSubElement.SubchartName))
+            {
+                return false;
+            }
+            Graphics mg = (g != null) ? g : Editor.CreateGraphics();
+            Size textSize = mg.MeasureString(text, Editor.textFont).ToSize();
+            if (g == null)
+            {
+                mg.Dispose();
+            }
+            int centreY = Rect.Top + Rect.Height / 2;
+            if (steptype == SFCStepType.Subchart)
+            {
+                centreY = (subEl == SFCSubElement.StepName) ? Rect.Top + Rect.Height / 4 : Rect.Top + Rect.Height * 3 / 4;
+            }
+            if (editing)
+            {
+                size = new Size(Math.Max(textSize.Width + 12, 24), textSize.Height + 4);
+                location = new Point(Centre.X - size.Width / 2 + Editor.UnScaleValue(Editor.AutoScrollPosition.X),
+                    centreY - size.Height / 2 + Editor.UnScaleValue(Editor.AutoScrollPosition.Y));
+            }
+            else
+            {
+                size = textSize;
+                location = new Point(Centre.X - textSize.Width / 2, centreY - textSize.Height / 2);
+            }
+            return true;
+        }
 
         private bool PtOverName(Point pt)
         {
@@ -1282,7 +1338,7 @@ namespace SFCEditor
             if (subchartname == Editor.SFCChartName)
             {
                 nErrors ++;
-                errorMsg = subchartname + Editor.GetResourceString ("ErrorSubchartCallingSelf") + "\n";
+                errorMsg += subchartname + Editor.GetResourceString ("ErrorSubchartCallingSelf") + "\n";
             }
 
             return nErrors;

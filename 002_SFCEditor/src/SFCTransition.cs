@@ -258,6 +258,38 @@ namespace SFCEditor {
 			}
 		}
 
+		/// <summary>
+		/// The expression starts 4 units right of the transition line and the name ends 4 units
+		/// left of it, both centred on the crossbar, so that TidyWidth's width (twice the longer
+		/// text plus 8) holds them. When editing, the box fits the text with a margin, so it grows
+		/// away from the line as the text grows, and is placed in scrolled diagram units.
+		/// </summary>
+		internal override bool GetTextSize(SFCSubElement subEl, Graphics g, string text, bool editing,
+			ref Size size, ref Point location) {
+			if ( Editor == null ||
+				( subEl != SFCSubElement.TransExpression && subEl != SFCSubElement.TransName ) ) {
+				return false;
+			}
+			Graphics mg = ( g != null ) ? g : Editor.CreateGraphics();
+			Size textSize = mg.MeasureString( text, Editor.textFont ).ToSize();
+			if ( g == null ) {
+				mg.Dispose();
+			}
+			if ( editing ) {
+				textSize = new Size( Math.Max( textSize.Width + 12, 24 ), textSize.Height + 4 );
+			}
+			int x = ( subEl == SFCSubElement.TransExpression ) ?
+				Centre.X + 4 : Centre.X - 4 - textSize.Width;
+			int y = Rect.Top + Rect.Height / 2 - textSize.Height / 2;
+			if ( editing ) {
+				x += Editor.UnScaleValue( Editor.AutoScrollPosition.X );
+				y += Editor.UnScaleValue( Editor.AutoScrollPosition.Y );
+			}
+			size = textSize;
+			location = new Point( x, y );
+			return true;
+		}
+
 		private bool PtOverExpression( Point pt) 
 		{
 			// Both hit tests use the sizes and locations cached by the last paint or TidyWidth,

@@ -39,6 +39,8 @@ namespace SmartSTEditor.STLanguage
                                                                                 , null, Color.Green, Color.Empty));
             HighlightingStyles.Add(new HighlightingStyle(HighlightStyleName[(int)HighlightStyleType.HighlightString]
                                                                                 , null, Color.Brown, Color.Empty));
+            HighlightingStyles.Add(new HighlightingStyle(HighlightStyleName[(int)HighlightStyleType.DefaultStyle]
+                                                                                , null, Color.Black, Color.Empty));
             //Create a "DefaultState" lexical state and set it as the default
             LexicalStates.Add(new DefaultLexicalState(0, "DefaultState"));
             DefaultLexicalState = LexicalStates["DefaultState"];
@@ -369,7 +371,7 @@ namespace SmartSTEditor.STLanguage
                     // inside a comment or string.
                     if ((!syntaxEditor.IntelliPrompt.ParameterInfo.Visible)
                         && syntaxEditor.Caret.Offset > 1
-                        && (syntaxEditor.SelectedView.GetCurrentToken().LexicalState == this.LexicalStates["DefaultState"]))
+                        && !syntaxEditor.SelectedView.GetCurrentToken().IsComment && syntaxEditor.SelectedView.GetCurrentToken().ID != STTokenType.String)
                         ShowIntelliPromptParameterInfo(syntaxEditor);
                     return;
 
