@@ -436,7 +436,7 @@ namespace SFCEditor
             // While the current element is the last match and has a valid offset, it is searched
             // again past that offset before moving to the next element, so several matches in one
             // element are each visited.
-            while (((el == elFound) && (TextIndex >= 0)) || GetNextElement(ref el,findDirection))
+            while (((el != null) && (el == elFound) && (TextIndex >= 0)) || GetNextElement(ref el,findDirection))
             {
                 if (el != null)
                 {

@@ -899,6 +899,7 @@ namespace SFCEditor
 		}
 		private void textBox1_LostFocus(object sender, System.EventArgs e)
 		{
+			if (!textBox1.Visible) return;
 
 			Rectangle rectScreen = new Rectangle(this.PointToScreen(button1.Location), button1.Size);
 			// A click on button1 during an ABBoolName edit must not end the edit, because focus
@@ -912,6 +913,7 @@ namespace SFCEditor
 		}
 		private void comboBox1_LostFocus(object sender, System.EventArgs e)
 		{
+			if (!comboBox1.Visible) return;
 			//If the mouse is up in the drop-down, keep open
 			if (comboBox1.ContainsFocus)
 			{

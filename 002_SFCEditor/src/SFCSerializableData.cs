@@ -197,6 +197,7 @@ namespace SFCEditor
 							if (extraDiv == null)
 							{
 								extraDiv = new SFCDivergence();
+								Editor.SetNewElementName(extraDiv);
 								this.Elements.Add(extraDiv);
 								Wire  newWire= new Wire();
 								newWire.Input = extraDiv;
@@ -241,6 +242,7 @@ namespace SFCEditor
 							if (extraConv == null)
 							{
 								extraConv = new SFCConvergence();
+								Editor.SetNewElementName(extraConv);
 								this.Elements.Add(extraConv);
 								Wire  newWire= new Wire();
 								newWire.Input = wire.Input;

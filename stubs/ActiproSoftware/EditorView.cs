@@ -190,9 +190,8 @@ namespace ActiproSoftware.SyntaxEditor
             if (lines.Count == 0)
                 return;
             int current = editor.Document.Lines.IndexOf(editor.CaretOffset);
-            int target = forward ? lines.Find(l => l > current) : lines.FindLast(l => l < current);
-            if (forward ? target <= current : target >= current)
-                target = forward ? lines[0] : lines[lines.Count - 1];
+            int index = forward ? lines.FindIndex(l => l > current) : lines.FindLastIndex(l => l < current);
+            int target = index >= 0 ? lines[index] : (forward ? lines[0] : lines[lines.Count - 1]);
             int offset = editor.Document.Lines[target].StartOffset;
             editor.SetSelection(offset, offset);
             editor.ScrollIntoView(offset, true);

@@ -73,6 +73,15 @@ namespace ActiproSoftware.SyntaxEditor
             QuickInfo.Hide();
             SmartTag.Hide();
         }
+
+        /// <summary>Closes the popups for good: they are windows of their own and go with the editor.</summary>
+        internal void Dispose()
+        {
+            CloseAll();
+            MemberList.Dispose();
+            ParameterInfo.Dispose();
+            QuickInfo.Dispose();
+        }
     }
 
     /// <summary>A small tip window showing plain text.</summary>
@@ -280,6 +289,15 @@ namespace ActiproSoftware.SyntaxEditor
             editor.RaiseIntelliPromptMemberListClosed();
         }
 
+        internal void Dispose()
+        {
+            if (popup != null)
+            {
+                popup.Dispose();
+                descriptionTip.Dispose();
+            }
+        }
+
         /// <summary>Keys that work the open list: arrows and pages move, Enter and Tab commit, Escape closes.</summary>
         internal bool ProcessKey(Keys keyData)
         {
@@ -377,6 +395,11 @@ namespace ActiproSoftware.SyntaxEditor
         public void Hide()
         {
             tip.Hide();
+        }
+
+        internal void Dispose()
+        {
+            tip.Dispose();
         }
 
         /// <summary>Shows the selected entry again at location, after Info changed.</summary>
@@ -477,6 +500,11 @@ namespace ActiproSoftware.SyntaxEditor
         internal void Hide()
         {
             tip.Hide();
+        }
+
+        internal void Dispose()
+        {
+            tip.Dispose();
         }
     }
 
@@ -657,6 +685,8 @@ namespace ActiproSoftware.SyntaxEditor
         /// <summary>Inserts the snippet's text, its later lines indented like the line it goes into.</summary>
         private bool Insert(CodeSnippet snippet, int offset, int length)
         {
+            // An open member list would otherwise take the snippet for the word it completes.
+            editor.IntelliPrompt.MemberList.Close();
             DocumentLine line = editor.Document.Lines[editor.Document.Lines.IndexOf(offset)];
             string lineText = line.Text;
             int indent = 0;

@@ -580,6 +580,13 @@ namespace ActiproSoftware.SyntaxEditor
             }
         }
 
+        /// <summary>The box (under Mono) drops its formatting when its window is created: paint it all again.</summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            Repaint(true);
+        }
+
         protected override void OnFontChanged(EventArgs e)
         {
             base.OnFontChanged(e);
@@ -992,7 +999,7 @@ namespace ActiproSoftware.SyntaxEditor
         {
             if (disposing && intelliPrompt != null)
             {
-                intelliPrompt.CloseAll();
+                intelliPrompt.Dispose();
                 hoverTip.Dispose();
                 if (document != null && document.Owner == this)
                     document.Owner = null;
