@@ -35,7 +35,7 @@ namespace ActiproSoftware.SyntaxEditor
         }
 
         /// <summary>Offset of the node's first character.</summary>
-        public int StartOffset { get; set; }
+        public int StartOffset { get; private set; }
         /// <summary>Offset just after the node's last character.</summary>
         public int EndOffset { get; set; }
 

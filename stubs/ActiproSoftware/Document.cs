@@ -167,7 +167,7 @@ namespace ActiproSoftware.SyntaxEditor
                 language.PerformAutomaticOutlining(this, parseTextRange);
         }
 
-        internal void RequestRepaint()
+        private void RequestRepaint()
         {
             if (RepaintRequested != null)
                 RepaintRequested(this, EventArgs.Empty);
@@ -268,7 +268,7 @@ namespace ActiproSoftware.SyntaxEditor
             Index = index;
         }
 
-        internal int Index { get; private set; }
+        private int Index { get; set; }
 
         public int StartOffset { get { return document.LineStart(Index); } }
         /// <summary>Offset of the end of the line's text, before its terminator.</summary>

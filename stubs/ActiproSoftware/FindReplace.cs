@@ -1,8 +1,8 @@
 // Plain stand-in for the third-party editor API (namespace ActiproSoftware.SyntaxEditor), written from
 // the project's callers (the ST editor, 007_SmartSTEditor); it is not the maker's library.
 //
-// Find and replace over a document's text, for one editor view. A search starts at the selection end
-// (the selection start when searching up), or at the start of the selection with SearchInSelection,
+// Find and replace over a document's text, for one editor view. A search starts at the selection end,
+// or at the start of the selection with SearchInSelection,
 // which confines it to the selection. Find calls that follow with the same options, on unchanged text and
 // with the selection the last call left, continue that search: at the end of the region it wraps to its
 // start (PastDocumentEnd from then on), and once it comes back to where it started PastSearchStartOffset
@@ -21,22 +21,18 @@ namespace ActiproSoftware.SyntaxEditor
         /// <summary>Every text is visible (there is no folding), so all of it is searched either way.</summary>
         public bool SearchHiddenText { get; set; }
         public bool SearchInSelection { get; set; }
-        /// <summary>Search towards the document start.</summary>
-        public bool SearchUp { get; set; }
         public string FindText { get; set; } = "";
         public string ReplaceText { get; set; } = "";
     }
 
     public class FindReplaceResult
     {
-        internal FindReplaceResult(int startOffset, int length)
+        internal FindReplaceResult(int startOffset)
         {
             StartOffset = startOffset;
-            Length = length;
         }
 
         public int StartOffset { get; private set; }
-        internal int Length { get; private set; }
     }
 
     public class FindReplaceResultSet
@@ -65,7 +61,7 @@ namespace ActiproSoftware.SyntaxEditor
         private class SearchState
         {
             public string FindText;
-            public bool MatchCase, MatchWholeWord, SearchInSelection, SearchUp;
+            public bool MatchCase, MatchWholeWord, SearchInSelection;
             public int RegionStart, RegionEnd, StartOffset, NextOffset;
             public bool Wrapped, PassedStart;
             public int Version;
@@ -99,20 +95,20 @@ namespace ActiproSoftware.SyntaxEditor
                 if (state.Wrapped)
                     state.PassedStart = true;
                 state.Wrapped = true;
-                found = Search(text, options, options.SearchUp ? state.RegionEnd : state.RegionStart, state.RegionStart, state.RegionEnd);
+                found = Search(text, options, state.RegionStart, state.RegionStart, state.RegionEnd);
             }
             if (found < 0)
             {
                 state = null;
                 return set;
             }
-            if (state.Wrapped && (options.SearchUp ? found + length <= state.StartOffset : found >= state.StartOffset))
+            if (state.Wrapped && found >= state.StartOffset)
                 state.PassedStart = true;
 
-            set.Add(new FindReplaceResult(found, length));
+            set.Add(new FindReplaceResult(found));
             set.PastDocumentEnd = state.Wrapped;
             set.PastSearchStartOffset = state.PassedStart;
-            state.NextOffset = options.SearchUp ? found : found + length;
+            state.NextOffset = found + length;
             if (options.ChangeSelection)
                 editor.SelectedView.Selection.TextRange = new TextRange(found, found + length);
             state.Selection = editor.SelectedView.Selection.TextRange;
@@ -143,7 +139,7 @@ namespace ActiproSoftware.SyntaxEditor
                             state.RegionEnd += delta;
                         if (state.StartOffset > first)
                             state.StartOffset = Math.Max(first, state.StartOffset + delta);
-                        state.NextOffset = options.SearchUp ? first : first + replacement.Length;
+                        state.NextOffset = first + replacement.Length;
                         state.Selection = editor.SelectedView.Selection.TextRange;
                         state.Version = document.Version;
                     }
@@ -198,7 +194,7 @@ namespace ActiproSoftware.SyntaxEditor
             }
             int delta = replacement.Length - length;
             for (int i = matches.Count - done; i < matches.Count; i++)
-                set.Add(new FindReplaceResult(matches[i] + (i - (matches.Count - done)) * delta, replacement.Length));
+                set.Add(new FindReplaceResult(matches[i] + (i - (matches.Count - done)) * delta));
             set.ReplaceOccurred = done > 0;
             return set;
         }
@@ -207,7 +203,7 @@ namespace ActiproSoftware.SyntaxEditor
         {
             return state != null && state.FindText == options.FindText && state.MatchCase == options.MatchCase
                 && state.MatchWholeWord == options.MatchWholeWord && state.SearchInSelection == options.SearchInSelection
-                && state.SearchUp == options.SearchUp && state.Version == editor.Document.Version
+                && state.Version == editor.Document.Version
                 && state.Selection.StartOffset == selection.StartOffset && state.Selection.EndOffset == selection.EndOffset;
         }
 
@@ -218,37 +214,22 @@ namespace ActiproSoftware.SyntaxEditor
             s.MatchCase = options.MatchCase;
             s.MatchWholeWord = options.MatchWholeWord;
             s.SearchInSelection = options.SearchInSelection;
-            s.SearchUp = options.SearchUp;
             s.RegionStart = options.SearchInSelection ? selection.FirstOffset : 0;
             s.RegionEnd = options.SearchInSelection ? selection.LastOffset : textLength;
-            if (options.SearchInSelection)
-                s.StartOffset = options.SearchUp ? s.RegionEnd : s.RegionStart;
-            else
-                s.StartOffset = options.SearchUp ? selection.FirstOffset : selection.LastOffset;
+            s.StartOffset = options.SearchInSelection ? s.RegionStart : selection.LastOffset;
             s.NextOffset = s.StartOffset;
             return s;
         }
 
-        /// <summary>First match from offset towards the region end (or, searching up, the last match ending at or before offset); -1 if none.</summary>
+        /// <summary>First match from offset towards the region end; -1 if none.</summary>
         private static int Search(string text, FindReplaceOptions options, int offset, int regionStart, int regionEnd)
         {
             int length = options.FindText.Length;
             regionEnd = Math.Min(regionEnd, text.Length);
-            if (options.SearchUp)
+            for (int p = Math.Max(offset, regionStart); p + length <= regionEnd; p++)
             {
-                for (int p = Math.Min(offset, regionEnd) - length; p >= regionStart; p--)
-                {
-                    if (IsMatchAt(text, p, options))
-                        return p;
-                }
-            }
-            else
-            {
-                for (int p = Math.Max(offset, regionStart); p + length <= regionEnd; p++)
-                {
-                    if (IsMatchAt(text, p, options))
-                        return p;
-                }
+                if (IsMatchAt(text, p, options))
+                    return p;
             }
             return -1;
         }

@@ -14,6 +14,8 @@ namespace ActiproSoftware.SyntaxEditor
     /// <summary>A range marker held by a SpanIndicatorLayer.</summary>
     public abstract class SpanIndicator
     {
+        internal SpanIndicator() { }
+
         internal SpanIndicatorLayer Layer { get; set; }
         internal int StartOffset { get; set; }
         internal int EndOffset { get; set; }
@@ -63,13 +65,12 @@ namespace ActiproSoftware.SyntaxEditor
     {
         private readonly Color color;
 
+        // The tag is kept by IntelliPromptSmartTag.Add, which is given both.
         public SmartTagSpanIndicator(SmartTag smartTag, Color color)
         {
-            SmartTag = smartTag;
             this.color = color;
         }
 
-        internal SmartTag SmartTag { get; private set; }
         internal override Color PaintBackColor { get { return Color.Empty; } }
         internal override Color PaintForeColor { get { return color; } }
         internal override bool PaintUnderline { get { return true; } }

@@ -126,9 +126,9 @@ namespace ActiproSoftware.SyntaxEditor
             Tag = tag;
         }
 
-        public string Text { get; set; }
-        public int ImageIndex { get; set; }
-        public object Tag { get; set; }
+        public string Text { get; private set; }
+        public int ImageIndex { get; private set; }
+        public object Tag { get; private set; }
         /// <summary>Markup shown beside the list while the item is selected.</summary>
         public string Description { get; set; }
     }
@@ -531,7 +531,7 @@ namespace ActiproSoftware.SyntaxEditor
     /// </summary>
     public class IntelliPromptSmartTag
     {
-        internal const string LayerKey = "SmartTagLayer";
+        private const string LayerKey = "SmartTagLayer";
         private readonly SyntaxEditor editor;
         private readonly Dictionary<SmartTag, SpanIndicator> tags = new Dictionary<SmartTag, SpanIndicator>();
         private ContextMenuStrip menu;

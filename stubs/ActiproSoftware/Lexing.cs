@@ -125,7 +125,6 @@ namespace ActiproSoftware.SyntaxEditor
 
     public interface ILexicalState
     {
-        string Key { get; }
         HighlightingStyle DefaultHighlightingStyle { get; set; }
     }
 
@@ -139,7 +138,7 @@ namespace ActiproSoftware.SyntaxEditor
             this.key = key;
         }
 
-        public string Key { get { return key; } }
+        internal string Key { get { return key; } }
         public HighlightingStyle DefaultHighlightingStyle { get; set; }
     }
 
@@ -148,6 +147,8 @@ namespace ActiproSoftware.SyntaxEditor
     {
         private readonly List<ILexicalState> states = new List<ILexicalState>();
 
+        internal LexicalStateCollection() { }
+
         public void Add(ILexicalState state)
         {
             states.Add(state);
@@ -155,7 +156,7 @@ namespace ActiproSoftware.SyntaxEditor
 
         public ILexicalState this[string key]
         {
-            get { return states.Find(s => s.Key == key); }
+            get { return states.Find(s => s is DefaultLexicalState && ((DefaultLexicalState)s).Key == key); }
         }
 
         internal bool Contains(ILexicalState state)
@@ -230,9 +231,9 @@ namespace ActiproSoftware.SyntaxEditor
             tokens.Add(language.CreateDocumentEndToken(text.Length, state));
         }
 
-        public int Count { get { return tokens.Count; } }
+        internal int Count { get { return tokens.Count; } }
 
-        public IToken this[int index] { get { return tokens[index]; } }
+        internal IToken this[int index] { get { return tokens[index]; } }
 
         /// <summary>The token containing offset (the document end token at or past the end); null when there are no tokens.</summary>
         public IToken GetTokenAtOffset(int offset)
@@ -269,6 +270,8 @@ namespace ActiproSoftware.SyntaxEditor
     {
         private readonly List<char> chars = new List<char>();
 
+        internal CharClass() { }
+
         public void AddRange(char[] chars)
         {
             this.chars.AddRange(chars);
@@ -285,6 +288,8 @@ namespace ActiproSoftware.SyntaxEditor
     public class StringList
     {
         private readonly List<string> items = new List<string>();
+
+        internal StringList() { }
 
         public string this[int index]
         {

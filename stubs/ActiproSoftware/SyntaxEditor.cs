@@ -19,13 +19,15 @@
 // OnSyntaxEditorSmartIndent for the new line's indent (AutoIndent edit); Tab indents the selected lines
 // or inserts a tab; Ctrl+Space lists members, Alt+Right completes the word, Ctrl+Shift+Space shows
 // parameter info, Ctrl+I quick info, Ctrl+. (or Shift+Alt+F10) the smart tag at the caret; Ctrl+Z/Y undo
-// and redo; Ctrl+X/C/V (and Shift+Delete, Ctrl+Insert, Shift+Insert) use the clipboard. The mouse
-// resting on a token asks OnSyntaxEditorViewMouseHover for a tip.
+// and redo; Ctrl+X/C/V (and Shift+Delete, Ctrl+Insert, Shift+Insert) use the clipboard. The shortcut of
+// an enabled item of the control's ContextMenuStrip runs that item first. The mouse resting on a token
+// asks OnSyntaxEditorViewMouseHover for a tip.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 
@@ -857,6 +859,29 @@ namespace ActiproSoftware.SyntaxEditor
             Keys modifiers = keyData & (Keys.Control | Keys.Alt);
             return key == Keys.Insert || key == Keys.Back || key == Keys.Delete
                 || ((modifiers == Keys.Control || modifiers == Keys.Alt) && !navigation);
+        }
+
+        /// <summary>
+        /// The shortcut of an enabled item of the ContextMenuStrip runs the item, as the menu's click would. (Mono
+        /// routes no shortcut to a menu not yet shown, and raises the menu's ItemClicked for mouse clicks only.)
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (ContextMenuStrip != null)
+            {
+                foreach (ToolStripItem item in ContextMenuStrip.Items)
+                {
+                    ToolStripMenuItem menuItem = item as ToolStripMenuItem;
+                    if (menuItem != null && menuItem.Enabled && menuItem.ShortcutKeys == keyData)
+                    {
+                        typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(ContextMenuStrip, new object[] { new ToolStripItemClickedEventArgs(item) });
+                        item.PerformClick();
+                        return true;
+                    }
+                }
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         protected override bool IsInputKey(Keys keyData)

@@ -19,16 +19,13 @@ namespace ActiproSoftware.SyntaxEditor
         private readonly LexicalStateCollection lexicalStates = new LexicalStateCollection();
         private readonly TriggerCollection triggers = new TriggerCollection();
 
-        protected SyntaxLanguage(string key)
+        internal SyntaxLanguage()
         {
-            Key = key;
             highlightingStyles = new HighlightingStyleCollection(this);
             // The defaults of these two properties are whatever the language's Reset methods set.
             ResetAutomaticOutliningBehavior();
             ResetErrorDisplayEnabled();
         }
-
-        internal string Key { get; private set; }
 
         /// <summary>Raised when a highlighting style is added or recoloured; documents using the language repaint.</summary>
         internal event EventHandler StylesChanged;
@@ -101,7 +98,8 @@ namespace ActiproSoftware.SyntaxEditor
     /// <summary>A language whose lexer the stand-in drives (see the contract at the top of Lexing.cs).</summary>
     public abstract class MergableSyntaxLanguage : SyntaxLanguage
     {
-        protected MergableSyntaxLanguage(string key) : base(key) { }
+        // The key names the language; nothing here looks a language up by its key.
+        protected MergableSyntaxLanguage(string key) { }
 
         protected internal abstract IMergableLexicalParser MergableLexicalParser { get; }
 
@@ -194,18 +192,16 @@ namespace ActiproSoftware.SyntaxEditor
     /// <summary>A foldable range of a document, kept as data.</summary>
     public class OutliningNode
     {
-        internal OutliningNode(Document document, int startOffset, int endOffset, IOutliningNodeParseData parseData)
+        internal OutliningNode(Document document, int startOffset, int endOffset)
         {
             Document = document;
             StartOffset = startOffset;
             EndOffset = endOffset;
-            ParseData = parseData;
         }
 
         public Document Document { get; private set; }
         public int StartOffset { get; private set; }
         internal int EndOffset { get; private set; }
-        internal IOutliningNodeParseData ParseData { get; private set; }
         /// <summary>Text shown while collapsed (kept only: there is no folding UI).</summary>
         public string CollapsedText { get; set; }
 
@@ -274,7 +270,7 @@ namespace ActiproSoftware.SyntaxEditor
                 OutliningNode outliningNode = oldNodes.Find(n => n.StartOffset == start && n.EndOffset == end);
                 if (outliningNode == null)
                 {
-                    outliningNode = new OutliningNode(document, start, end, node as IOutliningNodeParseData);
+                    outliningNode = new OutliningNode(document, start, end);
                     added.Add(outliningNode);
                 }
                 if (!newNodes.Contains(outliningNode))

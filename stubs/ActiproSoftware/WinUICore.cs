@@ -11,7 +11,7 @@ namespace ActiproSoftware.WinUICore
     /// <summary>A borderless top-level window shown beside the editor (member list, tips).</summary>
     public class PopupControl : Form
     {
-        public PopupControl()
+        internal PopupControl()
         {
             FormBorderStyle = FormBorderStyle.None;
             ShowInTaskbar = false;
