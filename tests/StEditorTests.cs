@@ -194,6 +194,8 @@ namespace Tests
             Assert.False(Editor.IsInPlaceEdit(true));
             Editor.SetReadOnly(false);
             Assert.Equal(Color.FromArgb(0x30, 0x20, 0x10).ToArgb(), Box.BackColor.ToArgb());
+            // No popup of the editor is the active window.
+            Assert.False(Editor.IsInPlaceEdit(false));
             Type("x");
             Assert.Equal(Program.Replace("IF count", "IF xcount"), Editor.GetText());
         }

@@ -416,7 +416,7 @@ namespace SmartSTEditor
                         SendMessage(syntaxEditor.Handle, 0x0100, 27, 0x10001);
                     else
                     {
-                        IntPtr activeHwnd = GetActiveWindow();
+                        IntPtr activeHwnd = Form.ActiveForm != null ? Form.ActiveForm.Handle : IntPtr.Zero;
 
                         if (activeHwnd != IntPtr.Zero)
                         {
@@ -487,7 +487,7 @@ namespace SmartSTEditor
                     return syntaxEditor.Focused;
 
                 //check whether focus is on editor or not.
-                IntPtr activeHwnd = GetActiveWindow();
+                IntPtr activeHwnd = Form.ActiveForm != null ? Form.ActiveForm.Handle : IntPtr.Zero;
 
                 // Outside the editor itself, focus counts as in-place editing only when the active
                 // window is the editor or one of its popups.
