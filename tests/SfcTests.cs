@@ -84,39 +84,6 @@ namespace Tests
             Press(Keys.Enter, box);
         }
 
-        /// <summary>
-        /// Runs the action while a timer answers each window it opens: a dialog through the answer,
-        /// a message box by closing it. Returns the texts of the message boxes.
-        /// </summary>
-        private static List<string> Answering(Action action, Action<Form> answer = null)
-        {
-            var texts = new List<string>();
-            var seen = new HashSet<Form>();
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += delegate
-                {
-                    foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => !f.Contains(Editor) && seen.Add(f)).ToList())
-                    {
-                        FieldInfo text = open.GetType().GetField("msgbox_text", Hidden);
-                        if (text == null && answer != null)
-                        {
-                            // Answered outside the tick, so that message boxes it opens are closed too.
-                            open.BeginInvoke(answer, open);
-                        }
-                        else
-                        {
-                            texts.Add(text != null ? (string)text.GetValue(open) : open.Text);
-                            open.Close();
-                        }
-                    }
-                };
-                timer.Start();
-                action();
-            }
-            return texts;
-        }
-
         private static string Elements(string type)
         {
             return string.Join(",", Editor.OnGetDataAsXml().Split('\n').Where(l => l.StartsWith("<" + type + " ")));
@@ -285,9 +252,9 @@ namespace Tests
 
             Editor.ValidationCallback += (type, name) => Editor.ValidationResult(1, "taken by the host");
             Press(Keys.E);
-            Assert.Equal(new[] { "taken by the host" }, Answering(() => Type("Other")));
+            Assert.Equal(new[] { "taken by the host" }, Dialogs.Answering(() => Type("Other")));
             Assert.True(Editor.IsInplaceEdit());
-            Assert.Equal(new[] { Message("ErrorStepInvalidName", "1Step") }, Answering(() => Type("1Step")));
+            Assert.Equal(new[] { Message("ErrorStepInvalidName", "1Step") }, Dialogs.Answering(() => Type("1Step")));
             Assert.True(Editor.IsInplaceEdit());
             Type("Filling");
             Assert.False(Editor.IsInplaceEdit());
@@ -324,7 +291,7 @@ namespace Tests
             typeof(SFCEditorControl).GetField("currentElement", Hidden).SetValue(Editor, null);
             typeof(SFCEditorControl).GetField("elFound", Hidden).SetValue(Editor, null);
             Assert.True(Editor.FindNext("pump", false, false, true, false));
-            List<string> shown = Answering(() => Editor.FindReplace(), dialog =>
+            List<string> shown = Dialogs.Answering(() => Editor.FindReplace(), dialog =>
             {
                 dialog.Controls.Find("comboBoxFind", true)[0].Text = "full";
                 dialog.Controls.Find("comboBoxReplace", true)[0].Text = "empty";
@@ -360,7 +327,7 @@ namespace Tests
             Click("menuItemOnlineStepOESend");
             Assert.Contains("Message " + Path.GetFileNameWithoutExtension(file) + " | 0 | " + Field<MenuItem>("menuItemOnlineStepOESend").Text, Printed);
             Editor.UpdateSFC("Fill.T", 2500, false);
-            Answering(() => Editor.PerformOp(OperationType.SetStepTimerValue), dialog => ((Form)dialog).AcceptButton.PerformClick());
+            Dialogs.Answering(() => Editor.PerformOp(OperationType.SetStepTimerValue), dialog => ((Form)dialog).AcceptButton.PerformClick());
             Assert.Contains("SetStepTimer Fill | 2500", Printed);
             Editor.Monitor(false);
             Assert.NotEqual(Color.FromArgb(0, 255, 0), Pixel(new Point(fill.Left + 4, fill.Top + 3)));
@@ -396,8 +363,8 @@ namespace Tests
             Editor.SFCSymbolNames("Mix,Heat", "Ready", "", "", "Sub1");
             Editor.SelectElement("Fill");
             Press(Keys.E);
-            Assert.Equal(new[] { Message("ErrorActionExists", "Mix") }, Answering(() => Type("Mix")));
-            Assert.Equal(new[] { Message("ErrorNamedTransitionExists", "Ready") }, Answering(() => Type("Ready")));
+            Assert.Equal(new[] { Message("ErrorActionExists", "Mix") }, Dialogs.Answering(() => Type("Mix")));
+            Assert.Equal(new[] { Message("ErrorNamedTransitionExists", "Ready") }, Dialogs.Answering(() => Type("Ready")));
             Type("Fill");
             Press(Keys.A);
             Assert.Contains("\tMix(N);\n", Editor.ToST());
@@ -459,7 +426,7 @@ namespace Tests
             Assert.NotEmpty(Elements("SFCSSDivergence"));
             Assert.NotEmpty(Elements("SFCSSConvergence"));
 
-            List<string> errors = Answering(() => Restart("INITIAL_STEP A :\nTRANSITION T FROM (A, B) TO (C, D)\n := x;\nEND_TRANSITION\nBOGUS\n"));
+            List<string> errors = Dialogs.Answering(() => Restart("INITIAL_STEP A :\nTRANSITION T FROM (A, B) TO (C, D)\n := x;\nEND_TRANSITION\nBOGUS\n"));
             // Reading goes on word by word after an error, so the words left over are reported too.
             Assert.Equal(new[] { "missing END_STEP\n" + Message("ErrorReaderUnrecognisedWord", "A") + "\n" + Message("ErrorReaderTransition", "T") + "\n" +
                 string.Concat(new[] { "x", "END_TRANSITION", "BOGUS" }.Select(word => Message("ErrorReaderUnrecognisedWord", word) + "\n")) }, errors);
@@ -478,7 +445,7 @@ namespace Tests
             Assert.Equal(3, Editor.GetValidationText(ref text));
             Assert.Equal("Step:B - " + Resources.GetString("ElementNoInput") + "\n" + Resources.GetString("MissingInitialStep") + "\n" +
                 Resources.GetString("ErrorSimultaneousConvergence"), text);
-            Assert.Equal(new[] { Resources.GetString("SFCDiagramValidated") }, Answering(() => { Restart(Chart); Editor.ValidateSFC(); }));
+            Assert.Equal(new[] { Resources.GetString("SFCDiagramValidated") }, Dialogs.Answering(() => { Restart(Chart); Editor.ValidateSFC(); }));
         }
 
         [Fact]
@@ -489,9 +456,9 @@ namespace Tests
             Editor.EndInPlaceEdit();
             string lone = Editor.CurrentElement.Name;
             string refused = Message("InvalidConnection");
-            Assert.Equal(new[] { refused }, Answering(() => Editor.CreateConnection("A", "B")));
-            Assert.Equal(new[] { refused }, Answering(() => Editor.CreateConnection("T", lone)));
-            Assert.Equal(new[] { refused }, Answering(() => Editor.CreateConnection("A", lone)));
+            Assert.Equal(new[] { refused }, Dialogs.Answering(() => Editor.CreateConnection("A", "B")));
+            Assert.Equal(new[] { refused }, Dialogs.Answering(() => Editor.CreateConnection("T", lone)));
+            Assert.Equal(new[] { refused }, Dialogs.Answering(() => Editor.CreateConnection("A", lone)));
             Assert.True(Editor.CreateConnection("B", lone));
             Assert.True(Editor.CreateConnection(lone, "B"));
             Editor.RefreshSFC();

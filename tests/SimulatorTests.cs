@@ -52,26 +52,6 @@ namespace Tests
             get { return (DataTable)Find<DataGridView>("resultGrid").DataSource; }
         }
 
-        /// <summary>Runs the action while a timer closes any message box it opens; returns how many were closed.</summary>
-        private static int ClosingMessageBoxes(Action action)
-        {
-            int closed = 0;
-            using (var timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += delegate
-                {
-                    foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => !(f is MainForm)).ToList())
-                    {
-                        open.Close();
-                        closed++;
-                    }
-                };
-                timer.Start();
-                action();
-            }
-            return closed;
-        }
-
         private static void Pump(int milliseconds)
         {
             var until = DateTime.Now.AddMilliseconds(milliseconds);
@@ -199,10 +179,10 @@ namespace Tests
                 var speed = Find<TextBox>("playSpeedTextBox");
                 speed.Text = "X0.001";
                 int result = 1;
-                Assert.Equal(1, ClosingMessageBoxes(() => result = Module1.ValidateMainForm(SimHost.FormManager)));
+                Assert.Single(Dialogs.Answering(() => result = Module1.ValidateMainForm(SimHost.FormManager)));
                 Assert.Equal(0, result);
                 speed.Text = "x2.5";
-                Assert.Equal(0, ClosingMessageBoxes(() => result = Module1.ValidateMainForm(SimHost.FormManager)));
+                Assert.Empty(Dialogs.Answering(() => result = Module1.ValidateMainForm(SimHost.FormManager)));
                 Assert.Equal(1, result);
                 Assert.Equal("X2.5", speed.Text);
             });

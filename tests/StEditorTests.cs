@@ -121,29 +121,12 @@ namespace Tests
             ((Button)Field(dialog, button)).PerformClick();
         }
 
-        /// <summary>Runs action while a timer hands the first dialog it opens to drive, then closes it and any message box.</summary>
+        /// <summary>Runs action while the dialog it opens is driven, then closed; message boxes are closed.</summary>
         private static void Driving(Action action, Action<Form> drive)
         {
-            Form driven = null;
-            using (var timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += delegate
-                {
-                    foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f != driven).ToList())
-                    {
-                        if (driven != null)
-                        {
-                            open.Close();
-                            continue;
-                        }
-                        driven = open;
-                        open.BeginInvoke((Action)(() => { drive(open); open.Close(); }));
-                    }
-                };
-                timer.Start();
-                action();
-            }
-            Assert.NotNull(driven);
+            bool driven = false;
+            Dialogs.Answering(action, dialog => { driven = true; drive(dialog); dialog.Close(); });
+            Assert.True(driven);
         }
 
         [Fact]
