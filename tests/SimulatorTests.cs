@@ -122,16 +122,44 @@ namespace Tests
             Run(new int[4], () =>
             {
                 var grid = Find<DataGridView>("resultGrid");
-                Find<TextBox>("playSpeedTextBox").Text = "X2";
+                var speed = Find<TextBox>("playSpeedTextBox");
+                speed.Text = "X0.1";
                 Find<Button>("playButton").PerformClick();
                 Pump(300);
                 int reached = grid.CurrentCell.RowIndex;
-                Assert.True(reached > 0);
+                Assert.InRange(reached, 1, 8);
                 Module1.ForceStopTimer(SimHost.FormManager);
-                int stopped = grid.CurrentCell.RowIndex;
                 Pump(200);
-                Assert.Equal(stopped, grid.CurrentCell.RowIndex);
+                Assert.Equal(reached, grid.CurrentCell.RowIndex);
                 Assert.True(Find<Button>("playButton").Enabled);
+
+                // At X100 the 10 ms cycle is 0.1 ms a row: the first tick after 100 ms reaches the
+                // end, however slowly the timer ticks.
+                speed.Text = "X100";
+                Find<Button>("playButton").PerformClick();
+                System.Threading.Thread.Sleep(100);
+                while (grid.CurrentCell.RowIndex == reached)
+                {
+                    Application.DoEvents();
+                }
+                Assert.Equal(9, grid.CurrentCell.RowIndex);
+            });
+        }
+
+        [Fact]
+        public void ChoosingAnotherAxisRedrawsItsGraph()
+        {
+            Run(new int[4], () =>
+            {
+                var graph = Find<GraphUC>("trackGraph1");
+                var plot = (SimulatorGraphUC)typeof(GraphUC).GetField("SimGraphUC",
+                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(graph);
+                Pump(100);
+                Assert.True((double)plot.YTicsStringTable.Rows.Cast<DataRow>().Last()["Value"] >= 25009);
+                // Vertical axis: axis 1 speed, 3..12.
+                graph.YAxisNameList.SelectedIndex = 4;
+                Pump(100);
+                Assert.InRange((double)plot.YTicsStringTable.Rows.Cast<DataRow>().Last()["Value"], 12, 20);
             });
         }
 

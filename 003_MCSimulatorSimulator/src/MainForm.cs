@@ -83,6 +83,11 @@ namespace MCSimulator.Simulator
         // 再生位置(行番号)
         private int currentRow;
 
+        // 再生(または速度変更)を始めた時点からの経過時間、その時の行と再生速度
+        private readonly System.Diagnostics.Stopwatch playWatch = new System.Diagnostics.Stopwatch();
+        private int playStartRow;
+        private float playSpeed;
+
         // 再生処理がグリッドの行を動かしている間 true
         private bool movingByPlay;
 
@@ -498,7 +503,18 @@ namespace MCSimulator.Simulator
             if (playTimer.Enabled)
             {
                 playTimer.Interval = GetTimerInterval(fSpeed);
+                StartPlayClock(fSpeed);
             }
+        }
+
+        /// <summary>
+        /// 現在行から指定の速度で再生時間を計り始めます
+        /// </summary>
+        private void StartPlayClock(float fSpeed)
+        {
+            playStartRow = currentRow;
+            playSpeed = fSpeed;
+            playWatch.Restart();
         }
 
         private int GetTimerInterval(float fSpeed)
@@ -610,6 +626,7 @@ namespace MCSimulator.Simulator
                 PlayRow(0);
             }
             playTimer.Interval = GetTimerInterval(fSpeed);
+            StartPlayClock(fSpeed);
             playTimer.Start();
             playButton.Enabled = false;
             stopButton.Enabled = true;
@@ -627,7 +644,12 @@ namespace MCSimulator.Simulator
                 ForceStopTimer();
                 return;
             }
-            PlayRow(currentRow + 1);
+            // 経過時間×速度÷周期で到達する行へ進む(タイマーの分解能によらず速度を保つため行を飛ばすことがある)
+            int row = playStartRow + (int)(playWatch.Elapsed.TotalMilliseconds * playSpeed / cycle);
+            if (row > currentRow)
+            {
+                PlayRow(Math.Min(row, dataTable.Rows.Count - 1));
+            }
         }
 
         private void HalfSpeedButton_Click(object sender, EventArgs e)
@@ -666,6 +688,11 @@ namespace MCSimulator.Simulator
             if (row < dataTable.Rows.Count)
             {
                 currentRow = row;
+                if (playTimer.Enabled)
+                {
+                    // 再生中なら選んだ行から再生を続ける
+                    StartPlayClock(playSpeed);
+                }
                 trackGraph1.SelectedRow = row;
                 trackGraph1.RefreshGraph();
                 trackGraph2.SelectedRow = row;

@@ -115,8 +115,8 @@ namespace MCSimulator.Simulator
         public Padding GraphPadding { get { return graphPadding; } set { SetValue(ref graphPadding, value, true); } }
 
         /// <summary>
-        /// Stores a changed value. A change of layout drops the cache; the redraw runs only while
-        /// CanRefresh is true.
+        /// Stores a changed value. A change of layout drops the cache and marks the control for
+        /// repainting, which rebuilds it; the immediate redraw runs only while CanRefresh is true.
         /// </summary>
         private void SetValue<T>(ref T field, T value, bool layout)
         {
@@ -128,6 +128,7 @@ namespace MCSimulator.Simulator
             if (layout)
             {
                 DeleteCache();
+                Invalidate();
             }
             if (canRefresh)
             {
@@ -192,8 +193,10 @@ namespace MCSimulator.Simulator
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            // The buffer follows the client size, also when no ResizeEnd came after a resize.
-            if (EnsureBackBuffer())
+            // The buffer follows the client size, also when no ResizeEnd came after a resize, and a
+            // dropped cache (a new size or layout) is rebuilt.
+            EnsureBackBuffer();
+            if (cacheAxisImage == null)
             {
                 DrawGraph();
             }
