@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -10,13 +11,16 @@ namespace Example
     /// The native host's side of the SFC editor: a window holding SFCEditorControl with the chart
     /// loaded through the control's own entry points (XML through OnSetDataAsXml, SFC text through
     /// SetDataAsST and a tidy, as its ST import does). Every callback is printed; validations are
-    /// accepted, and a new action or subchart body gets a new name. As the native host did, the host
+    /// accepted, and a new action or subchart body gets a new name, which the host then passes back
+    /// with the other bodies it keeps, through SFCSymbolNames. As the native host did, the host
     /// passes the keys typed on the chart to the control's key mapping and offers find and zoom.
     /// </summary>
     internal static class SfcHost
     {
         private static Form form;
         private static int bodies;
+        private static readonly List<string> actions = new List<string>();
+        private static readonly List<string> subcharts = new List<string>();
 
         public static SFCEditorControl Editor { get; private set; }
 
@@ -32,6 +36,8 @@ namespace Example
         {
             string title = "SFC " + (file != null ? Path.GetFileName(file) : "(new)");
             bodies = 0;
+            actions.Clear();
+            subcharts.Clear();
             form = new Form { Text = title, ClientSize = new Size(1000, 750) };
             Editor = new SFCEditorControl { Dock = DockStyle.Fill };
             form.Controls.Add(Editor);
@@ -141,11 +147,15 @@ namespace Example
             {
                 name = "Action" + ++bodies;
                 Print("AddActionBody", type, name);
+                actions.Add(name);
+                SymbolNames(editor);
             };
             editor.AddSubchartBodyCallback += (out string name) =>
             {
                 name = "Subchart" + ++bodies;
                 Print("AddSubchartBody", name);
+                subcharts.Add(name);
+                SymbolNames(editor);
             };
             editor.ForceCallback += (name, type, state) => Print("Force", name, type, state);
             editor.SetStepTimerCallback += (name, time) => Print("SetStepTimer", name, time);
@@ -175,6 +185,12 @@ namespace Example
                 Print("CreateBooleanSymbol", type, name);
                 editor.CreateBooleanSymbolResult(0, "");
             };
+        }
+
+        /// <summary>Passes the action and subchart bodies handed out so far, as the comma-separated lists the control splits.</summary>
+        private static void SymbolNames(SFCEditorControl editor)
+        {
+            editor.SFCSymbolNames(string.Join(",", actions), "", "", "", string.Join(",", subcharts));
         }
 
         private static void Print(string callback, params object[] args)

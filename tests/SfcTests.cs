@@ -176,6 +176,19 @@ namespace Tests
             Assert.Contains("TRANSITION T1 FROM Start TO Fill\n", st);
             Rectangle pasted = Editor.FindStep("Fill_1").Rect, last = Editor.FindStep("Last").Rect;
             Assert.True(last.Top > pasted.Bottom && last.Left == pasted.Left, pasted + " " + last);
+
+            // Read with a simultaneous and a plain divergence, each rank lies below the one it comes from.
+            Restart("INITIAL_STEP A :\nEND_STEP\nTRANSITION T1 FROM A TO (B, C)\n := go;\nEND_TRANSITION\n" +
+                "STEP B :\n\tMix(N);\nEND_STEP\nSTEP C :\nEND_STEP\nTRANSITION T2 FROM (B, C) TO D\n := ok;\nEND_TRANSITION\n" +
+                "STEP D :\nEND_STEP\nTRANSITION T3 FROM D TO A\n := x;\nEND_TRANSITION\nTRANSITION T4 FROM D TO E\n := y;\nEND_TRANSITION\n" +
+                "STEP E :\nEND_STEP\n");
+            int bottom = 0;
+            foreach (string[] rank in "A T1 __SSDiv1 B,C __SSConv1 T2 D __Div1 T3,T4 E".Split(' ').Select(r => r.Split(',')))
+            {
+                Rectangle[] rects = rank.Select(name => Editor.FindElement(name).Rect).ToArray();
+                Assert.True(rects.All(r => r.Top >= bottom), string.Join(",", rank) + " above " + bottom);
+                bottom = rects.Max(r => r.Bottom);
+            }
         }
 
         [Fact]
@@ -215,6 +228,7 @@ namespace Tests
             Editor.SelectElement("Start");
             Click("menuItemStepST");
             Assert.Contains("AddActionBody ST | Action1", Printed);
+            Assert.True(Editor.CanCreateExistingActionBlock());
             Editor.SelectElement("Fill");
             Click("menuItemStepLadder");
             Assert.Contains("AddActionBody LADDER | Action2", Printed);
@@ -223,9 +237,13 @@ namespace Tests
             Assert.Contains("INITIAL_STEP Start :\n\tInit(N);\n\tAction1(N);\nEND_STEP", st);
             Assert.Contains("STEP Fill :\n\tPump(L, T#5s, PumpOn);\n\tAction2(N);\n\tHeat(SD, T#2s, Hot);\nEND_STEP", st);
             Editor.SelectElement("Heat");
+            Click("menuItemAQTime");
+            Assert.Equal(new[] { Message("ErrorInvalidActionBlock") + "5 seconds" }, Dialogs.Answering(() => Type("5 seconds")));
+            Press(Keys.Escape, Field<Control>("textBox1"));
             Press(Keys.Q);
             Type("P");
             Assert.Contains("\tHeat(P, Hot);\n", Editor.ToST());
+            Assert.False(Field<MenuItem>("menuItemDisplayABodyOnDiagram").Visible);
             Click("menuItemOpenActionDef");
             Assert.Contains("OpenActionDef Heat", Printed);
             Editor.SelectElement("T1");
@@ -237,6 +255,12 @@ namespace Tests
             Click("menuItemStepOpenSubchartDef");
             Assert.Contains("OpenSubchartDef Subchart3", Printed);
             Assert.Contains("TO Step1\n := FALSE;\nEND_TRANSITION\n\nSUBCHART_STEP Step1 :\nSubchart3\nEND_STEP", Editor.ToST());
+            Editor.EndInPlaceEdit();
+            Press(Keys.T);
+            Editor.EndInPlaceEdit();
+            Press(Keys.U);
+            Editor.EndInPlaceEdit();
+            Assert.Contains("SUBCHART_STEP Step2 :\nSubchart3\nEND_STEP", Editor.ToST());
         }
 
         [Fact]

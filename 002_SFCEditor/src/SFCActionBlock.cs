@@ -621,7 +621,7 @@ namespace SFCEditor
 		{
 			if (errorMsg == null || errorMsg.Length == 0)
 			{
-				errorMsg = Editor.GetResourceString("ErrorInvalidExpression") + text;
+				errorMsg = Editor.GetResourceString("ErrorInvalidActionBlock") + text;
 			}
 			Editor.Show(errorMsg);
 			return false;

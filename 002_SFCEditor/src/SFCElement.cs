@@ -605,6 +605,12 @@ namespace SFCEditor
 		{
 			Inputs = new ArrayList(inputs);
 			Outputs = new ArrayList(outputs);
+			if (Convergence || Divergence)
+			{
+				// Branch bars line up with their leftmost connections, known once the connectors are set
+				RecalcLeftmostInput();
+				RecalcLeftmostOutput();
+			}
 		}
 
         internal virtual bool CanConnectTo(SFCElement el)
