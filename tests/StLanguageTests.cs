@@ -121,13 +121,15 @@ namespace Tests
 
         [Theory]
         [InlineData("a := ;", 5, "expression expected")]
+        [InlineData("a := * ;", 5, "expression expected")]
         [InlineData("a := 1 b := 2;", 7, "; expected")]
         [InlineData("IF a THEN b := 1;", 17, "END_IF expected")]
-        public void SyntaxErrorIsReportedAtItsPlace(string text, int offset, string message)
+        public void SyntaxErrorIsReportedOnceAtItsPlace(string text, int offset, string message)
         {
             CompilationUnit unit = Unit(Load(text));
-            Assert.Equal(offset, unit.SyntaxErrors[0].TextRange.StartOffset);
-            Assert.Equal(message, unit.SyntaxErrors[0].Message);
+            SyntaxError error = Assert.Single(unit.SyntaxErrors);
+            Assert.Equal(offset, error.TextRange.StartOffset);
+            Assert.Equal(message, error.Message);
             if (text.StartsWith("IF"))
             {
                 Assert.Equal(-1, ((IfStatement)unit.Statements[0]).BlockEndOffset);

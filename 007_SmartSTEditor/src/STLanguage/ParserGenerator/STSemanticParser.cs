@@ -97,12 +97,14 @@ namespace SmartSTEditor.STLanguage.ParserGenerator
         }
 
         /// <summary>
-        /// Records an error at the current token; a second error at the same place is dropped.
+        /// Records an error at the current token; a second error at the same place, or at the token
+        /// right after it (the bad token taken as an operator or comma), is dropped.
         /// </summary>
         private void Error(string message)
         {
             List<SyntaxError> errors = compilationUnit.SyntaxErrors;
-            if (errors.Count > 0 && errors[errors.Count - 1].TextRange.StartOffset == Token.StartOffset)
+            if (errors.Count > 0 && (errors[errors.Count - 1].TextRange.StartOffset == Token.StartOffset
+                || errors[errors.Count - 1].TextRange.LastOffset == lexer.PreviousEndOffset))
                 return;
             errors.Add(new SyntaxError(Token.TextRange, message));
         }
