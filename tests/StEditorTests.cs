@@ -449,6 +449,25 @@ namespace Tests
         }
 
         [Fact]
+        public void SyntaxErrorIsUnderlinedWithItsMessageUntilCorrected()
+        {
+            Editor.SetText(Program.Replace("ABS(count)", ""));
+            int semicolon = Editor.GetText().IndexOf("+ ;") + 2;
+            var errors = Box.Document.SpanIndicatorLayers["SyntaxErrorLayer"];
+            Assert.True(errors.OverlapsWith(new TextRange(semicolon, semicolon + 1)));
+            Assert.Single((System.Collections.IEnumerable)Field(Box, "squiggles"));
+            // The mouse resting on it shows the parser's message.
+            Point at = Box.GetPositionFromCharIndex(Editor.GetText().Replace("\r\n", "\n").IndexOf(";\nEND_IF"));
+            Cursor.Position = Box.PointToScreen(new Point(at.X + 1, at.Y + Box.Font.Height / 2));
+            typeof(ActiproSoftware.SyntaxEditor.SyntaxEditor).GetMethod("OnMouseHover", Hidden).Invoke(Box, new object[] { EventArgs.Empty });
+            Assert.Equal("expression expected", ((Label)Field(Field(Box, "hoverTip"), "label")).Text);
+            At("+ ;", 2);
+            Type("count");
+            Assert.Empty(errors.Cast<SpanIndicator>());
+            Assert.Empty((System.Collections.IEnumerable)Field(Box, "squiggles"));
+        }
+
+        [Fact]
         public void TypingTriggersAssignmentAndSpaces()
         {
             Box.Caret.Offset = Program.Length;

@@ -155,12 +155,27 @@ namespace ActiproSoftware.SyntaxEditor
             return true;
         }
 
-        /// <summary>Stores a parse result, then runs the language's hook and the automatic outlining (UI thread).</summary>
+        /// <summary>
+        /// Stores a parse result, underlines its syntax errors in place of the last ones (when the language
+        /// shows errors), then runs the language's hook and the automatic outlining (UI thread).
+        /// </summary>
         internal void ApplySemanticParseData(ISemanticParseData data, TextRange parseTextRange)
         {
             SemanticParseData = data;
             if (language == null)
                 return;
+            SpanIndicatorLayer errors = SpanIndicatorLayers[SyntaxErrorSpanIndicator.LayerKey];
+            if (errors == null)
+            {
+                errors = new SpanIndicatorLayer(SyntaxErrorSpanIndicator.LayerKey, 1);
+                SpanIndicatorLayers.Add(errors);
+            }
+            errors.Clear();
+            if (language.ErrorDisplayEnabled)
+            {
+                foreach (SyntaxError error in data.SyntaxErrors)
+                    errors.Add(new SyntaxErrorSpanIndicator(error.Message), error.TextRange);
+            }
             language.OnDocumentSemanticParseDataChanged(this, EventArgs.Empty);
             if (language.AutomaticOutliningBehavior == AutomaticOutliningBehavior.SemanticParseDataChange
                 && Outlining.Mode == OutliningMode.Automatic)

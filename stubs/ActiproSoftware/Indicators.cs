@@ -3,7 +3,8 @@
 //
 // Span indicators (coloured or underlined ranges) and line indicators (bookmarks), kept as data. The
 // editor control paints them into its text: a span indicator's colours over its range, a bookmark as a
-// background colour over its line. Ranges follow later edits (see Shift).
+// background colour over its line. Ranges follow later edits (see Shift). The syntax errors of a parse
+// result are squiggles, span indicators of a layer of their own.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,6 +25,8 @@ namespace ActiproSoftware.SyntaxEditor
         internal abstract Color PaintBackColor { get; }
         internal abstract Color PaintForeColor { get; }
         internal virtual bool PaintUnderline { get { return false; } }
+        /// <summary>Colour of a wavy line drawn under the range; Color.Empty draws none.</summary>
+        internal virtual Color PaintSquiggleColor { get { return Color.Empty; } }
 
         internal void OnChanged()
         {
@@ -74,6 +77,24 @@ namespace ActiproSoftware.SyntaxEditor
         internal override Color PaintBackColor { get { return Color.Empty; } }
         internal override Color PaintForeColor { get { return color; } }
         internal override bool PaintUnderline { get { return true; } }
+    }
+
+    /// <summary>Draws a red squiggle under a syntax error of the last parse; its message is the tip over it.</summary>
+    internal class SyntaxErrorSpanIndicator : SpanIndicator
+    {
+        /// <summary>The layer Document.ApplySemanticParseData fills anew from each parse result.</summary>
+        internal const string LayerKey = "SyntaxErrorLayer";
+
+        internal SyntaxErrorSpanIndicator(string message)
+        {
+            Message = message;
+        }
+
+        internal string Message { get; private set; }
+
+        internal override Color PaintBackColor { get { return Color.Empty; } }
+        internal override Color PaintForeColor { get { return Color.Empty; } }
+        internal override Color PaintSquiggleColor { get { return Color.Red; } }
     }
 
     /// <summary>A named set of span indicators; higher DisplayPriority paints over lower.</summary>

@@ -3,9 +3,10 @@
 //
 // The semantic parse service. Parse runs the request's processor at once (Process fills
 // request.SemanticParseData from the text snapshot taken with the request), then stores the result on the
-// target document, which calls the language's OnDocumentSemanticParseDataChanged and its automatic
-// outlining. Those last steps touch live tokens and the editor, so they run on the thread of the control
-// showing the document (Document.Owner) when one is set, and as a plain call otherwise.
+// target document, which underlines its syntax errors when the language's ErrorDisplayEnabled is true, then
+// calls the language's OnDocumentSemanticParseDataChanged and its automatic outlining. Those last steps
+// touch live tokens and the editor, so they run on the thread of the control showing the document
+// (Document.Owner) when one is set, and as a plain call otherwise.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -13,9 +14,33 @@ using System.Windows.Forms;
 
 namespace ActiproSoftware.SyntaxEditor
 {
-    /// <summary>Marker of a semantic parse result.</summary>
+    /// <summary>A semantic parse result, with the syntax errors the parse found.</summary>
     public interface ISemanticParseData
     {
+        List<SyntaxError> SyntaxErrors { get; }
+    }
+
+    /// <summary>
+    /// A syntax error found by the parser: what was wrong and where.
+    /// </summary>
+    public class SyntaxError
+    {
+        private readonly TextRange textRange;
+        private readonly string message;
+
+        public SyntaxError(TextRange textRange, string message)
+        {
+            this.textRange = textRange;
+            this.message = message;
+        }
+
+        public TextRange TextRange { get => textRange; }
+        public string Message { get => message; }
+
+        public override string ToString()
+        {
+            return string.Format("({0}-{1}) {2}", textRange.StartOffset, textRange.LastOffset, message);
+        }
     }
 
     public interface ISemanticParserServiceProcessor

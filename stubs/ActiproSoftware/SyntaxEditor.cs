@@ -12,7 +12,8 @@
 // on top). Text colours and underlines are formats of the box; only the runs that differ from what the
 // box already shows are formatted again. Background colours are drawn over the box after it painted
 // (the box under Mono draws no background of its own for a range): the range is filled and its
-// characters drawn again at the box's own positions.
+// characters drawn again at the box's own positions. Squiggles (a syntax error's wavy line) are drawn
+// over the box the same way.
 //
 // Keys: typing goes language.OnSyntaxEditorKeyTyping (Cancel stops it), a Typing edit,
 // OnSyntaxEditorKeyTyped, then the KeyPressTriggers of the character; Enter asks
@@ -21,7 +22,7 @@
 // parameter info, Ctrl+I quick info, Ctrl+. (or Shift+Alt+F10) the smart tag at the caret; Ctrl+Z/Y undo
 // and redo; Ctrl+X/C/V (and Shift+Delete, Ctrl+Insert, Shift+Insert) use the clipboard. The shortcut of
 // an enabled item of the control's ContextMenuStrip runs that item first. The mouse resting on a token
-// asks OnSyntaxEditorViewMouseHover for a tip.
+// shows the message of a syntax error there, else asks OnSyntaxEditorViewMouseHover for a tip.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -72,6 +73,8 @@ namespace ActiproSoftware.SyntaxEditor
         private List<Run> painted = new List<Run>();
         // Stretches (within one line) with a background colour, drawn over the box.
         private List<Run> backgrounds = new List<Run>();
+        // Stretches with a wavy line under them in the colour Fore, drawn over the box.
+        private List<Run> squiggles = new List<Run>();
         private Font underlineFont;
         private bool underlineUsed;
         private int anchorOffset, caretOffset;
@@ -477,11 +480,17 @@ namespace ActiproSoftware.SyntaxEditor
                     Fill(fore, back, underline, DocToBox(line.StartOffset), DocToBox(line.EndOffset), Color.Empty, BookmarkBackColor, false);
                 }
             }
+            List<Run> waves = new List<Run>();
             foreach (SpanIndicatorLayer layer in document.SpanIndicatorLayers.ByPriority())
             {
                 foreach (SpanIndicator indicator in layer.Indicators)
+                {
                     Fill(fore, back, underline, DocToBox(indicator.StartOffset), DocToBox(indicator.EndOffset),
                         indicator.PaintForeColor, indicator.PaintBackColor, indicator.PaintUnderline);
+                    if (!indicator.PaintSquiggleColor.IsEmpty)
+                        waves.Add(new Run { Start = DocToBox(indicator.StartOffset), Length = DocToBox(indicator.EndOffset) - DocToBox(indicator.StartOffset),
+                            Fore = indicator.PaintSquiggleColor.ToArgb() });
+                }
             }
 
             // Runs stay within a line: the box under Mono fails on formatting that starts at a line end.
@@ -518,18 +527,22 @@ namespace ActiproSoftware.SyntaxEditor
                 }
             }
             painted = runs;
-            if (backs.Count > 0 || backgrounds.Count > 0)
+            if (backs.Count > 0 || backgrounds.Count > 0 || waves.Count > 0 || squiggles.Count > 0)
                 Invalidate();
             backgrounds = backs;
+            squiggles = waves;
         }
 
         protected override void WndProc(ref Message m)
         {
             base.WndProc(ref m);
-            if (m.Msg == WM_PAINT && backgrounds.Count > 0 && IsHandleCreated)
+            if (m.Msg == WM_PAINT && (backgrounds.Count > 0 || squiggles.Count > 0) && IsHandleCreated)
             {
                 using (Graphics g = CreateGraphics())
+                {
                     DrawBackgrounds(g);
+                    DrawSquiggles(g);
+                }
             }
         }
 
@@ -555,6 +568,28 @@ namespace ActiproSoftware.SyntaxEditor
                 {
                     if (!char.IsWhiteSpace(boxText[i]))
                         TextRenderer.DrawText(g, boxText.Substring(i, 1), font, GetPositionFromCharIndex(i), fore, TextFormatFlags.NoPadding | TextFormatFlags.NoPrefix);
+                }
+            }
+        }
+
+        /// <summary>Draws a wavy line, two pixels up and down, under each character of each squiggle stretch.</summary>
+        private void DrawSquiggles(Graphics g)
+        {
+            int bottom = Font.Height - 1;
+            foreach (Run run in squiggles)
+            {
+                using (Pen pen = new Pen(Color.FromArgb(run.Fore)))
+                {
+                    for (int i = run.Start; i < Math.Min(run.Start + run.Length, boxText.Length); i++)
+                    {
+                        if (boxText[i] == '\n')
+                            continue;
+                        Point at = GetPositionFromCharIndex(i);
+                        int right = i + 1 < boxText.Length && boxText[i + 1] != '\n' ? GetPositionFromCharIndex(i + 1).X
+                            : at.X + TextRenderer.MeasureText(g, boxText.Substring(i, 1), Font, Size.Empty, TextFormatFlags.NoPadding).Width;
+                        for (int x = at.X - at.X % 2; x < right; x += 2)
+                            g.DrawLine(pen, x, at.Y + bottom - x / 2 % 2 * 2, x + 2, at.Y + bottom - 2 + x / 2 % 2 * 2);
+                    }
                 }
             }
         }
@@ -959,10 +994,19 @@ namespace ActiproSoftware.SyntaxEditor
             if (intelliPrompt.SmartTag.ShowAt(offset))
                 return;
             SyntaxLanguage language = document.Language;
-            if (language == null || !language.IntelliPromptQuickInfoSupported)
-                return;
             EditorViewMouseEventArgs args = new EditorViewMouseEventArgs(new HitTestResult(document.Tokens.GetTokenAtOffset(offset)));
-            language.OnSyntaxEditorViewMouseHover(this, args);
+            // A syntax error's message comes first; the language keeps a tip already set.
+            SpanIndicatorLayer errors = document.SpanIndicatorLayers[SyntaxErrorSpanIndicator.LayerKey];
+            if (errors != null)
+            {
+                foreach (SyntaxErrorSpanIndicator error in errors.Indicators)
+                {
+                    if (offset >= error.StartOffset && offset < error.EndOffset)
+                        args.ToolTipText = IntelliPrompt.EscapeMarkupText(error.Message);
+                }
+            }
+            if (language != null && language.IntelliPromptQuickInfoSupported)
+                language.OnSyntaxEditorViewMouseHover(this, args);
             if (args.ToolTipText != null)
                 hoverTip.ShowText(this, PointToScreen(new Point(hoverPoint.X, hoverPoint.Y + Font.Height + 4)), args.ToolTipText);
         }

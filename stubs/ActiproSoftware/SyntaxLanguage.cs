@@ -41,7 +41,7 @@ namespace ActiproSoftware.SyntaxEditor
         public TriggerCollection Triggers { get { return triggers; } }
         public ILexicalState DefaultLexicalState { get; set; }
         public AutomaticOutliningBehavior AutomaticOutliningBehavior { get; set; }
-        // Stored only: nothing in the stand-in displays parse errors.
+        /// <summary>True: the syntax errors of each parse result are underlined, with their messages as tips.</summary>
         public bool ErrorDisplayEnabled { get; set; }
 
         public abstract bool IntelliPromptMemberListSupported { get; }

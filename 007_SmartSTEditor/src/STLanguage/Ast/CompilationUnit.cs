@@ -83,27 +83,4 @@ namespace SmartSTEditor.STLanguage.Ast
             }
         }
     }
-
-    /// <summary>
-    /// A syntax error found by the parser: what was wrong and where.
-    /// </summary>
-    public class SyntaxError
-    {
-        private readonly TextRange textRange;
-        private readonly string message;
-
-        public SyntaxError(TextRange textRange, string message)
-        {
-            this.textRange = textRange;
-            this.message = message;
-        }
-
-        public TextRange TextRange { get => textRange; }
-        public string Message { get => message; }
-
-        public override string ToString()
-        {
-            return string.Format("({0}-{1}) {2}", textRange.StartOffset, textRange.LastOffset, message);
-        }
-    }
 }
