@@ -177,17 +177,25 @@ namespace Tests
             Rectangle pasted = Editor.FindStep("Fill_1").Rect, last = Editor.FindStep("Last").Rect;
             Assert.True(last.Top > pasted.Bottom && last.Left == pasted.Left, pasted + " " + last);
 
-            // Read with a simultaneous and a plain divergence, each rank lies below the one it comes from.
-            Restart("INITIAL_STEP A :\nEND_STEP\nTRANSITION T1 FROM A TO (B, C)\n := go;\nEND_TRANSITION\n" +
+            // Read, and pasted again, with a simultaneous and a plain divergence: each rank lies below
+            // the one it comes from.
+            string branches = "INITIAL_STEP A :\nEND_STEP\nTRANSITION T1 FROM A TO (B, C)\n := go;\nEND_TRANSITION\n" +
                 "STEP B :\n\tMix(N);\nEND_STEP\nSTEP C :\nEND_STEP\nTRANSITION T2 FROM (B, C) TO D\n := ok;\nEND_TRANSITION\n" +
                 "STEP D :\nEND_STEP\nTRANSITION T3 FROM D TO A\n := x;\nEND_TRANSITION\nTRANSITION T4 FROM D TO E\n := y;\nEND_TRANSITION\n" +
-                "STEP E :\nEND_STEP\n");
-            int bottom = 0;
-            foreach (string[] rank in "A T1 __SSDiv1 B,C __SSConv1 T2 D __Div1 T3,T4 E".Split(' ').Select(r => r.Split(',')))
+                "STEP E :\nEND_STEP\n";
+            Restart(branches);
+            Clipboard.SetText(branches);
+            Assert.True(Editor.Paste(false));
+            foreach (string ranks in new[] { "A T1 __SSDiv1 B,C __SSConv1 T2 D __Div1 T3,T4 E",
+                "A_1 T1_1 __SSDiv2 B_1,C_1 __SSConv2 T2_1 D_1 __Div2 T3_1,T4_1 E_1" })
             {
-                Rectangle[] rects = rank.Select(name => Editor.FindElement(name).Rect).ToArray();
-                Assert.True(rects.All(r => r.Top >= bottom), string.Join(",", rank) + " above " + bottom);
-                bottom = rects.Max(r => r.Bottom);
+                int bottom = 0;
+                foreach (string[] rank in ranks.Split(' ').Select(r => r.Split(',')))
+                {
+                    Rectangle[] rects = rank.Select(name => Editor.FindElement(name).Rect).ToArray();
+                    Assert.True(rects.All(r => r.Top >= bottom), string.Join(",", rank) + " above " + bottom);
+                    bottom = rects.Max(r => r.Bottom);
+                }
             }
         }
 

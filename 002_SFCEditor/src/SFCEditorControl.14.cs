@@ -364,10 +364,20 @@ namespace SFCEditor
 			else if (IsST(text))
 			{
 				pasted = SetDataAsST(text, false, true, true, PasteLocation);
-				// SFC text carries no positions, so the pasted elements are laid out here.
+				// SFC text carries no positions, so the pasted elements (the new selection) are laid
+				// out here, from the first of them as the text gives it: they all stand at the paste
+				// location, where a walk of the selection by position would meet them in no order.
 				if (pasted)
 				{
-					TidySelectedElementPositions();
+					foreach (SFCElement el in Elements)
+					{
+						if (el.Selected && !(el is SFCActionBlock))
+						{
+							el.TidyPosition(el, null, 0, true);
+							break;
+						}
+					}
+					UpdateAfterChange();
 				}
 			}
 			return pasted;
