@@ -1338,19 +1338,12 @@ namespace SFCEditor
                 // Re-attaches every element, since pasted, undone or imported elements may still
                 // point at another parent.
                 el.SetParent(this);
-                if (el is SFCConvergence || el is SFCSSConvergence ||
-                    el is SFCDivergence || el is SFCSSDivergence)
-                {
-                    // Branch elements cache their leftmost connections, which depend on positions
-                    // that may just have changed.
-                    el.RecalcLeftmostInput();
-                    el.RecalcLeftmostOutput();
-                }
             }
             UpdateSymbolLists();
             SnapAllToGrid();
 
-            // Connectors and wires are rebuilt after snapping, so they follow final positions.
+            // Connectors and wires are rebuilt after snapping, so they follow final positions; the
+            // branch elements work out their leftmost connections there.
             SetConnectors();
             SetWires();
 
