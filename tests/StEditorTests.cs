@@ -456,11 +456,21 @@ namespace Tests
             var errors = Box.Document.SpanIndicatorLayers["SyntaxErrorLayer"];
             Assert.True(errors.OverlapsWith(new TextRange(semicolon, semicolon + 1)));
             Assert.Single((System.Collections.IEnumerable)Field(Box, "squiggles"));
-            // The mouse resting on it shows the parser's message.
-            Point at = Box.GetPositionFromCharIndex(Editor.GetText().Replace("\r\n", "\n").IndexOf(";\nEND_IF"));
-            Cursor.Position = Box.PointToScreen(new Point(at.X + 1, at.Y + Box.Font.Height / 2));
-            typeof(ActiproSoftware.SyntaxEditor.SyntaxEditor).GetMethod("OnMouseHover", Hidden).Invoke(Box, new object[] { EventArgs.Empty });
-            Assert.Equal("expression expected", ((Label)Field(Field(Box, "hoverTip"), "label")).Text);
+            // The mouse resting on the right half of a variable's last character shows its quick info;
+            // moved on to the right half of the ';' without leaving the editor, the parser's message.
+            string shown = Editor.GetText().Replace("\r\n", "\n");
+            Label tip = (Label)Field(Field(Box, "hoverTip"), "label");
+            Func<int, string> restOn = box =>
+            {
+                string before = tip.Text;
+                Point at = Box.GetPositionFromCharIndex(box);
+                Cursor.Position = Box.PointToScreen(new Point(Box.GetPositionFromCharIndex(box + 1).X - 2, at.Y + Box.Font.Height / 2));
+                for (DateTime until = DateTime.Now.AddSeconds(5); tip.Text == before && DateTime.Now < until; System.Threading.Thread.Sleep(5))
+                    Application.DoEvents();
+                return tip.Text;
+            };
+            Assert.EndsWith("INT count\nloop counter", restOn(shown.IndexOf("count >") + 4));
+            Assert.Equal("expression expected", restOn(shown.IndexOf(";\nEND_IF")));
             At("+ ;", 2);
             Type("count");
             Assert.Empty(errors.Cast<SpanIndicator>());

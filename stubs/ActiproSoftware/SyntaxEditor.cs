@@ -65,6 +65,8 @@ namespace ActiproSoftware.SyntaxEditor
         private readonly PrintSettings printSettings = new PrintSettings();
         private TipPopup hoverTip;
         private Point hoverPoint;
+        // Times the mouse's rest (the box's MouseHover comes once per entry under Mono).
+        private readonly Timer hoverTimer = new Timer { Interval = SystemInformation.MouseHoverTime };
         // What the box shows. Text (and so the box's TextLength) answers with the document's text, so
         // the box's own content is known from here.
         private string boxText = string.Empty;
@@ -97,6 +99,7 @@ namespace ActiproSoftware.SyntaxEditor
             caret = new Caret(this);
             intelliPrompt = new IntelliPrompt(this);
             hoverTip = new TipPopup();
+            hoverTimer.Tick += OnHoverTimerTick;
             Document = new Document();
         }
 
@@ -969,7 +972,8 @@ namespace ActiproSoftware.SyntaxEditor
             if (Math.Abs(e.X - hoverPoint.X) > 4 || Math.Abs(e.Y - hoverPoint.Y) > 4)
             {
                 hoverTip.Hide();
-                ResetMouseEventArgs();
+                hoverTimer.Stop();
+                hoverTimer.Start();
             }
         }
 
@@ -977,17 +981,21 @@ namespace ActiproSoftware.SyntaxEditor
         {
             base.OnMouseLeave(e);
             hoverTip.Hide();
+            hoverTimer.Stop();
         }
 
         /// <summary>The mouse rests over text: a smart tag there opens its menu, else the language may give a tip.</summary>
-        protected override void OnMouseHover(EventArgs e)
+        private void OnHoverTimerTick(object sender, EventArgs e)
         {
-            base.OnMouseHover(e);
+            hoverTimer.Stop();
             if (document == null || boxText.Length == 0)
                 return;
             hoverPoint = PointToClient(Cursor.Position);
             int box = GetCharIndexFromPosition(hoverPoint);
             Point at = GetPositionFromCharIndex(box);
+            // The nearest caret position may be the next character's: take the one whose cell holds the point.
+            if (box > 0 && at.X > hoverPoint.X)
+                at = GetPositionFromCharIndex(--box);
             if (box >= boxText.Length || boxText[box] == '\n' || hoverPoint.Y < at.Y || hoverPoint.Y > at.Y + Font.Height)
                 return;
             int offset = BoxToDoc(box);
@@ -1070,6 +1078,7 @@ namespace ActiproSoftware.SyntaxEditor
             {
                 intelliPrompt.Dispose();
                 hoverTip.Dispose();
+                hoverTimer.Dispose();
                 if (document != null && document.Owner == this)
                     document.Owner = null;
             }
