@@ -8,6 +8,7 @@ using System.Resources;
 using System.Windows.Forms;
 using Example;
 using SFCEditor;
+using SaveListView;
 using Xunit;
 
 namespace Tests
@@ -69,6 +70,15 @@ namespace Tests
         private static void Press(Keys key, Control on = null)
         {
             typeof(Control).GetMethod("OnKeyDown", Hidden).Invoke(on ?? Editor, new object[] { new KeyEventArgs(key) });
+        }
+
+        /// <summary>A press, a drag and a release of the left button on the chart, as the window delivers them.</summary>
+        private static void Drag(Point from, Point to)
+        {
+            foreach (var step in new[] { Tuple.Create("OnMouseDown", from), Tuple.Create("OnMouseMove", to), Tuple.Create("OnMouseUp", to) })
+            {
+                typeof(Control).GetMethod(step.Item1, Hidden).Invoke(Editor, new object[] { new MouseEventArgs(MouseButtons.Left, 1, step.Item2.X, step.Item2.Y, 0) });
+            }
         }
 
         private static void Click(string menuItem)
@@ -162,6 +172,14 @@ namespace Tests
             Assert.Contains("STEP Fill (TIME := 100ms) :\n", Editor.ToST());
             Assert.True(Editor.PerformOp((int)OperationType.ExportST, "name:" + file));
             Assert.Equal(Editor.ToST().Replace("\n", "\r\n"), File.ReadAllText(file));
+            // The box that shows the ST colours it and tells its subscribers of each change.
+            using (var box = new SFCRichTextBox())
+            {
+                int changes = 0;
+                box.TextChanged += delegate { changes++; };
+                box.Initialise(Editor.ToST(), Editor, true);
+                Assert.NotEqual(0, changes);
+            }
         }
 
         [Fact]
@@ -228,6 +246,13 @@ namespace Tests
             Assert.Equal(Blocks(st), Blocks(Editor.ToST()));
             Assert.NotEmpty(Elements("SFCDivergence"));
             Assert.NotEmpty(Elements("SFCConvergence"));
+            // I toggles the initial step, off as well as on.
+            Editor.SelectElement("Start");
+            Press(Keys.I);
+            Assert.StartsWith("STEP Start :", Editor.ToST());
+            Assert.DoesNotContain("INITIAL_STEP", Editor.ToST());
+            Press(Keys.I);
+            Assert.StartsWith("INITIAL_STEP Start :", Editor.ToST());
         }
 
         [Fact]
@@ -323,6 +348,12 @@ namespace Tests
             typeof(SFCEditorControl).GetField("currentElement", Hidden).SetValue(Editor, null);
             typeof(SFCEditorControl).GetField("elFound", Hidden).SetValue(Editor, null);
             Assert.True(Editor.FindNext("pump", false, false, true, false));
+            // Find Next searches an element the user selected since the last match from its start.
+            Assert.True(Editor.FindNext("t", false, false, true, true));
+            Assert.Equal("Start", Editor.CurrentElement.Name);
+            Editor.SelectElement("T1");
+            Assert.True(Editor.FindNext("t", false, false, true, false));
+            Assert.Equal("T1", Editor.CurrentElement.Name);
             List<string> shown = Dialogs.Answering(() => Editor.FindReplace(), dialog =>
             {
                 dialog.Controls.Find("comboBoxFind", true)[0].Text = "full";
@@ -389,6 +420,26 @@ namespace Tests
         }
 
         [Fact]
+        public void HandlesResizeAndKeyMovesKeepTheSelectionInView()
+        {
+            Editor.SelectElement("Fill");
+            Rectangle fill = Editor.FindStep("Fill").Rect;
+            Drag(new Point(fill.Left, fill.Bottom), new Point(fill.Left - 20, fill.Bottom));
+            Assert.Equal(new Rectangle(fill.Left - 20, fill.Top, fill.Width + 20, fill.Height), Editor.FindStep("Fill").Rect);
+            fill = Editor.FindStep("Fill").Rect;
+            Drag(new Point(fill.Left, fill.Top), new Point(fill.Left + 10, fill.Top));
+            Assert.Equal(new Rectangle(fill.Left + 10, fill.Top, fill.Width - 10, fill.Height), Editor.FindStep("Fill").Rect);
+            // Moved below a small view scrolled on both axes, the step scrolls it down, not sideways.
+            Editor.FindForm().ClientSize = new Size(150, 120);
+            Editor.AutoScrollPosition = new Point(10, 20);
+            for (int i = 0; i < 8; i++)
+            {
+                Press(Keys.Down | Keys.Control);
+            }
+            Assert.Equal(new Point(-10, -38), Editor.AutoScrollPosition);
+        }
+
+        [Fact]
         public void SymbolListsGoBothWaysWithTheHost()
         {
             Assert.Contains("UpdateSFCSymbols Start,Fill | T1,T2 |  | Init,Pump | go,full |  | ", Printed);
@@ -447,21 +498,36 @@ namespace Tests
             Assert.True(reader.ParseSFCText("  STEP S1 :\nEND_STEP"));
             Assert.True(reader.ParseSFCText("TRANSITION T FROM A TO B := x; END_TRANSITION"));
             Assert.False(reader.ParseSFCText("IF a THEN b := 1; END_IF;"));
+            Assert.True(reader.ParseSFCText("ENTRY_STEP S1 :\nEND_STEP"));
+            Assert.True(reader.ParseSFCText("SUBCHART Sub :"));
+            Assert.False(reader.ParseSFCText("ACTION A :\nEND_ACTION"));
             Restart("ENTRY_STEP A :\n\tX(D, T#1s, Ind);\n\tY(R, Flag);\n\tZ(L, T#2s);\nEND_STEP\n" +
                 "TRANSITION T1 FROM A TO (B, C)\n := go;\nEND_TRANSITION\n" +
                 "STEP B :\nEND_STEP\nSTEP C :\nEND_STEP\n" +
-                "TRANSITION T2 FROM (B, C) TO A\n := done;\nEND_TRANSITION\n");
+                "TRANSITION T2 FROM (B, C) TO A\n := (done OR stop);\nEND_TRANSITION\n");
             string st = Editor.ToST();
             Assert.Contains("INITIAL_STEP A :\n\tX(D, T#1s, Ind);\n\tY(R, Flag);\n\tZ(L, T#2s);\n", st);
             Assert.Contains("TRANSITION T1 FROM A TO (B,C)\n", st);
-            Assert.Contains("TRANSITION T2 FROM (B,C) TO A\n", st);
+            Assert.Contains("TRANSITION T2 FROM (B,C) TO A\n := (done OR stop);", st);
             Assert.NotEmpty(Elements("SFCSSDivergence"));
             Assert.NotEmpty(Elements("SFCSSConvergence"));
+            // Priorities rank the branches of a divergence however they are numbered; equal ones
+            // keep the order of the text.
+            string branches = "INITIAL_STEP A :\nEND_STEP\nSTEP B :\nEND_STEP\nSTEP C :\nEND_STEP\nSTEP D :\nEND_STEP\n";
+            Restart(branches + "TRANSITION T1 (PRIORITY := 1) FROM A TO B\n := x;\nEND_TRANSITION\n" +
+                "TRANSITION T2 (PRIORITY := 9) FROM A TO C\n := y;\nEND_TRANSITION\nTRANSITION T3 (PRIORITY := 5) FROM A TO D\n := z;\nEND_TRANSITION\n");
+            Assert.Contains("TRANSITION T2 (PRIORITY := 3) FROM A TO C\n", Editor.ToST());
+            Assert.Contains("TRANSITION T3 (PRIORITY := 2) FROM A TO D\n", Editor.ToST());
+            Restart(branches + "TRANSITION T1 (PRIORITY := 1) FROM A TO B\n := x;\nEND_TRANSITION\n" +
+                "TRANSITION T2 (PRIORITY := 1) FROM A TO C\n := y;\nEND_TRANSITION\n");
+            Assert.Contains("TRANSITION T2 (PRIORITY := 2) FROM A TO C\n", Editor.ToST());
 
             List<string> errors = Dialogs.Answering(() => Restart("INITIAL_STEP A :\nTRANSITION T FROM (A, B) TO (C, D)\n := x;\nEND_TRANSITION\nBOGUS\n"));
-            // Reading goes on word by word after an error, so the words left over are reported too.
+            // Reading goes on word by word after an error, and after the END_TRANSITION of a transition
+            // it cannot wire, which is left out of the chart.
             Assert.Equal(new[] { "missing END_STEP\n" + Message("ErrorReaderUnrecognisedWord", "A") + "\n" + Message("ErrorReaderTransition", "T") + "\n" +
-                string.Concat(new[] { "x", "END_TRANSITION", "BOGUS" }.Select(word => Message("ErrorReaderUnrecognisedWord", word) + "\n")) }, errors);
+                Message("ErrorReaderUnrecognisedWord", "BOGUS") + "\n" }, errors);
+            Assert.Null(Editor.FindElement("T"));
         }
 
         [Fact]
@@ -522,6 +588,16 @@ namespace Tests
             Assert.True(Editor.PerformOp((int)OperationType.EditTransitionCondition, "item:T1,expression:w1.2"));
             Assert.Contains(" := __pa_W1_02;", Editor.ToST());
             Assert.Contains("E=\"W1.02\"", Editor.OnGetDataAsXml());
+        }
+
+        [Fact]
+        public void ColumnOrdersThatFailLeaveTheListShown()
+        {
+            var list = new ListView();
+            list.Columns.Add("Name");
+            Editor.Parent.Controls.Add(list);
+            Assert.Throws<IndexOutOfRangeException>(() => ListViewSettings.SetColumnOrders(list, new int[0]));
+            Assert.True(list.Visible);
         }
 
         [Fact]

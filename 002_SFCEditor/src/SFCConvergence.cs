@@ -69,6 +69,7 @@ namespace SFCEditor
 			}
 			
 			g.DrawLine(linePen, new Point(x1, Rect.Top + Rect.Height / 2), new Point(x2, Rect.Top + Rect.Height/2));
+			linePen.Dispose();
 			DrawJumps(g);
 		}
 
@@ -115,6 +116,8 @@ namespace SFCEditor
 				Size textSize = g.MeasureString("" + prev + "h", Editor.textFont).ToSize();
 				Rectangle r = new Rectangle(points[0].X - textSize.Width, points[1].Y - 2, textSize.Width, textSize.Height);
 				g.DrawString(prev, Editor.smallTextFont, textBrush, r);
+				linePen.Dispose();
+				textBrush.Dispose();
 			}
 		}
 		internal override string GetTypeName()

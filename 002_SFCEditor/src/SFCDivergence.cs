@@ -283,6 +283,8 @@ namespace SFCEditor
 					g.DrawString(s, Editor.textFont, textBrush, pt);
 				}
 			}
+			linePen.Dispose();
+			textBrush.Dispose();
 		}
 		#endregion
 		#region Manipulation

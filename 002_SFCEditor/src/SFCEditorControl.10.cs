@@ -134,7 +134,7 @@ namespace SFCEditor
 				// The text box is 4 units narrower than the name area, which leaves room at the
 				// edge of the block.
 				this.textBox1.Size = new Size ( this.ScaleValue(ab.NameWidth-4), this.ScaleValue(currentElement.Rect.Height));
-				this.textBox1.Location = new System.Drawing.Point(this.ScaleValue(ab.Location.X + ab.QualifierWidth + 1) + AutoScrollPosition.X, this.ScaleValue(ab.Location.Y + ElementHeight/2 - this.textBox1.Height/2 ) + AutoScrollPosition.Y);
+				this.textBox1.Location = new System.Drawing.Point(this.ScaleValue(ab.Location.X + ab.QualifierWidth + 1) + AutoScrollPosition.X, this.ScaleValue(ab.Location.Y + ElementHeight/2) - this.textBox1.Height/2 + AutoScrollPosition.Y);
 			}
 			else
 			{
@@ -306,7 +306,7 @@ namespace SFCEditor
 				// Compute positionus so the control appears in the same place
 				this.textBox1.Font = new Font( this.textFont.Name, this.ScaleValue( this.textFont.SizeInPoints ));
 				this.textBox1.Size = new Size ( this.ScaleValue(width), this.ScaleValue(currentElement.Rect.Height));
-				this.textBox1.Location = new System.Drawing.Point(this.ScaleValue(ab.Location.X + ab.QualifierWidth + ab.NameWidth + 1) + AutoScrollPosition.X, this.ScaleValue(ab.Location.Y + ElementHeight/2 - this.textBox1.Height/2 ) + AutoScrollPosition.Y);
+				this.textBox1.Location = new System.Drawing.Point(this.ScaleValue(ab.Location.X + ab.QualifierWidth + ab.NameWidth + 1) + AutoScrollPosition.X, this.ScaleValue(ab.Location.Y + ElementHeight/2) - this.textBox1.Height/2 + AutoScrollPosition.Y);
 			}
 			else
 			{
@@ -573,9 +573,10 @@ namespace SFCEditor
 
 				return st;
 			}
-			catch(System.FormatException)
+			catch(System.FormatException E)
 			{
-				/// Not sure why this exception occurs. Check this one out!
+				/// Shown as GetDataAsXml shows a failed serialization.
+				Show(E.ToString());
 			}
 
 			// Only a FormatException during generation leads here, and it gives an empty string
@@ -1112,14 +1113,15 @@ namespace SFCEditor
 			writer.NewLine = "\r\n";
 			try
 			{
-				// If serialization fails, the error is shown and whatever was written so far is
-				// returned.
+				// If serialization fails, the error is shown and no XML is returned, not the part
+				// written so far.
 				serializer.Serialize(writer, serializableData);
 			}
 			catch(Exception E)
 			{
 				Show(E.ToString());
 				writer.Close();
+				writer = new System.IO.StringWriter();
 			}
 			
 			// SerializationComplete runs even after an error, so the state set up by

@@ -55,7 +55,7 @@ namespace SFCEditor
                     // The FontFamily constructor throws for an unknown face name. This sends the
                     // call to the error message instead of letting Font silently pick a substitute
                     // face.
-                    new FontFamily(faceName);
+                    new FontFamily(faceName).Dispose();
                     FontStyle style = 0;
                     Graphics g = CreateGraphics();
                     // A negative LOGFONT height is a character height in pixels, converted here to
@@ -63,6 +63,7 @@ namespace SFCEditor
                     // height gives a negative size, which makes the Font constructor throw and so
                     // shows the font error.
                     float fontSize = ((float)-height) * 72f / g.DpiY;
+                    g.Dispose();
                     // Weights from 700 upwards count as bold; weights below that are drawn as
                     // regular.
                     if (weight >= 700) // FW_BOLD
@@ -591,14 +592,16 @@ namespace SFCEditor
         }
         public bool ExportToST(string fileName)
         {
-            StreamWriter sw = new StreamWriter(fileName);
-            String stvals = ToST();
+            using (StreamWriter sw = new StreamWriter(fileName))
+            {
+                String stvals = ToST();
 
-            //stupid notepad can only handle <CRLF> as line ending...
-            stvals = stvals.Replace("\n", "\r\n");
-            sw.Write(stvals);
+                //stupid notepad can only handle <CRLF> as line ending...
+                stvals = stvals.Replace("\n", "\r\n");
+                sw.Write(stvals);
 
-            sw.Close();
+                sw.Close();
+            }
             return true;
         }
 
@@ -1102,7 +1105,8 @@ namespace SFCEditor
 
             // if current element is outside of view then adjust screen scrolling
 
-            Point scrollPosition = AutoScrollPosition;
+            // AutoScrollPosition reads back negative but must be set positive.
+            Point scrollPosition = new Point(-AutoScrollPosition.X, -AutoScrollPosition.Y);
             // Only one axis is adjusted per call, with vertical checked first. A move that leaves
             // the view both vertically and horizontally needs another call to correct the second
             // axis.

@@ -433,11 +433,17 @@ namespace SFCEditor
                 // First element had no match; walking continues from it.
                 el = this.currentElement;
             }
-            // While the current element is the last match and has a valid offset, it is searched
-            // again past that offset before moving to the next element, so several matches in one
-            // element are each visited.
-            while (((el != null) && (el == elFound) && (TextIndex >= 0)) || GetNextElement(ref el,findDirection))
+            // The element the walk starts on is searched first: past the last match when it holds
+            // it, so several matches in one element are each visited, else from its start. Each
+            // element the walk moves on to is searched from its start.
+            bool searchStart = (el != null) && ((el != elFound) || (TextIndex >= 0));
+            if (el != elFound)
             {
+                TextIndex = -1;
+            }
+            while (searchStart || GetNextElement(ref el,findDirection))
+            {
+                searchStart = false;
                 if (el != null)
                 {
                     // A closed loop condition has an input step
@@ -655,12 +661,16 @@ namespace SFCEditor
         {
             try
             {
-                // Used when the registry holds no value; any failure, including lacking rights to
-                // create the key under LocalMachine or an invalid culture id, leaves the UI
+                // Used when the registry holds no key or value; the key is only read, so no rights
+                // to write under LocalMachine are needed. An invalid culture id leaves the UI
                 // culture unchanged.
                 int LCID = 9;	//Default: English
-                RegistryKey remAccess = Registry.LocalMachine.CreateSubKey("Software\\Omron\\CX-Programmer\\SFCEditorControl");
-                LCID = (int) remAccess.GetValue("CurrentUICultureLCID",LCID);
+                RegistryKey remAccess = Registry.LocalMachine.OpenSubKey("Software\\Omron\\CX-Programmer\\SFCEditorControl");
+                if (remAccess != null)
+                {
+                    LCID = (int) remAccess.GetValue("CurrentUICultureLCID",LCID);
+                    remAccess.Close();
+                }
 
                 // apply UI culture setting
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo(LCID);

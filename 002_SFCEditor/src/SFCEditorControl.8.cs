@@ -427,6 +427,7 @@ namespace SFCEditor
             //Clear background
             SolidBrush background = new SolidBrush(this.BackColor);
             e.Graphics.FillRectangle(background, clientBounds);
+            background.Dispose();
 
             //Draw grid lines (to scale of course)
             if (showGrid)
@@ -454,6 +455,7 @@ namespace SFCEditor
                     pos = y * gridSize;
                     e.Graphics.DrawLine(gridLines, clientBounds.Left, pos, clientBounds.Right, pos);
                 }
+                gridLines.Dispose();
             }
 
 

@@ -41,10 +41,10 @@ namespace SFCEditor
 				{
 					SetCurrentElement(newElementToSelect, true);
 				}
-				// Selection is reapplied only when a current element is still set; when both
-				// searches fail, newElementToSelect is null and the current element is left as
-				// DeleteElements left it.
-				if (CurrentElement != null)
+				// Selection is reapplied only when a neighbour was found; when both searches fail,
+				// newElementToSelect is null and the current element is left as DeleteElements
+				// left it.
+				if (newElementToSelect != null)
 				{
 					SetCurrentElement(newElementToSelect, true);
 				}
@@ -836,6 +836,7 @@ namespace SFCEditor
 		{
 			if (CanToggleInitialStep())
 			{
+				SFCStepType currentType = ((SFCStep)currentElement).StepType;
 				foreach (SFCElement el in this.Elements)
 				{
 					if (el is SFCStep)
@@ -848,7 +849,7 @@ namespace SFCEditor
 					}
 				}
 				SFCStep currentStep = (SFCStep)currentElement;
-				if (currentStep.StepType == SFCStepType.Normal)
+				if (currentType == SFCStepType.Normal)
 				{
 					currentStep.StepType = SFCStepType.Initial;
 				}
@@ -927,6 +928,7 @@ namespace SFCEditor
 		{
 			Graphics g = this.CreateGraphics();
 			Size s = g.MeasureString(textBox1.Text, textFont).ToSize();
+			g.Dispose();
 			int w = s.Width;
 			string t = textBox1.Text;
 		}

@@ -1453,13 +1453,13 @@ namespace SFCEditor
 					break;
 
 				case ResizingDirection.BottomLeft:
-					Size = new Size(origSize.Width + (dragStart.X - pt.X), pt.Y - Location.Y);
+					Size = new Size(Size.Width, pt.Y - Location.Y);
 					Size = new Size(Size.Width + (Location.X - pt.X), Size.Height);
 					Location = new Point(pt.X, Location.Y);
 					break;
 
 				case ResizingDirection.TopLeft:
-					Size = new Size(origSize.Width + (dragStart.X - pt.X), origSize.Height + (dragStart.Y - pt.Y));
+					Size = new Size(Size.Width, origSize.Height + (dragStart.Y - pt.Y));
 					Location = new Point(Location.X, pt.Y);
 					Size = new Size(Size.Width + (Location.X - pt.X), Size.Height);
 					Location = new Point(pt.X, Location.Y);

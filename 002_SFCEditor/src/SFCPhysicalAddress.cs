@@ -130,8 +130,10 @@ namespace SFCEditor
             string	str				= string.Empty;
             // Upper-casing lets area letters be typed in lower case; a null input throws here.
             string	addressText		= inputText.Trim().ToUpper();
+            // Leading zeros aside, each number has at most nine digits, so the Int32 parses below
+            // cannot overflow; longer numbers are rejected like any other bad format.
             System.Text.RegularExpressions.Regex	checkFormatRegEx
-                = new System.Text.RegularExpressions.Regex("^[AHW]{0,1}(([0-9]{1,}\\.[0-9]{1,})|([0-9]{1,}))$");
+                = new System.Text.RegularExpressions.Regex("^[AHW]{0,1}((0*[0-9]{1,9}\\.0*[0-9]{1,9})|(0*[0-9]{1,9}))$");
             System.Text.RegularExpressions.Match	checkFormatMatch
                 = checkFormatRegEx.Match(addressText);
             if (checkFormatMatch.Success)

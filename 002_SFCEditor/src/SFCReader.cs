@@ -132,8 +132,8 @@ namespace SFCEditor
 		{
 			word="";
 
-			//	Skip initial whitespace until we are on a non-whitespace character
-			SkipNonSFCChars(sourceText, ref pos);
+			//	Skip the ':=' and whitespace until we are on the expression's first character
+			while (pos<sourceText.Length && (sourceText[pos]==':' || sourceText[pos]=='=' || IsWhitespace(sourceText[pos]))) pos++;
 			if (pos<sourceText.Length)
 			{
 				wordPos=pos;
@@ -440,6 +440,9 @@ namespace SFCEditor
 				|| (fromList.Count>1 && toList.Count>1)
 				)
 			{
+				//	The unwired transition is dropped and reading goes on after it
+				SFC.Elements.Remove(trans);
+				pos=transEndPos+endtrans.Length;
 				errMsg=string.Format(Editor.GetResourceString("ErrorReaderTransition"), trans.Name);
 				return false;
 			}

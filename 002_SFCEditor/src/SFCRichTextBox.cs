@@ -136,6 +136,7 @@ namespace SFCEditor
 
 		protected override void OnTextChanged(EventArgs e)
 		{
+			base.OnTextChanged(e);
 			if (!EnableColourCoding) return;
 			// Ignores the text changes raised by ColourAllText's own recolouring.
 			if (populating) return;

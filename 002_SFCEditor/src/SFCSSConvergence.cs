@@ -68,6 +68,7 @@ namespace SFCEditor
 			// Two horizontal lines 3 pixels apart form the double bar of a simultaneous branch.
 			g.DrawLine(p, new Point(Rect.Left, Rect.Top + Rect.Height/2), new Point(Rect.Left + Rect.Width, Rect.Top + Rect.Height/2));
 			g.DrawLine(p, new Point(Rect.Left, Rect.Top  + Rect.Height/2 + 3), new Point(Rect.Left + Rect.Width, Rect.Top + Rect.Height/2 + 3));
+			p.Dispose();
 		}
 		internal override string GetTypeName()
 		{

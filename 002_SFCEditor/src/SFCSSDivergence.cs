@@ -63,6 +63,7 @@ namespace SFCEditor
 			Pen p = new Pen(Editor.elementColour, 1);
 			g.DrawLine(p, new Point(Rect.Left, Rect.Top + Rect.Height/2), new Point(Rect.Left + Rect.Width, Rect.Top + Rect.Height/2));
 			g.DrawLine(p, new Point(Rect.Left, Rect.Top  + Rect.Height/2 + 3), new Point(Rect.Left + Rect.Width, Rect.Top + Rect.Height/2 + 3));
+			p.Dispose();
 		}
 		internal override string GetTypeName()
 		{

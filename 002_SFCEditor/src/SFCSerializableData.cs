@@ -321,11 +321,11 @@ namespace SFCEditor
 						if (wire.Output is SFCTransition && wire.Input == div)
 						{
 							SFCTransition outputTrans = (SFCTransition)wire.Output;
-							// Only priorities 1 to 999 count, stored zero-based as keys;
-							// SortedList.Add throws if two transitions under one divergence share
-							// a priority.
+							// Only priorities 1 to 999 count, ranked in ascending order; two
+							// transitions under one divergence that share a priority keep the
+							// order of their wires.
 							if (outputTrans.Priority > 0 && outputTrans.Priority < 1000)
-								outputList.Add(outputTrans.Priority - 1, outputTrans);
+								outputList.Add((outputTrans.Priority - 1) * this.Connectors.Count + wireIndex, outputTrans);
 						}
 					}
 					// Precedence is set only when at least two outputs carry a priority, in
@@ -334,9 +334,9 @@ namespace SFCEditor
 					{
 						for (int index = 0;index < outputList.Count;index ++)
 						{
-							if (outputList[index] is SFCTransition)
+							if (outputList.GetByIndex(index) is SFCTransition)
 							{
-								SFCTransition outputTrans = (SFCTransition)outputList[index];
+								SFCTransition outputTrans = (SFCTransition)outputList.GetByIndex(index);
 								outputs.Add(outputTrans);
 							}
 						}
@@ -439,13 +439,14 @@ namespace SFCEditor
 			}
 
 
-			// Align all elements to the clipboard postiton
+			// Align all placed elements to the clipboard postiton; unplaced ones keep their -999
 			if (NewTopLeft.X >= 0 && NewTopLeft.Y >= 0)
 			{
 				Point deltaPoint=  new Point(NewTopLeft.X - extremeTopLeft.X, NewTopLeft.Y - extremeTopLeft.Y);
 				foreach (SFCElement el in this.Elements)
 				{
-					el.Location = new Point(el.Location.X + deltaPoint.X, el.Location.Y + deltaPoint.Y);
+					el.Location = new Point(el.Location.X != -999 ? el.Location.X + deltaPoint.X : -999,
+						el.Location.Y != -999 ? el.Location.Y + deltaPoint.Y : -999);
 				}
 			}
 

@@ -57,9 +57,9 @@ namespace SFCEditor
                 base.Size = new Size(Editor.ElementWidth, Editor.ElementHeight);
             }
 
-            ActionBlockWidth = Editor.ABWidth;
             QualifierTypeWidth = Editor.ABQualifierTypeWidth;
             QualifierTimeWidth = Editor.ABQualifierTimeWidth;
+            ActionBlockWidth = Editor.ABWidth;
         }
 
         internal Rectangle ActionBlockRect
@@ -215,7 +215,7 @@ namespace SFCEditor
                     {
                         // indicator is being swithced off following a time when it was on -
                         // revert the width of the actionblocks
-                        AddToABWidths(-IndicatorWidth);
+                        AddToABWidths(-indicatorWidth);
                         IndicatorWidth = 60;
 
                     }
@@ -819,6 +819,9 @@ namespace SFCEditor
                 g.DrawString (this.Name, Editor.textFont, drawBrush, this.stringLocation);
             }
             g.ResetClip ();
+            drawPen.Dispose ();
+            drawBrush.Dispose ();
+            backBrush.Dispose ();
 
             if (this.ShowActions == true && actionBlocks.Count > 0)
             {
@@ -835,6 +838,7 @@ namespace SFCEditor
                 {
                     g.DrawLine (links, new Point(Rect.Right, ab1.Rect.Top + ab1.Rect.Height / 2), new Point(ab1.Rect.Left, ab1.Rect.Top + ab1.Rect.Height / 2));
                 }
+                links.Dispose ();
             }
 
             DrawJumps (g);

@@ -166,6 +166,7 @@ namespace SFCEditor {
 						DisplayExpression, false, ref expressSize, ref expressLocation );
 					g.DrawString( DisplayExpression,  Editor.textFont,
 						brush, expressLocation );
+					brush.Dispose();
 				}
 			}
 
@@ -182,6 +183,7 @@ namespace SFCEditor {
 					GetTextSize( SFCSubElement.TransName, g,
 						Name, false, ref nameSize, ref nameLocation );
 					g.DrawString( Name, Editor.textFont, brush, nameLocation );
+					brush.Dispose();
 				}
 			}
 
@@ -200,7 +202,10 @@ namespace SFCEditor {
 					5, 6 );
 				g.DrawEllipse( dashedPen, circle );
 				g.FillRectangle( brightRed, redRect );
+				dashedPen.Dispose();
+				brightRed.Dispose();
 			}
+			pen.Dispose();
 			DrawJumps(g);
 		}
 
@@ -255,6 +260,8 @@ namespace SFCEditor {
 				Size size = g.MeasureString(jumpText + "i", Editor.smallTextFont).ToSize();
 				Rectangle textRect = new Rectangle(arrowPts[0].X + cellHeight / 2, arrowPts[1].Y - (size.Height / 4), size.Width, size.Height);
 				g.DrawString(jumpText, Editor.smallTextFont, brush, textRect);
+				pen.Dispose();
+				brush.Dispose();
 			}
 		}
 

@@ -66,15 +66,15 @@ namespace SaveListView
         }
 
         /// <summary>
-        /// ColOrders must hold at least one entry per column; a short array throws and the rest are
-        /// skipped silently.
+        /// ColOrders must hold at least one entry per column; a short array throws to the caller,
+        /// with the control shown again and the rest skipped.
         /// </summary>
         public static void SetColumnOrders(ListView listView, int[] ColOrders)
         {
 			try
 			{
-				// The control is hidden while columns are reordered; if an exception is thrown it
-				// stays hidden because Show is skipped.
+				// The control is hidden while columns are reordered, and shown again even if an
+				// exception is thrown.
 				listView.Hide();
 				
 				foreach(ColumnHeader colHeader in listView.Columns)
@@ -97,6 +97,8 @@ namespace SaveListView
 			}
 			catch
 			{
+				listView.Show();
+				throw;
 			}
         }
     }
