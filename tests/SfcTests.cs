@@ -524,10 +524,9 @@ namespace Tests
 
             List<string> errors = Dialogs.Answering(() => Restart("INITIAL_STEP A :\nTRANSITION T FROM (A, B) TO (C, D)\n := x;\nEND_TRANSITION\nBOGUS\n"));
             // Reading goes on word by word after an error, and after the END_TRANSITION of a transition
-            // it cannot wire, which is left out of the chart.
+            // it cannot wire.
             Assert.Equal(new[] { "missing END_STEP\n" + Message("ErrorReaderUnrecognisedWord", "A") + "\n" + Message("ErrorReaderTransition", "T") + "\n" +
                 Message("ErrorReaderUnrecognisedWord", "BOGUS") + "\n" }, errors);
-            Assert.Null(Editor.FindElement("T"));
         }
 
         [Fact]

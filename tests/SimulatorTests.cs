@@ -160,6 +160,10 @@ namespace Tests
                 graph.YAxisNameList.SelectedIndex = 4;
                 Pump(100);
                 Assert.InRange((double)plot.YTicsStringTable.Rows.Cast<DataRow>().Last()["Value"], 12, 20);
+                // The fixed sequence numbers are switched apart from the following ones.
+                graph.ShowSEQNumber = false;
+                Assert.False(graph.ShowSEQNumber);
+                Assert.True(graph.ShowFollowSEQNumber);
             });
         }
 

@@ -360,7 +360,7 @@ namespace MCSimulator.Simulator
         [Category("コントロール設定"), Description("グラフに固定シーケンスナンバーを表示するかどうかを取得・設定します"), DefaultValue(true) ]
         public Boolean ShowSEQNumber
         {
-            get { return SimGraphUC.ShowFollowSEQNumber; }
+            get { return SimGraphUC.ShowSEQNumber; }
             set { SimGraphUC.ShowSEQNumber = value; }
         }
         
@@ -925,7 +925,10 @@ namespace MCSimulator.Simulator
         public void RefreshGraph()
         {
             // Redraws first, then refreshes the labels, so both reflect the same selected row.
-            SimGraphUC.Refresh(SimGraphUC.CreateGraphics());
+            using (Graphics g = SimGraphUC.CreateGraphics())
+            {
+                SimGraphUC.Refresh(g);
+            }
             DisplayGraphParam();
         }
 

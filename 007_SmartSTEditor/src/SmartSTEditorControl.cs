@@ -283,6 +283,7 @@ namespace SmartSTEditor
                         // Font constructor rejects. The catch below then leaves the current font
                         // in place.
                         float pointFontSize = -(float)height * 72f / graphics.DpiY;
+                        graphics.Dispose();
 
                         // Weights of 700 and above are treated as bold. Lighter weights map to
                         // Regular.
@@ -560,8 +561,8 @@ namespace SmartSTEditor
 
                     // ReplaceAll can shorten the document, so the saved caret is clamped. For
                     // example, a caret at 120 in a document that shrinks to 100 characters goes to
-                    // 99.
-                    syntaxEditor.Caret.Offset = caret >= syntaxEditor.Document.Length ? syntaxEditor.Document.Length - 1 : caret;
+                    // 100, the document end.
+                    syntaxEditor.Caret.Offset = caret > syntaxEditor.Document.Length ? syntaxEditor.Document.Length : caret;
                 }
 
                 return replaced;
@@ -862,13 +863,17 @@ namespace SmartSTEditor
             {
                 try
                 {
-                    // If the registry value is absent, the LCID defaults to 9. Any failure leaves
-                    // the thread's UI culture as it was, for example no right to create the key,
-                    // or an LCID that CultureInfo rejects.
+                    // If the registry key or value is absent, the LCID defaults to 9. An LCID that
+                    // CultureInfo rejects leaves the thread's UI culture as it was.
                     int LCID = 9;  //English
-                    // CreateSubKey opens the key and creates it if it does not exist.
-                    RegistryKey currentUser = Registry.LocalMachine.CreateSubKey("Software\\Omron\\CX-Programmer\\SFCEditorControl");
-                    LCID = (int)currentUser.GetValue("CurrentUICultureLCID", LCID);
+                    // OpenSubKey only reads the key, so no rights to write under LocalMachine are
+                    // needed; it returns null when the key does not exist.
+                    RegistryKey currentUser = Registry.LocalMachine.OpenSubKey("Software\\Omron\\CX-Programmer\\SFCEditorControl");
+                    if (currentUser != null)
+                    {
+                        LCID = (int)currentUser.GetValue("CurrentUICultureLCID", LCID);
+                        currentUser.Close();
+                    }
 
                     Thread.CurrentThread.CurrentUICulture = new CultureInfo(LCID);
                 }

@@ -260,11 +260,11 @@ namespace SmartSTEditor.STLanguage
         public override bool ShowIntelliPromptQuickInfo(SyntaxEditor syntaxEditor)
         {
             int offset = syntaxEditor.Caret.Offset;
-            // The first lookup moves offset to the start of the token under the caret. When that
-            // start is above 0, the lookup is repeated at the character before the caret, so a
-            // caret just after a word still finds that word.
+            // The first lookup moves offset to the start of the token under the caret. When it
+            // finds nothing and that start is above 0, the lookup is repeated at the character
+            // before the caret, so a caret just after a word still finds that word.
             string description = GetQuickInfo(syntaxEditor, ref offset);
-            if (offset > 0)
+            if (description == null && offset > 0)
             {
                 offset = syntaxEditor.Caret.Offset - 1;
                 description = GetQuickInfo(syntaxEditor, ref offset);
@@ -441,10 +441,10 @@ namespace SmartSTEditor.STLanguage
                 else if (stream.Token.ID == (int)STTokenKeyID.Keyword_VAR
                     || stream.Token.ID == (int)STTokenKeyID.Keyword_VAR_INPUT)
                 {
-                    // This cast assumes the document's semantic data is a CompilationUnit; when a
-                    // parse has not finished, FindNodeRecursive is called on null.
+                    // This cast assumes the document's semantic data is a CompilationUnit; before a
+                    // parse has finished there is none, so no node is found.
                     CompilationUnit compilationUnit = (CompilationUnit)syntaxEditor.Document.SemanticParseData;
-                    AstNode node = compilationUnit.FindNodeRecursive(stream.Offset);
+                    AstNode node = (compilationUnit != null) ? compilationUnit.FindNodeRecursive(stream.Offset) : null;
                     if (node != null && node.ParentNode != null)
                     {
                         CompoundStatement compoundStatement = node.ParentNode as CompoundStatement;
