@@ -41,10 +41,10 @@ namespace SFCEditor
 				{
 					SetCurrentElement(newElementToSelect, true);
 				}
-				// Selection is reapplied only when a neighbour was found; when both searches fail,
-				// newElementToSelect is null and the current element is left as DeleteElements
-				// left it.
-				if (newElementToSelect != null)
+				// Selection is reapplied only when a current element is still set; when both
+				// searches fail, newElementToSelect is null and the current element is left as
+				// DeleteElements left it.
+				if (CurrentElement != null)
 				{
 					SetCurrentElement(newElementToSelect, true);
 				}
