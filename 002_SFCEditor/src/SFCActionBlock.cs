@@ -428,6 +428,9 @@ namespace SFCEditor
 			{
 				PaintColumn(g, textBrush, SFCSubElement.ABIndicator, indicatorVariable);
 			}
+			pen.Dispose();
+			textBrush.Dispose();
+			backBrush.Dispose();
 		}
 
 		/// <summary>

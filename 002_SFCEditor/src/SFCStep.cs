@@ -875,6 +875,8 @@ namespace SFCEditor
                 Size textSize = g.MeasureString (transitionName + "i", Editor.smallTextFont).ToSize();
                 Rectangle textRect = new Rectangle(ptArray[0].X - textSize.Width, ptArray[1].Y - textSize.Height/4, textSize.Width, textSize.Height);
                 g.DrawString(transitionName, Editor.smallTextFont, jumpTextBrush, textRect);
+                jumpPen.Dispose();
+                jumpTextBrush.Dispose();
             }
         }
 
@@ -899,6 +901,7 @@ namespace SFCEditor
                             Rectangle rect = this.Rect;
                             rect.X += 2; rect.Y += 2; rect.Width -= 4; rect.Height -= 4;
                             g.DrawRectangle (monitoringPen, rect);
+                            monitoringPen.Dispose ();
                             break;
                         }
                     }
@@ -924,6 +927,7 @@ namespace SFCEditor
             Rectangle numberOfActionsRect = new Rectangle(this.Rect.Right + 8, this.Rect.Top + 5, 16, 16);
             Brush textBrush = new SolidBrush(Editor.elementColour);
             g.DrawString(numberOfActions, Editor.textFont, textBrush, numberOfActionsRect);
+            textBrush.Dispose();
         }
 
         /// <summary>
@@ -939,9 +943,11 @@ namespace SFCEditor
             Size textSize = g.MeasureString(text + "00", Editor.smallTextFont).ToSize();
             timervalueRect = new Rectangle(Rect.Right - 5 - textSize.Width, Rect.Top + (Rect.Height - textSize.Height) / 2,
                 textSize.Width, textSize.Height);
-            StringFormat format = new StringFormat();
-            format.Alignment = StringAlignment.Far;
-            g.DrawString(text, Editor.smallTextFont, b, timervalueRect, format);
+            using (StringFormat format = new StringFormat())
+            {
+                format.Alignment = StringAlignment.Far;
+                g.DrawString(text, Editor.smallTextFont, b, timervalueRect, format);
+            }
         }
 
         private void LocateSpinButton()

@@ -42,20 +42,21 @@ namespace SFCEditor
 		/// </summary>
 		internal void Paint(Graphics g)
 		{
-			Pen framePen = new Pen(Color.Black, 1.0F);
-			if (!drawHandles)
+			using (Pen framePen = new Pen(Color.Black, 1.0F))
 			{
-				framePen.DashStyle = DashStyle.Dash;
+				if (!drawHandles)
+				{
+					framePen.DashStyle = DashStyle.Dash;
+				}
+				Rectangle frame = rect;
+				frame.Inflate(1, 1);
+				g.DrawRectangle(framePen, frame);
 			}
-			Rectangle frame = rect;
-			frame.Inflate(1, 1);
-			g.DrawRectangle(framePen, frame);
 			if (drawHandles)
 			{
-				Brush handleBrush = new SolidBrush(Color.Black);
 				foreach (ResizingDirection dir in HandleDirections)
 				{
-					g.FillRectangle(handleBrush, GetHandleRect(dir));
+					g.FillRectangle(Brushes.Black, GetHandleRect(dir));
 				}
 			}
 		}

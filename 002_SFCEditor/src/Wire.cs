@@ -192,8 +192,10 @@ namespace SFCEditor
 			{
 				return;
 			}
-			Pen pen = new Pen(Editor.elementColour, 1.0F);
-			g.DrawLines(pen, (Point[])path.ToArray(typeof(Point)));
+			using (Pen pen = new Pen(Editor.elementColour, 1.0F))
+			{
+				g.DrawLines(pen, (Point[])path.ToArray(typeof(Point)));
+			}
 		}
 
 		private Point StartPt()
