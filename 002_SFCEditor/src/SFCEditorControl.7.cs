@@ -661,16 +661,13 @@ namespace SFCEditor
         {
             try
             {
-                // Used when the registry holds no key or value; the key is only read, so no rights
-                // to write under LocalMachine are needed. An invalid culture id leaves the UI
+                // Used when the registry holds no value; any failure, including lacking rights to
+                // create the key under LocalMachine or an invalid culture id, leaves the UI
                 // culture unchanged.
                 int LCID = 9;	//Default: English
-                RegistryKey remAccess = Registry.LocalMachine.OpenSubKey("Software\\Omron\\CX-Programmer\\SFCEditorControl");
-                if (remAccess != null)
-                {
-                    LCID = (int) remAccess.GetValue("CurrentUICultureLCID",LCID);
-                    remAccess.Close();
-                }
+                RegistryKey remAccess = Registry.LocalMachine.CreateSubKey("Software\\Omron\\CX-Programmer\\SFCEditorControl");
+                LCID = (int) remAccess.GetValue("CurrentUICultureLCID",LCID);
+                remAccess.Close();
 
                 // apply UI culture setting
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo(LCID);
