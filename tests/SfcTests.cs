@@ -507,7 +507,7 @@ namespace Tests
                 "TRANSITION T2 FROM (B, C) TO A\n := (done OR stop);\nEND_TRANSITION\n");
             string st = Editor.ToST();
             Assert.Contains("INITIAL_STEP A :\n\tX(D, T#1s, Ind);\n\tY(R, Flag);\n\tZ(L, T#2s);\n", st);
-            Assert.Contains("TRANSITION T1 FROM A TO (B,C)\n", st);
+            Assert.Contains("TRANSITION T1 FROM A TO (B,C)\n := go;", st);
             Assert.Contains("TRANSITION T2 FROM (B,C) TO A\n := (done OR stop);", st);
             Assert.NotEmpty(Elements("SFCSSDivergence"));
             Assert.NotEmpty(Elements("SFCSSConvergence"));

@@ -239,6 +239,8 @@ namespace SFCEditor
 				// parentheses form the list.
 				if (pos>=endPos) break;
 			}		
+			//	Step past the closing ')'
+			if (pos==endPos) pos++;
 			return true;
 		}
 
