@@ -1,5 +1,5 @@
 // Plain stand-in for the third-party editor API (namespace ActiproSoftware.SyntaxEditor), written from
-// the project's callers (the ST editor, 007_SmartSTEditor); it is not the maker's library.
+// the project's callers (the ST editor, SmartSTEditor); it is not the maker's library.
 //
 // AST base classes. A node keeps its children in one list; each child carries a ContextID naming its
 // slot in the parent. GetChildNode, AstNodeList.Replace and AstNodeListWrapper work on those slots.

@@ -1,5 +1,5 @@
 // Plain stand-in for the third-party editor API (namespace ActiproSoftware.SyntaxEditor), written from
-// the project's callers (the ST editor, 007_SmartSTEditor); it is not the maker's library.
+// the project's callers (the ST editor, SmartSTEditor); it is not the maker's library.
 //
 // The view of the editor control (there is one view: no split view), its caret and selection, and the
 // plain setting types of the control. Offsets are document offsets; the control maps them to its text box.

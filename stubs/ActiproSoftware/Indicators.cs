@@ -1,5 +1,5 @@
 // Plain stand-in for the third-party editor API (namespace ActiproSoftware.SyntaxEditor), written from
-// the project's callers (the ST editor, 007_SmartSTEditor); it is not the maker's library.
+// the project's callers (the ST editor, SmartSTEditor); it is not the maker's library.
 //
 // Span indicators (coloured or underlined ranges) and line indicators (bookmarks), kept as data. The
 // editor control paints them into its text: a span indicator's colours over its range, a bookmark as a

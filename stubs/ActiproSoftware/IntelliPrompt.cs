@@ -1,5 +1,5 @@
 // Plain stand-in for the third-party editor API (namespace ActiproSoftware.SyntaxEditor), written from
-// the project's callers (the ST editor, 007_SmartSTEditor); it is not the maker's library.
+// the project's callers (the ST editor, SmartSTEditor); it is not the maker's library.
 //
 // IntelliPrompt of the editor control: the member list is a plain popup list that completes the word,
 // parameter info and quick info are plain tips showing the markup with its tags stripped, smart tags and

@@ -1,5 +1,5 @@
 // Plain stand-in for the third-party editor API (namespace ActiproSoftware.SyntaxEditor), written from
-// the project's callers (the ST editor, 007_SmartSTEditor); it is not the maker's library.
+// the project's callers (the ST editor, SmartSTEditor); it is not the maker's library.
 //
 // Lexing contract between this stand-in and the ST editor's own lexer and parser:
 // * The language (MergableSyntaxLanguage) hands out its lexer through its MergableLexicalParser property.

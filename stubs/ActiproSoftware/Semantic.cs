@@ -1,5 +1,5 @@
 // Plain stand-in for the third-party editor API (namespace ActiproSoftware.SyntaxEditor), written from
-// the project's callers (the ST editor, 007_SmartSTEditor); it is not the maker's library.
+// the project's callers (the ST editor, SmartSTEditor); it is not the maker's library.
 //
 // The semantic parse service. Parse runs the request's processor at once (Process fills
 // request.SemanticParseData from the text snapshot taken with the request), then stores the result on the

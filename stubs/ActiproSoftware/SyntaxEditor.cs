@@ -1,5 +1,5 @@
 // Plain stand-in for the third-party editor API (namespace ActiproSoftware.SyntaxEditor), written from
-// the project's callers (the ST editor, 007_SmartSTEditor); it is not the maker's library.
+// the project's callers (the ST editor, SmartSTEditor); it is not the maker's library.
 //
 // The editor control: a RichTextBox showing a Document. The Document holds the master text (with the
 // host's line ends); the box shows it with every line end as one "\n", so offsets are mapped between the

@@ -1,5 +1,5 @@
 // Plain stand-in for the third-party editor API (namespace ActiproSoftware.SyntaxEditor), written from
-// the project's callers (the ST editor, 007_SmartSTEditor); it is not the maker's library.
+// the project's callers (the ST editor, SmartSTEditor); it is not the maker's library.
 //
 // The language base: the hooks the ST language overrides are declared here and called by the stand-in.
 // The Document calls MergableLexicalParser/CreateToken/CreateInvalidToken/CreateDocumentEndToken when it

@@ -1,5 +1,5 @@
 // Plain stand-in for the third-party editor API (namespace ActiproSoftware.WinUICore), written from the
-// project's callers (the ST editor, 007_SmartSTEditor); it is not the maker's library.
+// project's callers (the ST editor, SmartSTEditor); it is not the maker's library.
 //
 // The ST control only tests a window with "is PopupControl" and closes it; every IntelliPrompt popup of
 // the stand-in derives from this form.
