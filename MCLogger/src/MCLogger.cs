@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 public partial class MCLogger : IDisposable
 {
@@ -28,11 +27,10 @@ public partial class MCLogger : IDisposable
 
     public unsafe CLogger* GetLogger()
     {
-        CLogger *p =  m_pLogger;
-        return p;
+        return m_pLogger;
     }
 
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool is_disposing)
+    protected virtual void Dispose(bool is_disposing)
     {
         if(is_disposing)
         {
