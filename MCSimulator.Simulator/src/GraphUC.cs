@@ -789,11 +789,11 @@ namespace MCSimulator.Simulator
                 {
                     // This text is the raw cell ToString(). DisplayGraphParam, called next,
                     // replaces it with the formatted text when a selection exists.
-                    XAxisValue.Text = DataSource.Rows[(int)selectRowNum][SimGraphUC.XColName].ToString();
+                    XAxisValue.Text = DataSource.Rows[selectRowNum][SimGraphUC.XColName].ToString();
                 }
                 if (SimGraphUC.YColName != "")
                 {
-                    YAxisValue.Text = DataSource.Rows[(int)selectRowNum][SimGraphUC.YColName].ToString();
+                    YAxisValue.Text = DataSource.Rows[selectRowNum][SimGraphUC.YColName].ToString();
                 }
             }
 
@@ -839,16 +839,16 @@ namespace MCSimulator.Simulator
             SimGraphUC.YAxisType = GetColumnTypeFromYIndex;
 
             // Stay "NaN" when there is no data source, no rows or no selection for that axis.
-            String charArea = UNDEFINED_VALUE;
-            String valueArea = UNDEFINED_VALUE;
+            String xValueText = UNDEFINED_VALUE;
+            String yValueText = UNDEFINED_VALUE;
 
             XParamLabelText = GetSelectedXAxisName;
             YParamLabelText = GetSelectedYAxisName;
 
             if (DataSource == null)
             {
-                XAxisValue.Text = charArea;
-                YAxisValue.Text = valueArea;
+                XAxisValue.Text = xValueText;
+                YAxisValue.Text = yValueText;
             }
             else
             {
@@ -856,14 +856,12 @@ namespace MCSimulator.Simulator
                 if (0 <= this.XAxisNameList.SelectedIndex && 0 < DataSource.Rows.Count)
                 {
                     //X座標表示
-                    Object itemData = (DataSource.Rows[(int)SimGraphUC.SelectedRowNumber][GetColumnNameFromXIndex]);
-                    //value
-                    double posValue = (double)itemData;
+                    double posValue = (double)DataSource.Rows[SimGraphUC.SelectedRowNumber][GetColumnNameFromXIndex];
                     // The cell must hold a boxed double. A DBNull or any other boxed type throws
                     // InvalidCastException on the cast above. The length test uses the fixed f1
                     // format, not XAxisFormat, so the switch point does not move when the display
                     // format changes.
-                    charArea = string.Format(this.XAxisFormat, posValue);
+                    xValueText = string.Format(this.XAxisFormat, posValue);
                     //桁数判定　ｆ１表示で桁数が閾値を超える場合、E表示へ切り替える
                     if (DISP_NUM_THRESHOLD < string.Format(FORMAT_DISPLAY_POINT_STRING, posValue).Length)
                     {
@@ -871,39 +869,35 @@ namespace MCSimulator.Simulator
                         // characters and over the 7 limit, so it becomes "1.2E+005". 12345.67
                         // gives "12345.7", 7 characters, and stays as formatted. A minus sign
                         // counts too: -12345.6 switches to E notation.
-                        double convDouble = Double.Parse(charArea);
-                        charArea = (convDouble).ToString(FORMAT_EXPONENT_STRING);
+                        xValueText = Double.Parse(xValueText).ToString(FORMAT_EXPONENT_STRING);
                     }
-                    XAxisValue.Text = charArea;
+                    XAxisValue.Text = xValueText;
                 }
                 else
                 {
-                    XAxisValue.Text = charArea;
+                    XAxisValue.Text = xValueText;
                 }
 
                 // Y表示処理
                 if (0 <= this.YAxisNameList.SelectedIndex && DataSource != null && 0 < DataSource.Rows.Count)
                 {
                     //Y座標表示
-                    Object itemData = (DataSource.Rows[(int)SimGraphUC.SelectedRowNumber][GetColumnNameFromYIndex]);
-                    //value
-                    double posValue = (double)itemData;
+                    double posValue = (double)DataSource.Rows[SimGraphUC.SelectedRowNumber][GetColumnNameFromYIndex];
                     // Same rule as the X readout, formatted with YAxisFormat. The cell must hold a
                     // double, and the E switch triggers above 7 characters under f1.
-                    valueArea = string.Format(this.YAxisFormat, posValue);
+                    yValueText = string.Format(this.YAxisFormat, posValue);
                     //桁数判定　ｆ１表示で桁数が閾値を超える場合、E表示へ切り替える
                     if (DISP_NUM_THRESHOLD < string.Format(FORMAT_DISPLAY_POINT_STRING, posValue).Length)
                     {
-                        double convDouble = Double.Parse(valueArea);
-                        valueArea = (convDouble).ToString(FORMAT_EXPONENT_STRING);
+                        yValueText = Double.Parse(yValueText).ToString(FORMAT_EXPONENT_STRING);
                     }
-                    YAxisValue.Text = valueArea;
+                    YAxisValue.Text = yValueText;
                        
 
                 }
                 else
                 {
-                    YAxisValue.Text = valueArea;
+                    YAxisValue.Text = yValueText;
                 }
             }
         }
