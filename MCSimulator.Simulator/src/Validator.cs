@@ -316,12 +316,10 @@ namespace MCSimulator.Simulator
             char decimalPoint = '.';
 
             // 小数点記号は2文字目に含まれる
-            if (str1.Length > PLAY_SPEED_MAX_DECIMAL_PLACES)
+            if (str1.Length > 2)
             {
-                // The separator is read at index 1 because PLAY_SPEED_MAX_DECIMAL_PLACES happens
-                // to be 2; changing that constant moves this index too. Example: 1.1 formats as
-                // "1.1" or "1,1", so index 1 holds '.' or ','.
-                char dp = str1[PLAY_SPEED_MAX_DECIMAL_PLACES - 1];
+                // Example: 1.1 formats as "1.1" or "1,1", so index 1 holds '.' or ','.
+                char dp = str1[1];
 
                 // Only '.' and ',' are accepted; any other character at that index falls back to
                 // '.'.
