@@ -383,7 +383,7 @@ namespace SFCEditor
 			SFCStep				sfcStep;
 
 			sfcSSConvergence = (SFCSSConvergence)Editor.FindElement(paramName);
-			sfcStep			 = (SFCStep)Editor.FindStep(paramItem);
+			sfcStep			 = Editor.FindStep(paramItem);
 
 			if (sfcSSConvergence != null && sfcStep != null)
 			{

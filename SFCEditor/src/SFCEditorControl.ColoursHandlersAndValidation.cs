@@ -57,8 +57,8 @@ namespace SFCEditor
 			// For example 0x00336699 gives R=0x99, G=0x66, B=0x33. The top byte is masked off, so
 			// alpha always comes back as 255.
 			int red = (colour & 0x0000FF);
-			int green	= (int)((colour & 0x00FF00) >> 8);
-			int blue = (int)((colour & 0xFF0000) >> 16);
+			int green	= ((colour & 0x00FF00) >> 8);
+			int blue = ((colour & 0xFF0000) >> 16);
 
 			return Color.FromArgb(red, green, blue);
 		}

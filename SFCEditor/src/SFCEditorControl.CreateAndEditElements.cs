@@ -84,15 +84,13 @@ namespace SFCEditor
 		internal Wire CreateWire(SFCElement inElement, SFCElement outElement)
 		{
 			SFCConvergence conv;
-			// The object casts force reference comparison, so any equality operator the element
-			// types define is bypassed.
-			if (inElement == null || outElement == null || (object)inElement == (object)outElement) return null;
+			if (inElement == null || outElement == null || inElement == outElement) return null;
 			if (!inElement.CanConnectTo(outElement))
 			{
 				Show(GetResourceString("InvalidConnection"));
 				return null;
 			}
-			if ((object)outElement is SFCStep && (object)outElement.FirstInput is SFCTransition)
+			if (outElement is SFCStep && outElement.FirstInput is SFCTransition)
 			{
 				conv = InsertConvergence(outElement);
 				//This can happen if it converts a trans/trans into a trans/conv/trans and we aren't allowed convs after trans
@@ -187,7 +185,7 @@ namespace SFCEditor
             
             //In the simple case where we're just adding after elToAddAfter, we need to reconnect
             //moving down
-            if (((object)elToAddAfter is SFCStep || (object)elToAddAfter is SFCTransition || 
+            if ((elToAddAfter is SFCStep || elToAddAfter is SFCTransition || 
 				elToAddAfter.Convergence) || ConvOrDivBranchEl != null)
 			{
                 
@@ -196,7 +194,7 @@ namespace SFCEditor
 					// With ConvOrDivBranchEl set, the wire is found by its output (the branch
 					// element being inserted above) rather than by its input, so the right branch
 					// of a divergence is rewired. Only the first matching wire is changed.
-					if (((object)w.Input == (object)elToAddAfter && ConvOrDivBranchEl == null) || ((object)ConvOrDivBranchEl == (object)w.Output))
+					if ((w.Input == elToAddAfter && ConvOrDivBranchEl == null) || (ConvOrDivBranchEl == w.Output))
 					{
 						// The output list is cleared before rewiring; SetConnectors and SetWires
 						// below rebuild it from the wire list.
@@ -269,9 +267,9 @@ namespace SFCEditor
 			// Elements created from the mouse go where the user clicked. Elements from the main
 			// menu, action blocks and loaded elements keep their position unless it lies off the
 			// top or left edge.
-			if (newElement && !MainMenuOp && !((object)el is SFCActionBlock))
+			if (newElement && !MainMenuOp && !(el is SFCActionBlock))
 			{
-				el.Location = new Point((int)MousePoint.X, (int)MousePoint.Y);
+				el.Location = new Point(MousePoint.X, MousePoint.Y);
 			}
 			else
 			{
@@ -309,11 +307,11 @@ namespace SFCEditor
 				step.SubchartName = subchartName;
 			}
 			AddElement(step, true);
-			if ((object)currentElement is SFCTransition || (object)currentElement is SFCConvergence || (object)currentElement is SFCSSDivergence)
+			if (currentElement is SFCTransition || currentElement is SFCConvergence || currentElement is SFCSSDivergence)
 			{
 				AddElementAfterCurrent(step);
 				//Don't want to show the jumps if they've been automatically inserted
-				if ((object)currentElement is SFCTransition)
+				if (currentElement is SFCTransition)
 				{
 					//Inefficient - sends changedsaved
 					currentElement.ShowAsJump = false;
@@ -341,7 +339,7 @@ namespace SFCEditor
 			AddElement(trans, true);
 			// A transition is attached only after a step, an SSConvergence or a divergence;
 			// anything else leaves it unconnected.
-			if ((object)currentElement is SFCStep || (object)currentElement is SFCSSConvergence || (object)currentElement is SFCDivergence)
+			if (currentElement is SFCStep || currentElement is SFCSSConvergence || currentElement is SFCDivergence)
 			{
 				trans.TidyWidth();
 				AddElementAfterCurrent(trans);
@@ -369,7 +367,7 @@ namespace SFCEditor
 			SFCElement div = new SFCDivergence();
 			AddElement(div, true);
 			SFCStep outstep1 = null;
-			if ((object)currentElement is SFCStep)
+			if (currentElement is SFCStep)
 			{
 				AddElementAfterCurrent(div);
 			}
@@ -416,7 +414,7 @@ namespace SFCEditor
 			SFCElement conv = new SFCConvergence();
 			AddElement(conv, true);
 			//Either link it directly to the current element, or create a new transition below
-			if ((object)currentElement is SFCTransition)
+			if (currentElement is SFCTransition)
 			{
 				AddElementAfterCurrent(conv);
 			}
@@ -456,7 +454,7 @@ namespace SFCEditor
 			SFCElement div = new SFCSSDivergence();
 			AddElement(div, true);
 			//Either link it directly to the current element, or create a new transition above
-			if ((object)currentElement is SFCTransition)
+			if (currentElement is SFCTransition)
 			{
 				AddElementAfterCurrent(div);
 			}
@@ -558,8 +556,8 @@ namespace SFCEditor
 		}
 		public SFCTransition CreateTransitionStep()
 		{
-			if(currentElement == null || (object)currentElement is SFCStep || 
-				(object)currentElement is SFCSSConvergence || (object)currentElement is SFCDivergence)
+			if(currentElement == null || currentElement is SFCStep || 
+				currentElement is SFCSSConvergence || currentElement is SFCDivergence)
 			{
 				BeginMultipleChanges();
 				SFCTransition trans = CreateTransition();
@@ -576,8 +574,8 @@ namespace SFCEditor
 		}
 		public SFCStep CreateStepTransition()
 		{
-			if (currentElement == null || (object)currentElement is SFCTransition || 
-				(object)currentElement is SFCConvergence || (object)currentElement is SFCSSDivergence)
+			if (currentElement == null || currentElement is SFCTransition || 
+				currentElement is SFCConvergence || currentElement is SFCSSDivergence)
 			{
 				BeginMultipleChanges();
 				SFCStep step = CreateStep(SFCStepType.Normal);
@@ -598,7 +596,7 @@ namespace SFCEditor
 		/// </summary>
 		public SFCTransition InsertConvergentTransitionAbove()
 		{
-			if ((object)currentElement is SFCConvergence)
+			if (currentElement is SFCConvergence)
 			{
 				BeginMultipleChanges();
 				SFCElement conv = currentElement;
@@ -618,7 +616,7 @@ namespace SFCEditor
 		public SFCStep InsertSSConvergentStepAbove()
 		{
 			SFCStep step = null;
-			if ((object)currentElement is SFCSSConvergence)
+			if (currentElement is SFCSSConvergence)
 			{
 				BeginMultipleChanges();
 				SFCElement conv = currentElement;
@@ -638,10 +636,10 @@ namespace SFCEditor
 		/// </summary>
 		public SFCStep InsertStepTransitionAbove()
 		{
-			if ((object)currentElement is SFCStep || (object)currentElement is SFCSSDivergence)
+			if (currentElement is SFCStep || currentElement is SFCSSDivergence)
 			{
-				if (currentElement.FirstInput == null || (object)currentElement.FirstInput is SFCTransition || (object)currentElement.FirstInput is SFCConvergence || 
-					(object)currentElement.FirstInput is SFCSSDivergence)
+				if (currentElement.FirstInput == null || currentElement.FirstInput is SFCTransition || currentElement.FirstInput is SFCConvergence || 
+					currentElement.FirstInput is SFCSSDivergence)
 				{
 					SFCElement curEl = currentElement;
 					if (currentElement.FirstInput != null)
@@ -660,7 +658,7 @@ namespace SFCEditor
 						BeginMultipleChanges();
 						SetCurrentElement(null);
 						SFCStep step = CreateStep(SFCStepType.Normal);
-						if ((object)curEl is SFCSSDivergence)
+						if (curEl is SFCSSDivergence)
 						{
 							step.Location = new Point(curEl.Location.X, curEl.Location.Y);
 						}
@@ -694,11 +692,11 @@ namespace SFCEditor
 		/// </summary>
 		public SFCTransition InsertTransitionStepAbove()
 		{
-			if ((object)currentElement is SFCTransition || (object)currentElement is SFCDivergence)
+			if (currentElement is SFCTransition || currentElement is SFCDivergence)
 			{
 				SFCElement curEl = currentElement;
-				if (currentElement.FirstInput == null || (object)currentElement.FirstInput is SFCStep || 
-					(object)currentElement.FirstInput is SFCDivergence || (object)currentElement.FirstInput is SFCSSConvergence)
+				if (currentElement.FirstInput == null || currentElement.FirstInput is SFCStep || 
+					currentElement.FirstInput is SFCDivergence || currentElement.FirstInput is SFCSSConvergence)
 				{
 					if (currentElement.FirstInput != null)
 					{
@@ -716,7 +714,7 @@ namespace SFCEditor
 						BeginMultipleChanges();
 						SetCurrentElement(null);
 						SFCTransition trans = CreateTransition();
-						if ((object)curEl is SFCDivergence)
+						if (curEl is SFCDivergence)
 						{
 							trans.Location = new Point(curEl.Location.X, curEl.Location.Y);
 						}
@@ -742,14 +740,14 @@ namespace SFCEditor
 		}
 		public SFCStep InsertStepAbove()
 		{
-			if ((object)currentElement is SFCTransition || (object)currentElement is SFCDivergence)
+			if (currentElement is SFCTransition || currentElement is SFCDivergence)
 			{
 				BeginMultipleChanges();
 				SFCElement curEl = currentElement;
 				SetCurrentElement(null);
 				SFCStep step = CreateStep(SFCStepType.Normal);
 				
-				if ((object)curEl is SFCTransition)
+				if (curEl is SFCTransition)
 				{
 					step.Location = new Point(curEl.Centre.X - ElementWidth / 2, curEl.Location.Y);
 				}
@@ -772,7 +770,7 @@ namespace SFCEditor
 		}
 		public SFCTransition InsertTransitionAbove()
 		{
-			if ((object)currentElement is SFCStep || (object)currentElement is SFCSSDivergence)
+			if (currentElement is SFCStep || currentElement is SFCSSDivergence)
 			{
 				BeginMultipleChanges();
 				SFCElement curEl = currentElement;
@@ -780,7 +778,7 @@ namespace SFCEditor
 				SetCurrentElement(null);
 				SFCTransition trans = CreateTransition();
 				
-				if ((object)curEl is SFCStep)
+				if (curEl is SFCStep)
 				{
 					trans.Location = new Point(curEl.Centre.X - ElementWidth / 2, curEl.Location.Y);
 				}
@@ -815,7 +813,7 @@ namespace SFCEditor
 			int movedist = conv.Rect.Bottom + VerticalSpacing - step.Rect.Top;
 			foreach (Wire w in this.Connectors)
 			{
-				if ((object)w.Input == (object)trans)
+				if (w.Input == trans)
 				{
 					trans.Outputs.Clear();
 					w.Input = conv;

@@ -241,8 +241,6 @@ namespace SFCEditor
                     // centres (10,10) and (13,14) the distance is 5.
                     xDist = closeEl.Centre.X - el.Centre.X;
                     yDist = closeEl.Centre.Y - el.Centre.Y;
-                    double xDist_a = Math.Abs(xDist);
-                    double yDist_a = Math.Abs(yDist);
                     dist = Math.Sqrt(xDist * xDist + yDist * yDist);
                     switch (dir)
                     {
@@ -309,8 +307,6 @@ namespace SFCEditor
                     {
                         xDist = closeEl.Centre.X - el.Centre.X;
                         yDist = closeEl.Centre.Y - el.Centre.Y;
-                        double xDist_a = Math.Abs(xDist);
-                        double yDist_a = Math.Abs(yDist);
                         dist = Math.Sqrt(xDist * xDist + yDist * yDist);
                         switch (dir)
                         {

@@ -378,9 +378,8 @@ namespace SFCEditor
                     break;
 			}
 
-            ComboBox cb = this.comboBox1;
-            cb.Visible = false;
-			((Control)button1).Visible = false;
+            this.comboBox1.Visible = false;
+			button1.Visible = false;
 			// The full name is read before ValidateSet, because renaming the element changes the
 			// key it is filed under in ElementIndex.
 			string oldkey = currentElement.FullName();
