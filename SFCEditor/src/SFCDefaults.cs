@@ -21,7 +21,7 @@ namespace SFCEditor
 		/// <summary>
 		/// Setting the width also sets the height, so a square cell needs only CW in the XML.
 		/// </summary>
-		[XmlAttribute("CW")][DefaultValue((int)6)]	public int __CellWidth
+		[XmlAttribute("CW")][DefaultValue(SFCEditorControl.DefaultCellSize)]	public int __CellWidth
 		{	//	make cell size consistent, allow serialize/deserialize
 			get {return CellSize.Width; }
 			set 
@@ -31,7 +31,7 @@ namespace SFCEditor
 			}
 		}
 
-		[XmlAttribute("CH")][DefaultValue((int)0)]	public int __CellHeight
+		[XmlAttribute("CH")][DefaultValue(0)]	public int __CellHeight
 		{	//	used to determine the default for CellHeight
 			// Returns 0 for a square cell so the default value is not written; a different height
 			// is written.
@@ -40,31 +40,31 @@ namespace SFCEditor
 			set {CellSize.Height = value;}
 		}
 
-		[XmlAttribute("W")][DefaultValue((int)0)]	public int Width
+		[XmlAttribute("W")][DefaultValue(0)]	public int Width
 		{
 			get {return width;}
 			set {width=value;}
 		}
 
-		[XmlAttribute("ABNW")][DefaultValue((int)66)]	public int ABNWidth
+		[XmlAttribute("ABNW")][DefaultValue(SFCEditorControl.DefaultABNameWidth)]	public int ABNWidth
 		{
 			get {return abnwidth;}
 			set {abnwidth=value;}
 		}
 
-		[XmlAttribute("TypeW")][DefaultValue((int)18)]	public int ABTypeWidth
+		[XmlAttribute("TypeW")][DefaultValue(SFCEditorControl.DefaultABQualifierTypeWidth)]	public int ABTypeWidth
 		{
 			get {return abtypewidth;}
 			set {abtypewidth=value;}
 		}
 
-		[XmlAttribute("TimeW")][DefaultValue((int)24)]	public int ABTimeWidth
+		[XmlAttribute("TimeW")][DefaultValue(SFCEditorControl.DefaultABQualifierTimeWidth)]	public int ABTimeWidth
 		{
 			get {return abtimewidth;}
 			set {abtimewidth=value;}
 		}
 
-		[XmlAttribute("V")][DefaultValue((int)6)]	public int VSpacing
+		[XmlAttribute("V")][DefaultValue(SFCEditorControl.DefaultVerticalSpacing)]	public int VSpacing
 		{
 			get {return vspacing;}
 			set {vspacing=value;}

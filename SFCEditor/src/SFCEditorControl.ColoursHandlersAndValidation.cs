@@ -1093,7 +1093,7 @@ namespace SFCEditor
 			// Each element crossed adds ElIntersectScore. A crossed transition also subtracts 800,
 			// and each crossed wire adds 500. For example 2 elements of which 1 is a transition,
 			// plus 3 wires, with offset 0, give 2*ElIntersectScore - 800 + 1500.
-			return (numEls * ElIntersectScore) - (numTrans * 800) + (numWires * 500) + offset;
+			return (numEls * ElIntersectScore) - (numTrans * 800) + (numWires * WireIntersectScore) + offset;
 		}
 
 		//========================================

@@ -248,7 +248,7 @@ namespace SFCEditor
 		{
 			// New elements are laid out from a 6x6 cell and rescaled to the current CellSize, then
 			// sized for their content.
-			AddElement(el, setNewName, new Size(6, 6));
+			AddElement(el, setNewName, new Size(DefaultCellSize, DefaultCellSize));
 			el.InitializeSize();
 		}
 		private void AddElement(SFCElement el, bool newElement, Size oldCellSize)
@@ -276,7 +276,7 @@ namespace SFCEditor
 				//default if it's offscreen
 				if (el.Rect.Right <= 0 || el.Rect.Top <= 0)
 				{
-					el.Location = new Point(24, 6);
+					el.Location = new Point(DefaultAddXPos, DefaultAddYPos);
 				}
 			}
 		}

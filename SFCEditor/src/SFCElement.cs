@@ -44,7 +44,7 @@ namespace SFCEditor
         /// The x coordinate of the element
         /// </summary>
         [XmlAttribute]
-        [System.ComponentModel.DefaultValueAttribute(-999)]
+        [System.ComponentModel.DefaultValueAttribute(SFCEditorControl.Uninitialised)]
         public virtual int X
 		{
             // X is written as the sentinel -999 when this element sits below its first input and
@@ -67,7 +67,7 @@ namespace SFCEditor
                     {
                         if (FirstInput.Selected || Editor.serializableData.SelectionType == SFCEditorControl.SelectionType.All)
                         {
-                            return -999;
+                            return SFCEditorControl.Uninitialised;
                         }
                     }
                 }
@@ -79,7 +79,7 @@ namespace SFCEditor
 		/// <summary>
 		/// The y coordinate of the element
 		/// </summary>
-        [System.ComponentModel.DefaultValueAttribute(-999)]
+        [System.ComponentModel.DefaultValueAttribute(SFCEditorControl.Uninitialised)]
         [XmlAttribute]
 		public virtual int Y
 		{
@@ -96,7 +96,7 @@ namespace SFCEditor
                {
                     if (FirstInput.Selected || Editor.serializableData.SelectionType == SFCEditorControl.SelectionType.All)
                     {
-                        return -999;
+                        return SFCEditorControl.Uninitialised;
                     }
                 }
                 return rect.Y;
@@ -553,7 +553,7 @@ namespace SFCEditor
             SetParent(parent);
 			InitializeSize();
 			TidyWidth();
-            Location = new Point(24, 6);
+            Location = new Point(SFCEditorControl.DefaultAddXPos, SFCEditorControl.DefaultAddYPos);
         }
 
 		internal virtual void InitializeSize()
@@ -667,7 +667,7 @@ namespace SFCEditor
             }
             // The raw rect.X is tested here. The X property would return -999 for other reasons
             // while serializing.
-            if (rect.X == -999)
+            if (rect.X == SFCEditorControl.Uninitialised)
             {
                 // find an element that has a proper X value
                 int el = 1;
@@ -675,7 +675,7 @@ namespace SFCEditor
                 // The walk climbs through inputs that also carry the sentinel. It is capped at 50
                 // levels so that a chain or cycle of sentinels cannot loop forever. Hitting the
                 // cap places the element at 0.
-                while (curEl.FirstInput != null && curEl.FirstInput.rect.X == -999 && (el < 50))
+                while (curEl.FirstInput != null && curEl.FirstInput.rect.X == SFCEditorControl.Uninitialised && (el < 50))
                 {
                     el++;
                     curEl = curEl.FirstInput;
@@ -696,7 +696,7 @@ namespace SFCEditor
                     CentreOn(curEl.FirstInput.Centre.X);
                 }
             }
-            if (rect.Y == -999)
+            if (rect.Y == SFCEditorControl.Uninitialised)
             {
                 // find an element that has a proper Y value
                 int el = 1;
@@ -704,7 +704,7 @@ namespace SFCEditor
                 // el counts the levels climbed. For example, if this element and its parent both
                 // lack a Y and the grandparent has Y = 40 with VSpacing = 50, then el = 2 and Y =
                 // 40 + 100 = 140.
-                while (curEl.FirstInput != null && curEl.FirstInput.rect.Y == -999 && (el < 50))
+                while (curEl.FirstInput != null && curEl.FirstInput.rect.Y == SFCEditorControl.Uninitialised && (el < 50))
                 {
                     el++;
                     curEl = curEl.FirstInput;

@@ -422,14 +422,14 @@ namespace SFCEditor
 				}
 			
 				// Find the top-left extent of all placed elements
-				if (el.Location.X != -999)
+				if (el.Location.X != SFCEditorControl.Uninitialised)
 				{
 					if (el.Location.X < extremeTopLeft.X)
 					{
 						extremeTopLeft.X = el.Location.X;
 					}
 				}
-				if (el.Location.Y != -999)
+				if (el.Location.Y != SFCEditorControl.Uninitialised)
 				{
 					if (el.Location.Y < extremeTopLeft.Y)
 					{
@@ -445,8 +445,8 @@ namespace SFCEditor
 				Point deltaPoint=  new Point(NewTopLeft.X - extremeTopLeft.X, NewTopLeft.Y - extremeTopLeft.Y);
 				foreach (SFCElement el in this.Elements)
 				{
-					el.Location = new Point(el.Location.X != -999 ? el.Location.X + deltaPoint.X : -999,
-						el.Location.Y != -999 ? el.Location.Y + deltaPoint.Y : -999);
+					el.Location = new Point(el.Location.X != SFCEditorControl.Uninitialised ? el.Location.X + deltaPoint.X : SFCEditorControl.Uninitialised,
+						el.Location.Y != SFCEditorControl.Uninitialised ? el.Location.Y + deltaPoint.Y : SFCEditorControl.Uninitialised);
 				}
 			}
 
