@@ -176,16 +176,16 @@ namespace SFCEditor
             {
                 if (updateSTHandler != null)
                 {
-                    int CharCount = 0;
-                    string MaxLineString = "";
-                    // CharCount and MaxLineString are filled in by ToST and passed to the host
+                    int numErrors = 0;
+                    string validationText = "";
+                    // numErrors and validationText are filled in by ToST and passed to the host
                     // together with the text.
-                    string ST = ToST(ref CharCount, ref MaxLineString);
+                    string ST = ToST(ref numErrors, ref validationText);
                     if (OldST != ST)
                     {
                         try
                         {
-                            updateSTHandler(ST, CharCount, MaxLineString);
+                            updateSTHandler(ST, numErrors, validationText);
                             // OldST is set only after a successful callback, so text the host
                             // failed to take is sent again on the next change.
                             OldST = ST;

@@ -670,17 +670,17 @@ namespace SFCEditor
             if (rect.X == SFCEditorControl.Uninitialised)
             {
                 // find an element that has a proper X value
-                int el = 1;
+                int depth = 1;
                 SFCElement curEl = this;
                 // The walk climbs through inputs that also carry the sentinel. It is capped at 50
                 // levels so that a chain or cycle of sentinels cannot loop forever. Hitting the
                 // cap places the element at 0.
-                while (curEl.FirstInput != null && curEl.FirstInput.rect.X == SFCEditorControl.Uninitialised && (el < 50))
+                while (curEl.FirstInput != null && curEl.FirstInput.rect.X == SFCEditorControl.Uninitialised && (depth < 50))
                 {
-                    el++;
+                    depth++;
                     curEl = curEl.FirstInput;
                 }
-                if (el >= 50)
+                if (depth >= 50)
                 {
                     rect.X = 0;
                 } 
@@ -699,17 +699,17 @@ namespace SFCEditor
             if (rect.Y == SFCEditorControl.Uninitialised)
             {
                 // find an element that has a proper Y value
-                int el = 1;
+                int depth = 1;
                 SFCElement curEl = this;
-                // el counts the levels climbed. For example, if this element and its parent both
-                // lack a Y and the grandparent has Y = 40 with VSpacing = 50, then el = 2 and Y =
+                // depth counts the levels climbed. For example, if this element and its parent both
+                // lack a Y and the grandparent has Y = 40 with VSpacing = 50, then depth = 2 and Y =
                 // 40 + 100 = 140.
-                while (curEl.FirstInput != null && curEl.FirstInput.rect.Y == SFCEditorControl.Uninitialised && (el < 50))
+                while (curEl.FirstInput != null && curEl.FirstInput.rect.Y == SFCEditorControl.Uninitialised && (depth < 50))
                 {
-                    el++;
+                    depth++;
                     curEl = curEl.FirstInput;
                 }
-                if (el >= 50)
+                if (depth >= 50)
                 {
                     rect.Y = 0;
                     // An early return is fine here because this is the last fix-up step.
@@ -717,7 +717,7 @@ namespace SFCEditor
                 }
                 if (curEl.FirstInput != null)
                 {
-                    rect.Y = curEl.FirstInput.rect.Y + (Editor.serializableData.Defaults.VSpacing * el);
+                    rect.Y = curEl.FirstInput.rect.Y + (Editor.serializableData.Defaults.VSpacing * depth);
                 }
             }
         }
