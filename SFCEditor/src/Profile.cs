@@ -27,68 +27,68 @@ namespace SFCEditor
 		/// </summary>
 		public bool PerformOp(int op, string parameters)
 		{
-			bool flag = false;
+			bool success = false;
 
 			GetParameters(parameters);
 
 			switch ((OperationType)op)
 			{
 				case OperationType.AddStep:
-					flag = CreateStep();
+					success = CreateStep();
 					break;
 				case OperationType.AddTransition:
-					flag = CreateTransition();
+					success = CreateTransition();
 					break;
 				case OperationType.AddStepAction:
-					flag = CreateStepAction();
+					success = CreateStepAction();
 					break;
 				case OperationType.AddAction:
-					flag = CreateAction();
+					success = CreateAction();
 					break;
 				case OperationType.AddDivergence:
-					flag = CreateDivergence();
+					success = CreateDivergence();
 					break;
 				case OperationType.AddSSDivergence:
-					flag = CreateSSDivergence();
+					success = CreateSSDivergence();
 					break;
 				case OperationType.AddDivergenceTransition:
-					flag = CreateDivergenceTransition();
+					success = CreateDivergenceTransition();
 					break;
 				case OperationType.AddSSDivergenceStep:
-					flag = CreateSSDivergenceStep();
+					success = CreateSSDivergenceStep();
 					break;
 				case OperationType.AddSSConvergence:
-					flag = CreateSSConvergence();
+					success = CreateSSConvergence();
 					break;
 				case OperationType.AddSSConvergenceStep:
-					flag = CreateSSConvergenceStep();
+					success = CreateSSConvergenceStep();
 					break;
 				case OperationType.SelectElement:
-					flag = Editor.SelectElement(paramName);
+					success = Editor.SelectElement(paramName);
 					break;
 				case OperationType.AddConnector:
-					flag = CreateConnector();
+					success = CreateConnector();
 					break;
 				case OperationType.MoveElement:
-					flag = MoveElement();
+					success = MoveElement();
 					break;
 				case OperationType.MoveAllElements:
-					flag = MoveAllElements();
+					success = MoveAllElements();
 					break;
 				case OperationType.ExportXML:
-					flag = Editor.ExportToXML(paramName);
+					success = Editor.ExportToXML(paramName);
 					break;
 				case OperationType.ExportST:
-					flag = Editor.ExportToST(paramName);
+					success = Editor.ExportToST(paramName);
 					break;
 				case OperationType.ValidateSFC:
-					flag = Editor.ValidateDiagram();
+					success = Editor.ValidateDiagram();
 					break;
 				case OperationType.EditStepName:
-					flag = ModifyStep(); 
+					success = ModifyStep(); 
 					break;
 				case OperationType.EditTransitionCondition:
-					flag = ModifyTransition();
+					success = ModifyTransition();
 					break;
 				case OperationType.EditActionName:
 				// All four action edits share one handler, which applies whichever of name,
@@ -96,52 +96,52 @@ namespace SFCEditor
 				case OperationType.EditActionQualifier:
 				case OperationType.EditActionQualifierTime:
 				case OperationType.EditActionIndicatorVariable:
-					flag = ModifyAction();
+					success = ModifyAction();
 					break;
 				case OperationType.KeyMapping:
-					flag = KeyMapping();
+					success = KeyMapping();
 					break;
 				case OperationType.Find:
-					flag = Find();
+					success = Find();
 					break;
 				case OperationType.FindNext:
-					flag = FindNext();
+					success = FindNext();
 					break;
 				case OperationType.FindReplace:
-					flag = FindReplace();
+					success = FindReplace();
 					break;
 				case OperationType.ForceOn:
-					flag = Editor.ForceOn();
+					success = Editor.ForceOn();
 					break;
 				case OperationType.ForceOff:
-					flag = Editor.ForceOff();
+					success = Editor.ForceOff();
 					break;
 				case OperationType.ForceCancel:
-					flag = Editor.ForceCancel();
+					success = Editor.ForceCancel();
 					break;
 				case OperationType.SetStepTimerValue:
-					flag = Editor.SetStepTimerValue();
+					success = Editor.SetStepTimerValue();
 					break;
 				case OperationType.EndInPlaceEdit:
-					flag = Editor.EndInPlaceEdit();
+					success = Editor.EndInPlaceEdit();
 					break;
 				default:
 					break;
 			}
 
-			return flag;
+			return success;
 		}
 
 		private bool CreateStep()
 		{
-			bool flag = false;
+			bool success = false;
 			SFCStep step;
 
 			step = Editor.CreateStep(SFCStepType.Normal);
 
 			if (step != null)
 			{
-				flag = true;
+				success = true;
 
 				Editor.SetCurrentElement(step);
 
@@ -160,19 +160,19 @@ namespace SFCEditor
 				}
 			}
 
-			return flag;
+			return success;
 		}
 
 		private bool CreateTransition()
 		{
-			bool flag = false;
+			bool success = false;
 			SFCTransition	transition;
 
 			transition = Editor.CreateTransition();
 
 			if (transition != null)
 			{
-				flag = true;
+				success = true;
 
 				if (paramName.Length > 0)
 				{
@@ -185,19 +185,19 @@ namespace SFCEditor
 				}
 			}
 
-			return flag;
+			return success;
 		}
 
 		private bool CreateStepAction()
 		{
-			bool flag = false;
+			bool success = false;
 			SFCStep step;
 			
 			// Name, qualifier and the target step name are all required; nothing is created
 			// without them.
 			if (paramName.Length == 0 || paramQualifier.Length == 0 || paramItem.Length == 0)
 			{
-				return flag;
+				return success;
 			}
 
 			// The qualifier is stored upper case, so "n" and "N" give the same result.
@@ -215,7 +215,7 @@ namespace SFCEditor
 
 				if (sfcActionBlock != null)
 				{
-					flag = true;
+					success = true;
 					sfcActionBlock.ActionQualifier = paramQualifier;
 					
 					if (paramIndicator.Length > 0)
@@ -229,17 +229,17 @@ namespace SFCEditor
 					}
 				}
 			}
-			return flag;
+			return success;
 		}
 
 		private bool CreateAction()
 		{
-			bool flag = false;
+			bool success = false;
 			SFCActionBlock block;
 			
 			if (paramName.Length == 0 || paramQualifier.Length == 0 || paramItem.Length == 0)
 			{
-				return flag;
+				return success;
 			}
 
 			paramQualifier = paramQualifier.ToUpper();
@@ -270,15 +270,15 @@ namespace SFCEditor
 						newBlock.IndicatorVariable = paramIndicator;
 					}
 					
-					flag = true;
+					success = true;
 				}
 			}
-			return flag;
+			return success;
 		}
 
 		private bool CreateDivergence()
 		{
-			bool flag = false;
+			bool success = false;
 			
 			if (paramName.Length > 0)
 			{
@@ -288,15 +288,15 @@ namespace SFCEditor
 
 				if (note != null)
 				{
-					flag = true;
+					success = true;
 				}
 			}
-			return flag;
+			return success;
 		}
 
 		private bool CreateSSDivergence()
 		{
-			bool flag = false;
+			bool success = false;
 			
 			if (paramName.Length > 0)
 			{
@@ -306,15 +306,15 @@ namespace SFCEditor
 
 				if (note != null)
 				{
-					flag = true;
+					success = true;
 				}
 			}
-			return flag;
+			return success;
 		}
 
 		private bool CreateSSConvergence()
 		{
-			bool flag = false;
+			bool success = false;
 			
 			if (paramName.Length > 0 && paramItem.Length > 0)
 			{
@@ -333,16 +333,16 @@ namespace SFCEditor
 					{
 						ssc.AddBelow(step);
 
-						flag = true;
+						success = true;
 					}
 				}
 			}
-			return flag;
+			return success;
 		}
 
 		private bool CreateDivergenceTransition()
 		{
-			bool flag = false;
+			bool success = false;
 			SFCDivergence sfcDivergence;
 
 			// The direct cast throws InvalidCastException if item names an element of another
@@ -354,14 +354,14 @@ namespace SFCEditor
 				Editor.SetCurrentElement(sfcDivergence);
 				// CreateTransition reuses the same name and expression parameters for the
 				// transition added under the divergence.
-				flag = CreateTransition();
+				success = CreateTransition();
 			}
-			return flag;
+			return success;
 		}
 
 		private bool CreateSSDivergenceStep()
 		{
-			bool flag = false;
+			bool success = false;
 			SFCSSDivergence sfcSSDivergence;
 
 			sfcSSDivergence = (SFCSSDivergence)Editor.FindElement(paramItem);
@@ -371,14 +371,14 @@ namespace SFCEditor
 				Editor.SetCurrentElement(sfcSSDivergence);
 				// CreateStep reuses the name and type parameters for the step added under the
 				// divergence.
-				flag = CreateStep();
+				success = CreateStep();
 			}
-			return flag;
+			return success;
 		}
 
 		private bool CreateSSConvergenceStep()
 		{
-			bool flag = false;
+			bool success = false;
 			SFCSSConvergence	sfcSSConvergence;
 			SFCStep				sfcStep;
 
@@ -388,26 +388,26 @@ namespace SFCEditor
 			if (sfcSSConvergence != null && sfcStep != null)
 			{
 				sfcSSConvergence.AddBelow(sfcStep);
-				flag = true;
+				success = true;
 			}
-			return flag;
+			return success;
 		}
 
 		private bool CreateConnector()
 		{
-			bool flag = false;
+			bool success = false;
 			
 			if (paramName.Length > 0 && paramItem.Length > 0)
 			{
-				flag = Editor.CreateConnection(paramName, paramItem);
+				success = Editor.CreateConnection(paramName, paramItem);
 			}
 
-			return flag;
+			return success;
 		}
 
 		private bool MoveElement()
 		{
-			bool flag = false;
+			bool success = false;
 			int posX = 0;
 			int posY = 0;
 
@@ -428,10 +428,10 @@ namespace SFCEditor
 			if (element != null)
 			{
 				element.Move(posX, posY);
-				flag = true;
+				success = true;
 			}
 
-			return flag;
+			return success;
 		}
 
 		private bool MoveAllElements()
@@ -457,7 +457,7 @@ namespace SFCEditor
 		
 		private bool ModifyStep()
 		{
-			bool flag = false;
+			bool success = false;
 
 			if (paramItem.Length > 0 && paramName.Length > 0)
 			{
@@ -469,15 +469,15 @@ namespace SFCEditor
 				{
 					element.Name = paramName;
 
-					flag = true;
+					success = true;
 				}
 			}
-			return flag;
+			return success;
 		}
 
 		private bool ModifyTransition()
 		{
-			bool flag = false;
+			bool success = false;
 
 			if (paramItem.Length > 0)
 			{
@@ -496,15 +496,15 @@ namespace SFCEditor
 						element.Name = paramName;
 					}
 
-					flag = true;
+					success = true;
 				}
 			}
-			return flag;
+			return success;
 		}
 
 		private bool ModifyAction()
 		{
-			bool flag = false;
+			bool success = false;
 
 			if (paramItem.Length > 0)
 			{
@@ -534,77 +534,77 @@ namespace SFCEditor
 						element.IndicatorVariable = paramIndicator;
 					}
 
-					flag = true;
+					success = true;
 				}
 			}
-			return flag;
+			return success;
 		}
 
 		private bool KeyMapping()
 		{
-			bool flag = false;
+			bool success = false;
 
 			if (paramName.Length > 0)
 			{
 				System.Windows.Forms.Keys keyData;
-				System.Windows.Forms.Keys keyData2;
-				System.Windows.Forms.Keys keyData3;
+				System.Windows.Forms.Keys controlKey;
+				System.Windows.Forms.Keys shiftKey;
 
 				// The same code is parsed three times; the second and third values are replaced
 				// only by the modifier tests below.
 				keyData = (System.Windows.Forms.Keys) UInt32.Parse(paramName);
-				keyData2 = (System.Windows.Forms.Keys) UInt32.Parse(paramName);
-				keyData3 = (System.Windows.Forms.Keys) UInt32.Parse(paramName);
+				controlKey = (System.Windows.Forms.Keys) UInt32.Parse(paramName);
+				shiftKey = (System.Windows.Forms.Keys) UInt32.Parse(paramName);
 
 				// Only type 17 maps the second key to Control and only item 16 maps the third to
 				// Shift; any other number keeps the raw key code.
 				if (paramType.Length > 0 && UInt32.Parse(paramType) == 17)
 				{
-					keyData2 = System.Windows.Forms.Keys.Control;
+					controlKey = System.Windows.Forms.Keys.Control;
 				}
 
 				if (paramItem.Length > 0 && UInt32.Parse(paramItem) == 16)
 				{
-					keyData3 = System.Windows.Forms.Keys.Shift;
+					shiftKey = System.Windows.Forms.Keys.Shift;
 				}
 
-				flag = Editor.KeyMapping(keyData, keyData2, keyData3);
+				success = Editor.KeyMapping(keyData, controlKey, shiftKey);
 			}
 
-			return flag;
+			return success;
 		}
 
 		private bool Find()
 		{
-			bool flag = false;
+			bool success = false;
 
 			if (paramName.Length > 0)
 			{
 				// Find and FindNext differ only in the last flag, which is true for a fresh search
 				// and false to continue.
-				flag = Editor.FindNext(paramName, false, false, true, true);
+				success = Editor.FindNext(paramName, false, false, true, true);
 			}
 
-			return flag;
+			return success;
 		}
 
 		private bool FindNext()
 		{
-			bool flag = false;
+			bool success = false;
 
 			if (paramName.Length > 0)
 			{
-				flag = Editor.FindNext(paramName, false, false, true, false);
+				success = Editor.FindNext(paramName, false, false, true, false);
 			}
 
-			return flag;
+			return success;
 		}
 
 		private bool FindReplace()
 		{
 			bool sensitivite_casse = false;
 			bool mots_entiers = false;
-			bool flag = false;
+			bool success = false;
 
 			// Exact lowercase "match" enables each option; any other value leaves it off.
 			if (paramCase == "match")
@@ -661,12 +661,12 @@ namespace SFCEditor
 					}
 				}
 				
-				flag = Editor.Replace(paramName, paramItem, sensitivite_casse, mots_entiers, true, force_remplacer_tout);
+				success = Editor.Replace(paramName, paramItem, sensitivite_casse, mots_entiers, true, force_remplacer_tout);
 				
 				Editor.userInteraction = true;
 			}
 
-			return flag;
+			return success;
 		}
 
 
