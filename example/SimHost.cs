@@ -41,7 +41,7 @@ namespace Example
         public static void Run(string file, int[] unitExponents)
         {
             Start(file, unitExponents);
-            var form = Module1.GetMainForm((Module1.k*)((byte*)formManager + 4));
+            var form = Module1.GetMainForm((Module1.FormHolder*)((byte*)formManager + 4));
             Application.Run(form);
             Stop();
         }
@@ -73,7 +73,7 @@ namespace Example
         public static void Stop()
         {
             Module1.CloseMainForm(formManager);
-            Module1.FreeFormHandle((Module1.k*)((byte*)formManager + 4));
+            Module1.FreeFormHandle((Module1.FormHolder*)((byte*)formManager + 4));
             Slot(8).Free();
             Slot(12).Free();
             FreeBlocks();

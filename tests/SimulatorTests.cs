@@ -39,7 +39,7 @@ namespace Tests
 
         private static MainForm Form
         {
-            get { return Module1.GetMainForm((Module1.k*)((byte*)SimHost.FormManager + 4)); }
+            get { return Module1.GetMainForm((Module1.FormHolder*)((byte*)SimHost.FormManager + 4)); }
         }
 
         private static T Find<T>(string name) where T : Control

@@ -45,14 +45,14 @@ internal partial class Module1
         _initatexit_m();
     }
 
-    internal unsafe static void dn(b.LanguageSupport* pInitValue)
+    internal unsafe static void dn(Startup.LanguageSupport* pInitValue)
     {
-        vtablesState = b.Progress.State.Completed;
+        vtablesState = Startup.Progress.State.Completed;
         InitializeDefaultAppDomain(pInitValue);
-        nativeState = b.Progress.State.Completed;
-        perProcessState = b.Progress.State.Completed;
+        nativeState = Startup.Progress.State.Completed;
+        perProcessState = Startup.Progress.State.Completed;
         _initatexit_app_domain();
-        perAppDomainState = b.Progress.State.Completed;
+        perAppDomainState = Startup.Progress.State.Completed;
         RegisterUnloadEvents(pInitValue);
         isInitialized = 1;
     }
@@ -130,7 +130,7 @@ internal partial class Module1
     [DllImport("NCSimulatorNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     internal unsafe static extern void fp(CNewNCFSimulator* pThis);
 
-    internal static class b
+    internal static class Startup
     {
         internal static class Progress
         {
@@ -151,29 +151,28 @@ internal partial class Module1
         }
     }
 
-    // GCHandle holders, read and written through (int*) casts: c the stage message, k the main
-    // form, l the reload arguments, n the parent window, o the logger, v the data.
-    internal struct c
+    // GCHandle holders, read and written through (int*) casts.
+    internal struct MessageHolder
     {
     }
 
-    internal struct k
+    internal struct FormHolder
     {
     }
 
-    internal struct l
+    internal struct ArgsHolder
     {
     }
 
-    internal struct n
+    internal struct ParentWindowHolder
     {
     }
 
-    internal struct o
+    internal struct LogHolder
     {
     }
 
-    internal struct v
+    internal struct DataHolder
     {
     }
 

@@ -14,22 +14,22 @@ internal partial class Module1
     internal static int isUninitialized;
 
     [FixedAddressValueType]
-    internal static b.Progress.State vtablesState;
+    internal static Startup.Progress.State vtablesState;
 
     [FixedAddressValueType]
     internal static bool nativeFromCctorInitialized;
 
     [FixedAddressValueType]
-    internal static b.Progress.State nativeState;
+    internal static Startup.Progress.State nativeState;
 
     [FixedAddressValueType]
     internal static int isInitialized;
 
     [FixedAddressValueType]
-    internal static b.Progress.State perProcessState;
+    internal static Startup.Progress.State perProcessState;
 
     [FixedAddressValueType]
-    internal static b.Progress.State perAppDomainState;
+    internal static Startup.Progress.State perAppDomainState;
 
     [FixedAddressValueType]
     internal static uint __exit_list_size_app_domain;
@@ -249,34 +249,34 @@ internal partial class Module1
 
     internal static void ResetPerProcessState()
     {
-        perProcessState = default(b.Progress.State);
+        perProcessState = default(Startup.Progress.State);
     }
 
     internal static void ResetNativeState()
     {
-        nativeState = default(b.Progress.State);
+        nativeState = default(Startup.Progress.State);
     }
 
     internal static void ResetPerAppDomainState()
     {
-        perAppDomainState = default(b.Progress.State);
+        perAppDomainState = default(Startup.Progress.State);
     }
 
     internal static void ResetVtablesState()
     {
-        vtablesState = default(b.Progress.State);
+        vtablesState = default(Startup.Progress.State);
     }
 
-    internal unsafe static void InitializeDefaultAppDomain(b.LanguageSupport* pInitValue)
+    internal unsafe static void InitializeDefaultAppDomain(Startup.LanguageSupport* pInitValue)
     {
-        SetStringHandle(unchecked((c*)pInitValue), "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        SetStringHandle(unchecked((MessageHolder*)pInitValue), "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         cz();
     }
 
     [DebuggerStepThrough]
-    internal unsafe static void RegisterUnloadEvents(b.LanguageSupport* pInitValue)
+    internal unsafe static void RegisterUnloadEvents(Startup.LanguageSupport* pInitValue)
     {
-        SetStringHandle(unchecked((c*)pInitValue), "The C++ module failed to load during registration for the unload events.\n");
+        SetStringHandle(unchecked((MessageHolder*)pInitValue), "The C++ module failed to load during registration for the unload events.\n");
         RegisterModuleUninitializer(new EventHandler(OnDomainUnload));
     }
 
@@ -320,7 +320,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-    internal unsafe static void Cleanup(b.LanguageSupport* pInitValue, Exception innerException)
+    internal unsafe static void Cleanup(Startup.LanguageSupport* pInitValue, Exception innerException)
     {
         try
         {
@@ -343,13 +343,13 @@ internal partial class Module1
 
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [DebuggerStepThrough]
-    internal unsafe static void Initialize(b.LanguageSupport* pInitValue)
+    internal unsafe static void Initialize(Startup.LanguageSupport* pInitValue)
     {
         var registeredLoader = false;
         RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
-            SetStringHandle(unchecked((c*)pInitValue), "The C++ module failed to load.\n");
+            SetStringHandle(unchecked((MessageHolder*)pInitValue), "The C++ module failed to load.\n");
             // The increment sits in a constrained finally, so a thread abort cannot fall between
             // counting the loader and setting registeredLoader. Cleanup then runs exactly when the
             // count was raised.
@@ -372,7 +372,7 @@ internal partial class Module1
             }
             // The exception reports the stage message stored most recently through
             // SetStringHandle.
-            ThrowModuleLoadException(GetStringHandle((c*)pInitValue), ex);
+            ThrowModuleLoadException(GetStringHandle((MessageHolder*)pInitValue), ex);
         }
         catch
         {
@@ -380,19 +380,19 @@ internal partial class Module1
             {
                 Cleanup(pInitValue, null);
             }
-            ThrowModuleLoadException(GetStringHandle((c*)pInitValue), null);
+            ThrowModuleLoadException(GetStringHandle((MessageHolder*)pInitValue), null);
         }
     }
 
-    internal unsafe static b.LanguageSupport* ConstructLanguageSupport(b.LanguageSupport* bridgePtrHolder)
+    internal unsafe static Startup.LanguageSupport* ConstructLanguageSupport(Startup.LanguageSupport* bridgePtrHolder)
     {
-        AllocStringHandle(unchecked((c*)bridgePtrHolder));
+        AllocStringHandle(unchecked((MessageHolder*)bridgePtrHolder));
         return bridgePtrHolder;
     }
 
-    internal unsafe static void DestructLanguageSupport(b.LanguageSupport* pInitValue)
+    internal unsafe static void DestructLanguageSupport(Startup.LanguageSupport* pInitValue)
     {
-        FreeStringHandle(unchecked((c*)pInitValue));
+        FreeStringHandle(unchecked((MessageHolder*)pInitValue));
     }
 
     /// <summary>
@@ -400,7 +400,7 @@ internal partial class Module1
     /// calls below read it back from that slot.
     /// </summary>
     [DebuggerStepThrough]
-    internal unsafe static c* AllocStringHandle(c* bridgePtrHolder)
+    internal unsafe static MessageHolder* AllocStringHandle(MessageHolder* bridgePtrHolder)
     {
         var address = unchecked((IntPtr)GCHandle.Alloc(null));
         *(int*)bridgePtrHolder = unchecked((int)address);
@@ -408,7 +408,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static void FreeStringHandle(c* bridgePtrHolder)
+    internal unsafe static void FreeStringHandle(MessageHolder* bridgePtrHolder)
     {
         var intPtr = new IntPtr(*(int*)bridgePtrHolder);
         var gcHandle = (GCHandle)intPtr;
@@ -418,7 +418,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static c* SetStringHandle(c* bridgePtrHolder, string bridgePtr)
+    internal unsafe static MessageHolder* SetStringHandle(MessageHolder* bridgePtrHolder, string bridgePtr)
     {
         var intPtr = new IntPtr(*(int*)bridgePtrHolder);
         var gcHandle = (GCHandle)intPtr;
@@ -426,7 +426,7 @@ internal partial class Module1
         return bridgePtrHolder;
     }
 
-    internal unsafe static string GetStringHandle(c* bridgePtrHolder)
+    internal unsafe static string GetStringHandle(MessageHolder* bridgePtrHolder)
     {
         var intPtr = new IntPtr(*(int*)bridgePtrHolder);
         var gcHandle = (GCHandle)intPtr;
@@ -522,7 +522,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static ModuleHandle GetThisModuleHandle()
     {
-        return typeof(b.ThisModule).Module.ModuleHandle;
+        return typeof(Startup.ThisModule).Module.ModuleHandle;
     }
 
     [DebuggerStepThrough]
@@ -592,29 +592,29 @@ internal partial class Module1
     {
         try
         {
-            if (GetMainForm((k*)((byte*)pThis + 4)).IsDisposed)
+            if (GetMainForm((FormHolder*)((byte*)pThis + 4)).IsDisposed)
             {
                 CreateMainForm(pThis, log);
             }
             *(int*)((byte*)pThis + 36) = num_of_task;
-            GetMainForm((k*)((byte*)pThis + 4)).Update(data, unitNo, nTaskNo, nStartSequenceNo, cycle, rect, gearCoor, mountAxis, num_of_task, unitMultiplier);
+            GetMainForm((FormHolder*)((byte*)pThis + 4)).Update(data, unitNo, nTaskNo, nStartSequenceNo, cycle, rect, gearCoor, mountAxis, num_of_task, unitMultiplier);
             // A form that is already visible, or that has no parent window, is shown without an
             // owner. The native parent is attached only on the first show, because Show(owner) on
             // a visible form throws.
             if (pParent == IntPtr.Zero)
             {
-                GetMainForm((k*)((byte*)pThis + 4)).Show();
+                GetMainForm((FormHolder*)((byte*)pThis + 4)).Show();
             }
-            else if (GetMainForm((k*)((byte*)pThis + 4)).Visible)
+            else if (GetMainForm((FormHolder*)((byte*)pThis + 4)).Visible)
             {
-                GetMainForm((k*)((byte*)pThis + 4)).Show();
+                GetMainForm((FormHolder*)((byte*)pThis + 4)).Show();
             }
             else
             {
                 var iWin32Window = new HwndWrapper(pParent);
-                GetMainForm((k*)((byte*)pThis + 4)).Show(iWin32Window);
+                GetMainForm((FormHolder*)((byte*)pThis + 4)).Show(iWin32Window);
             }
-            GetMainForm((k*)((byte*)pThis + 4)).Activate();
+            GetMainForm((FormHolder*)((byte*)pThis + 4)).Activate();
         }
         catch (Exception ex)
         {
@@ -769,7 +769,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static void FreeFormHandle(k* formHolderPtr)
+    internal unsafe static void FreeFormHandle(FormHolder* formHolderPtr)
     {
         var intPtr = new IntPtr(*(int*)formHolderPtr);
         var gcHandle = (GCHandle)intPtr;
@@ -777,7 +777,7 @@ internal partial class Module1
         *(int*)formHolderPtr = unchecked((int)new IntPtr(0));
     }
 
-    internal unsafe static MCSimulator.Simulator.MainForm GetMainForm(k* formHolderPtr)
+    internal unsafe static MCSimulator.Simulator.MainForm GetMainForm(FormHolder* formHolderPtr)
     {
         var intPtr = new IntPtr(*(int*)formHolderPtr);
         var gcHandle = (GCHandle)intPtr;
@@ -785,7 +785,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static void FreeArgsHandle(l* argsHolderPtr)
+    internal unsafe static void FreeArgsHandle(ArgsHolder* argsHolderPtr)
     {
         var intPtr = new IntPtr(*(int*)argsHolderPtr);
         var gcHandle = (GCHandle)intPtr;
@@ -794,7 +794,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static void FreeParentWindowHandle(n* parentWindowHolderPtr)
+    internal unsafe static void FreeParentWindowHandle(ParentWindowHolder* parentWindowHolderPtr)
     {
         var intPtr = new IntPtr(*(int*)parentWindowHolderPtr);
         var gcHandle = (GCHandle)intPtr;
@@ -803,7 +803,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static void FreeLogHandle(o* logHolderPtr)
+    internal unsafe static void FreeLogHandle(LogHolder* logHolderPtr)
     {
         var intPtr = new IntPtr(*(int*)logHolderPtr);
         var gcHandle = (GCHandle)intPtr;
@@ -812,7 +812,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static void FreeDataHandle(v* dataHolderPtr)
+    internal unsafe static void FreeDataHandle(DataHolder* dataHolderPtr)
     {
         var intPtr = new IntPtr(*(int*)dataHolderPtr);
         var gcHandle = (GCHandle)intPtr;
