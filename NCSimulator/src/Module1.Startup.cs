@@ -13,39 +13,39 @@ internal partial class Module1
 
     internal static __enative_startup_state __native_startup_state;
 
-    internal static bool ay;
+    internal static bool perProcessInitialized;
 
-    internal static bool ba;
+    internal static bool nativeInitialized;
 
-    internal static bool be;
+    internal static bool needsCexit;
 
-    internal static int bb;
+    internal static int loaderCount;
 
-    internal static uint bi;
+    internal static uint __exit_list_size_m;
 
     // Begin and end of the process-level at-exit list. They are void* rather than
     // delegate*<void>*, because Mono aborts when it compiles a method using that type.
-    internal unsafe static void* bj;
+    internal unsafe static void* __onexitbegin_m;
 
-    internal unsafe static void* bk;
+    internal unsafe static void* __onexitend_m;
 
     // A C# module has no per-process or native initialisers.
-    internal static bool cw()
+    internal static bool HasPerProcessInitializers()
     {
         return false;
     }
 
-    internal static bool cx()
+    internal static bool HasNativeInitializers()
     {
         return false;
     }
 
-    internal static void cz()
+    internal static void InitializeProcessExitList()
     {
         _initatexit_m();
     }
 
-    internal unsafe static void dn(Startup.LanguageSupport* pInitValue)
+    internal unsafe static void DoInitialization(Startup.LanguageSupport* pInitValue)
     {
         vtablesState = Startup.Progress.State.Completed;
         InitializeDefaultAppDomain(pInitValue);
@@ -57,22 +57,22 @@ internal partial class Module1
         isInitialized = 1;
     }
 
-    internal unsafe static void dr()
+    internal unsafe static void UninitializeDefaultAppDomain()
     {
         UninitializeProcess(null);
     }
 
-    internal static ValueType ee()
+    internal static ValueType FindDomainCookie()
     {
         return GetDomainCookie();
     }
 
-    internal unsafe static void ed(object value)
+    internal unsafe static void StoreDomainCookie(object value)
     {
         domainCookieHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
     }
 
-    internal unsafe static void ef()
+    internal unsafe static void FreeDomainCookie()
     {
         if (domainCookieHandle != null)
         {
@@ -92,10 +92,10 @@ internal partial class Module1
 
     internal unsafe static void _exit_callback()
     {
-        void* begin = bj;
-        void* end = bk;
-        bj = null;
-        bk = null;
+        void* begin = __onexitbegin_m;
+        void* end = __onexitend_m;
+        __onexitbegin_m = null;
+        __onexitend_m = null;
         RunExitList(begin, end);
     }
 

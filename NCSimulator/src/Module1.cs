@@ -229,7 +229,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsInitializationPending()
     {
-        return (cw() && !ay) || (cx() && !ba && __native_startup_state == default(__enative_startup_state));
+        return (HasPerProcessInitializers() && !perProcessInitialized) || (HasNativeInitializers() && !nativeInitialized && __native_startup_state == default(__enative_startup_state));
     }
 
     internal static void ResetInitialized()
@@ -270,7 +270,7 @@ internal partial class Module1
     internal unsafe static void InitializeDefaultAppDomain(Startup.LanguageSupport* pInitValue)
     {
         SetStringHandle(unchecked((MessageHolder*)pInitValue), "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        cz();
+        InitializeProcessExitList();
     }
 
     [DebuggerStepThrough]
@@ -288,14 +288,14 @@ internal partial class Module1
     internal unsafe static int UninitializeProcess(void* cookie)
     {
         _exit_callback();
-        ay = false;
-        if (be)
+        perProcessInitialized = false;
+        if (needsCexit)
         {
             _cexit();
             __native_startup_state = default(__enative_startup_state);
-            be = false;
+            needsCexit = false;
         }
-        ba = false;
+        nativeInitialized = false;
         return 0;
     }
 
@@ -309,11 +309,11 @@ internal partial class Module1
         {
             // The counter is decremented before the exit callback runs. Only the last loader to
             // leave runs the final teardown, after the callback has finished.
-            var flag = Interlocked.Decrement(ref bb) == 0;
+            var flag = Interlocked.Decrement(ref loaderCount) == 0;
             _app_exit_callback();
             if ((byte)(flag ? 1 : 0) != 0)
             {
-                dr();
+                UninitializeDefaultAppDomain();
             }
         }
     }
@@ -324,11 +324,11 @@ internal partial class Module1
     {
         try
         {
-            var flag = Interlocked.Decrement(ref bb) == 0;
+            var flag = Interlocked.Decrement(ref loaderCount) == 0;
             CallAppExitCallback();
             if ((byte)(flag ? 1 : 0) != 0)
             {
-                dr();
+                UninitializeDefaultAppDomain();
             }
         }
         catch (Exception ex)
@@ -359,10 +359,10 @@ internal partial class Module1
             }
             finally
             {
-                Interlocked.Increment(ref bb);
+                Interlocked.Increment(ref loaderCount);
                 registeredLoader = true;
             }
-            dn(pInitValue);
+            DoInitialization(pInitValue);
         }
         catch (Exception ex)
         {
@@ -448,7 +448,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool HasDomainCookie()
     {
-        var result = ee() != null;
+        var result = FindDomainCookie() != null;
         return result;
     }
 
@@ -461,7 +461,7 @@ internal partial class Module1
         {
             var value = new object();
             domainCookieHandle = null;
-            ed(value);
+            StoreDomainCookie(value);
             domainReferenceCount = 0;
         }
         domainReferenceCount++;
@@ -483,7 +483,7 @@ internal partial class Module1
         domainReferenceCount--;
         if (domainReferenceCount == 0)
         {
-            ef();
+            FreeDomainCookie();
         }
     }
 
@@ -497,9 +497,9 @@ internal partial class Module1
             // 128 bytes give 32 pointer-sized slots on a 32-bit process, which matches the size of
             // 32 set below. The list starts empty, with its end equal to its beginning.
             var intPtr = Marshal.AllocHGlobal(128);
-            bj = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
-            bk = bj;
-            bi = 32u;
+            __onexitbegin_m = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size_m = 32u;
             result = 1;
         }
         return result;
