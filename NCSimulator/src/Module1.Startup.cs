@@ -122,13 +122,13 @@ internal partial class Module1
         Marshal.FreeHGlobal(new IntPtr(begin));
     }
 
-    // Native routines of the simulator: fr tells the native side which task to simulate again,
-    // fp destroys the simulator facade.
-    [DllImport("NCSimulatorNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-    internal static extern void fr(int pThis, int nTaskNo);
+    // Native routines of the simulator: ReloadTask tells the native side which task to simulate
+    // again, DestructSimulator destroys the simulator facade.
+    [DllImport("NCSimulatorNative", CallingConvention = CallingConvention.ThisCall, EntryPoint = "fr", SetLastError = true)]
+    internal static extern void ReloadTask(int pThis, int nTaskNo);
 
-    [DllImport("NCSimulatorNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-    internal unsafe static extern void fp(CNewNCFSimulator* pThis);
+    [DllImport("NCSimulatorNative", CallingConvention = CallingConvention.ThisCall, EntryPoint = "fp", SetLastError = true)]
+    internal unsafe static extern void DestructSimulator(CNewNCFSimulator* pThis);
 
     internal static class Startup
     {

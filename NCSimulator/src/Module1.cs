@@ -646,7 +646,7 @@ internal partial class Module1
         // The native value at +20 is passed on only when it is nonzero, and zero skips the call.
         if (*(int*)((byte*)pThis + 20) != 0)
         {
-            fr(*(int*)((byte*)pThis + 20), e.TaskNo);
+            ReloadTask(*(int*)((byte*)pThis + 20), e.TaskNo);
         }
         *(int*)((byte*)pThis + 32) = 0;
     }
@@ -836,7 +836,7 @@ internal partial class Module1
 
     internal unsafe static void DestroySimulator(CNewNCFSimulator* pThis)
     {
-        fp(pThis);
+        DestructSimulator(pThis);
     }
 
     /// <summary>
