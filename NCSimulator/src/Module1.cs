@@ -384,10 +384,10 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static Startup.LanguageSupport* ConstructLanguageSupport(Startup.LanguageSupport* bridgePtrHolder)
+    internal unsafe static Startup.LanguageSupport* ConstructLanguageSupport(Startup.LanguageSupport* pInitValue)
     {
-        AllocStringHandle(unchecked((MessageHolder*)bridgePtrHolder));
-        return bridgePtrHolder;
+        AllocStringHandle(unchecked((MessageHolder*)pInitValue));
+        return pInitValue;
     }
 
     internal unsafe static void DestructLanguageSupport(Startup.LanguageSupport* pInitValue)
@@ -400,35 +400,35 @@ internal partial class Module1
     /// calls below read it back from that slot.
     /// </summary>
     [DebuggerStepThrough]
-    internal unsafe static MessageHolder* AllocStringHandle(MessageHolder* bridgePtrHolder)
+    internal unsafe static MessageHolder* AllocStringHandle(MessageHolder* messageHolderPtr)
     {
         var address = unchecked((IntPtr)GCHandle.Alloc(null));
-        *(int*)bridgePtrHolder = unchecked((int)address);
-        return bridgePtrHolder;
+        *(int*)messageHolderPtr = unchecked((int)address);
+        return messageHolderPtr;
     }
 
     [DebuggerStepThrough]
-    internal unsafe static void FreeStringHandle(MessageHolder* bridgePtrHolder)
+    internal unsafe static void FreeStringHandle(MessageHolder* messageHolderPtr)
     {
-        var intPtr = new IntPtr(*(int*)bridgePtrHolder);
+        var intPtr = new IntPtr(*(int*)messageHolderPtr);
         var gcHandle = (GCHandle)intPtr;
         // The slot is zeroed after Free so that a stale handle value is not kept.
         gcHandle.Free();
-        *(int*)bridgePtrHolder = unchecked((int)new IntPtr(0));
+        *(int*)messageHolderPtr = unchecked((int)new IntPtr(0));
     }
 
     [DebuggerStepThrough]
-    internal unsafe static MessageHolder* SetStringHandle(MessageHolder* bridgePtrHolder, string bridgePtr)
+    internal unsafe static MessageHolder* SetStringHandle(MessageHolder* messageHolderPtr, string message)
     {
-        var intPtr = new IntPtr(*(int*)bridgePtrHolder);
+        var intPtr = new IntPtr(*(int*)messageHolderPtr);
         var gcHandle = (GCHandle)intPtr;
-        gcHandle.Target = bridgePtr;
-        return bridgePtrHolder;
+        gcHandle.Target = message;
+        return messageHolderPtr;
     }
 
-    internal unsafe static string GetStringHandle(MessageHolder* bridgePtrHolder)
+    internal unsafe static string GetStringHandle(MessageHolder* messageHolderPtr)
     {
-        var intPtr = new IntPtr(*(int*)bridgePtrHolder);
+        var intPtr = new IntPtr(*(int*)messageHolderPtr);
         var gcHandle = (GCHandle)intPtr;
         return (string)gcHandle.Target;
     }
@@ -760,9 +760,9 @@ internal partial class Module1
     /// The message box is owned by the main form, so it opens over the form and blocks it until
     /// dismissed.
     /// </summary>
-    internal static unsafe void ShowMessage(CFormManager* textCallbackHolderPtr, string title, string message, MessageBoxIcon mbicon)
+    internal static unsafe void ShowMessage(CFormManager* pThis, string title, string message, MessageBoxIcon mbicon)
     {
-        var intPtr = new IntPtr(*(int*)((byte*)textCallbackHolderPtr + 4));
+        var intPtr = new IntPtr(*(int*)((byte*)pThis + 4));
         var gcHandle2 = (GCHandle)intPtr;
         var mainForm = (IWin32Window)gcHandle2.Target;
         MessageBox.Show(mainForm, message, title, MessageBoxButtons.OK, mbicon);
