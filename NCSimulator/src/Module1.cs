@@ -269,14 +269,14 @@ internal partial class Module1
 
     internal unsafe static void InitializeDefaultAppDomain(Startup.LanguageSupport* pInitValue)
     {
-        SetStringHandle(unchecked((MessageHolder*)pInitValue), "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        SetStringHandle((MessageHolder*)pInitValue, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         InitializeProcessExitList();
     }
 
     [DebuggerStepThrough]
     internal unsafe static void RegisterUnloadEvents(Startup.LanguageSupport* pInitValue)
     {
-        SetStringHandle(unchecked((MessageHolder*)pInitValue), "The C++ module failed to load during registration for the unload events.\n");
+        SetStringHandle((MessageHolder*)pInitValue, "The C++ module failed to load during registration for the unload events.\n");
         RegisterModuleUninitializer(new EventHandler(OnDomainUnload));
     }
 
@@ -309,9 +309,9 @@ internal partial class Module1
         {
             // The counter is decremented before the exit callback runs. Only the last loader to
             // leave runs the final teardown, after the callback has finished.
-            var flag = Interlocked.Decrement(ref loaderCount) == 0;
+            var lastLoader = Interlocked.Decrement(ref loaderCount) == 0;
             _app_exit_callback();
-            if ((byte)(flag ? 1 : 0) != 0)
+            if (lastLoader)
             {
                 UninitializeDefaultAppDomain();
             }
@@ -324,9 +324,9 @@ internal partial class Module1
     {
         try
         {
-            var flag = Interlocked.Decrement(ref loaderCount) == 0;
+            var lastLoader = Interlocked.Decrement(ref loaderCount) == 0;
             CallAppExitCallback();
-            if ((byte)(flag ? 1 : 0) != 0)
+            if (lastLoader)
             {
                 UninitializeDefaultAppDomain();
             }
@@ -349,7 +349,7 @@ internal partial class Module1
         RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
-            SetStringHandle(unchecked((MessageHolder*)pInitValue), "The C++ module failed to load.\n");
+            SetStringHandle((MessageHolder*)pInitValue, "The C++ module failed to load.\n");
             // The increment sits in a constrained finally, so a thread abort cannot fall between
             // counting the loader and setting registeredLoader. Cleanup then runs exactly when the
             // count was raised.
@@ -386,13 +386,13 @@ internal partial class Module1
 
     internal unsafe static Startup.LanguageSupport* ConstructLanguageSupport(Startup.LanguageSupport* pInitValue)
     {
-        AllocStringHandle(unchecked((MessageHolder*)pInitValue));
+        AllocStringHandle((MessageHolder*)pInitValue);
         return pInitValue;
     }
 
     internal unsafe static void DestructLanguageSupport(Startup.LanguageSupport* pInitValue)
     {
-        FreeStringHandle(unchecked((MessageHolder*)pInitValue));
+        FreeStringHandle((MessageHolder*)pInitValue);
     }
 
     /// <summary>
@@ -414,7 +414,7 @@ internal partial class Module1
         var gcHandle = (GCHandle)intPtr;
         // The slot is zeroed after Free so that a stale handle value is not kept.
         gcHandle.Free();
-        *(int*)messageHolderPtr = unchecked((int)new IntPtr(0));
+        *(int*)messageHolderPtr = 0;
     }
 
     [DebuggerStepThrough]
@@ -448,8 +448,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool HasDomainCookie()
     {
-        var result = FindDomainCookie() != null;
-        return result;
+        return FindDomainCookie() != null;
     }
 
     [DebuggerStepThrough]
@@ -490,14 +489,13 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe int _initatexit_m()
     {
-        var flag = true;
         var result = 0;
-        if (AcquireDomainCookie() == flag)
+        if (AcquireDomainCookie())
         {
             // 128 bytes give 32 pointer-sized slots on a 32-bit process, which matches the size of
             // 32 set below. The list starts empty, with its end equal to its beginning.
             var intPtr = Marshal.AllocHGlobal(128);
-            __onexitbegin_m = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+            __onexitbegin_m = _encode_pointer(intPtr.ToPointer());
             __onexitend_m = __onexitbegin_m;
             __exit_list_size_m = 32u;
             result = 1;
@@ -508,8 +506,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe int _initatexit_app_domain()
     {
-        var flag = true;
-        if (AcquireDomainCookie() == flag)
+        if (AcquireDomainCookie())
         {
             var intPtr = Marshal.AllocHGlobal(128);
             __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
@@ -554,8 +551,7 @@ internal partial class Module1
         gcHandle2.Target = mainForm;
         var intPtr2 = new IntPtr(*(int*)((byte*)pThis + 4));
         var gcHandle4 = (GCHandle)intPtr2;
-        var mainForm2 = (MCSimulator.Simulator.MainForm)gcHandle4.Target;
-        var mainFormListener = new MainFormListener(mainForm2);
+        var mainFormListener = new MainFormListener((MCSimulator.Simulator.MainForm)gcHandle4.Target);
         var intPtr3 = new IntPtr(*(int*)((byte*)pThis + 12));
         var gcHandle5 = (GCHandle)intPtr3;
         gcHandle5.Target = mainFormListener;
@@ -611,8 +607,7 @@ internal partial class Module1
             }
             else
             {
-                var iWin32Window = new HwndWrapper(pParent);
-                GetMainForm((FormHolder*)((byte*)pThis + 4)).Show(iWin32Window);
+                GetMainForm((FormHolder*)((byte*)pThis + 4)).Show(new HwndWrapper(pParent));
             }
             GetMainForm((FormHolder*)((byte*)pThis + 4)).Activate();
         }
@@ -667,16 +662,14 @@ internal partial class Module1
 
     internal static unsafe int IsMainFormVisible(CFormManager* pThis)
     {
-        var flag = true;
         var intPtr = new IntPtr(*(int*)((byte*)pThis + 4));
         var gcHandle2 = (GCHandle)intPtr;
-        var @object = (Control)gcHandle2.Target;
-        if (!@object.IsDisposed)
+        var mainForm = (Control)gcHandle2.Target;
+        if (!mainForm.IsDisposed)
         {
             var intPtr2 = new IntPtr(*(int*)((byte*)pThis + 4));
             var gcHandle4 = (GCHandle)intPtr2;
-            var object2 = (Control)gcHandle4.Target;
-            if (object2.Visible == flag)
+            if (((Control)gcHandle4.Target).Visible)
             {
                 return 1;
             }
@@ -690,14 +683,13 @@ internal partial class Module1
     /// </summary>
     internal unsafe static int ValidateMainForm(CFormManager* pThis)
     {
-        var flag = true;
         var result = 0;
         if (IsMainFormVisible(pThis) == 1)
         {
             var intPtr = new IntPtr(*(int*)((byte*)pThis + 4));
             var gcHandle2 = (GCHandle)intPtr;
             var mainForm = (MCSimulator.Simulator.MainForm)gcHandle2.Target;
-            if (mainForm.ValidateForm() == flag)
+            if (mainForm.ValidateForm())
             {
                 result = 1;
             }
@@ -731,8 +723,7 @@ internal partial class Module1
             {
                 *(int*)((byte*)pThis + 28) = 1;
             }
-            var result = *(int*)((byte*)pThis + 28);
-            return result;
+            return *(int*)((byte*)pThis + 28);
         }
         var intPtr = new IntPtr(*(int*)((byte*)pThis + 4));
         var gcHandle2 = (GCHandle)intPtr;
@@ -774,7 +765,7 @@ internal partial class Module1
         var intPtr = new IntPtr(*(int*)formHolderPtr);
         var gcHandle = (GCHandle)intPtr;
         gcHandle.Free();
-        *(int*)formHolderPtr = unchecked((int)new IntPtr(0));
+        *(int*)formHolderPtr = 0;
     }
 
     internal unsafe static MCSimulator.Simulator.MainForm GetMainForm(FormHolder* formHolderPtr)
@@ -790,7 +781,7 @@ internal partial class Module1
         var intPtr = new IntPtr(*(int*)argsHolderPtr);
         var gcHandle = (GCHandle)intPtr;
         gcHandle.Free();
-        *(int*)argsHolderPtr = unchecked((int)new IntPtr(0));
+        *(int*)argsHolderPtr = 0;
     }
 
     [DebuggerStepThrough]
@@ -799,7 +790,7 @@ internal partial class Module1
         var intPtr = new IntPtr(*(int*)parentWindowHolderPtr);
         var gcHandle = (GCHandle)intPtr;
         gcHandle.Free();
-        *(int*)parentWindowHolderPtr = unchecked((int)new IntPtr(0));
+        *(int*)parentWindowHolderPtr = 0;
     }
 
     [DebuggerStepThrough]
@@ -808,7 +799,7 @@ internal partial class Module1
         var intPtr = new IntPtr(*(int*)logHolderPtr);
         var gcHandle = (GCHandle)intPtr;
         gcHandle.Free();
-        *(int*)logHolderPtr = unchecked((int)new IntPtr(0));
+        *(int*)logHolderPtr = 0;
     }
 
     [DebuggerStepThrough]
@@ -817,7 +808,7 @@ internal partial class Module1
         var intPtr = new IntPtr(*(int*)dataHolderPtr);
         var gcHandle = (GCHandle)intPtr;
         gcHandle.Free();
-        *(int*)dataHolderPtr = unchecked((int)new IntPtr(0));
+        *(int*)dataHolderPtr = 0;
     }
 
     internal unsafe static CLogger* GetNativeLogger(CLogManager* manager)
@@ -847,9 +838,9 @@ internal partial class Module1
     {
         if ((flagParam & 1u) != 0)
         {
-            delete((void*)pThis);
+            delete(pThis);
         }
-        return (void*)pThis;
+        return pThis;
     }
 
     /// <summary>
@@ -998,10 +989,8 @@ internal partial class Module1
                         var simData = (byte*)pOutData[num2];
                         // The records are changed in place, so calling this twice on the same data
                         // divides twice.
-                        var afterValue = *(double*)(simData + (speedOffset - 32)) / num;
-                        *(double*)(simData + (speedOffset - 32)) = afterValue;
-                        var afterValue2 = *(double*)(simData + speedOffset) / num;
-                        *(double*)(simData + speedOffset) = afterValue2;
+                        *(double*)(simData + (speedOffset - 32)) /= num;
+                        *(double*)(simData + speedOffset) /= num;
                         num2++;
                     } while (num2 < nCount);
                 }
