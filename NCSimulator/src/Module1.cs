@@ -872,7 +872,7 @@ internal partial class Module1
         dataTable.Columns.Add("Axis4", Type.GetType("System.Boolean"));
         // The "No" column is the row's index in pOutData, starting at 0, not a value read from the
         // record.
-        var num = 0;
+        var index = 0;
         if (0 < nCount)
         {
             do
@@ -880,9 +880,9 @@ internal partial class Module1
                 // The record layout read here is an int sequence number at byte 0, then doubles
                 // for time at 8, positions at 16 to 40 and speeds at 48 to 72, then four int flags
                 // at 80 to 92.
-                var pSimData = (byte*)pOutData[num];
+                var pSimData = (byte*)pOutData[index];
                 var dataRow = dataTable.NewRow();
-                dataRow["No"] = num;
+                dataRow["No"] = index;
                 dataRow["SequenceNo"] = *(int*)pSimData;
                 dataRow["Time"] = *(double*)(pSimData + 8);
                 dataRow["AxisPosition0"] = *(double*)(pSimData + 16);
@@ -900,9 +900,9 @@ internal partial class Module1
                 dataRow["Axis3"] = *(int*)(pSimData + 88);
                 dataRow["Axis4"] = *(int*)(pSimData + 92);
                 dataTable.Rows.Add(dataRow);
-                num++;
+                index++;
             }
-            while (num < nCount);
+            while (index < nCount);
         }
         return dataTable;
     }
@@ -980,19 +980,19 @@ internal partial class Module1
             // 10^3 = 1000, so a stored position of 12500 becomes 12.5.
             if (unitMultiplier > 0)
             {
-                var num = Math.Pow(10.0, unitMultiplier);
-                var num2 = 0;
+                var divisor = Math.Pow(10.0, unitMultiplier);
+                var index = 0;
                 if (0 < nCount)
                 {
                     do
                     {
-                        var simData = (byte*)pOutData[num2];
+                        var simData = (byte*)pOutData[index];
                         // The records are changed in place, so calling this twice on the same data
                         // divides twice.
-                        *(double*)(simData + (speedOffset - 32)) /= num;
-                        *(double*)(simData + speedOffset) /= num;
-                        num2++;
-                    } while (num2 < nCount);
+                        *(double*)(simData + (speedOffset - 32)) /= divisor;
+                        *(double*)(simData + speedOffset) /= divisor;
+                        index++;
+                    } while (index < nCount);
                 }
             }
             speedOffset += 8;
