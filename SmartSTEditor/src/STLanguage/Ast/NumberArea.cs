@@ -5,7 +5,7 @@ namespace SmartSTEditor.STLanguage.Ast
 {
 	public class NumberArea : Expression
 	{
-		public const byte Expression1ContextID = 5;
+		public const byte Expression1ContextID = Expression.ExpressionContextIDBase; // == 5
 		public const byte Expression2ContextID = 6;
 		protected const byte NumberAreaContextIDBase = 7;
         /// <summary>

@@ -11,7 +11,7 @@ namespace SmartSTEditor.STLanguage.Ast
 		/// <summary>
 		/// Context IDs for this node type start at 5; derived node types offset from this base.
 		/// </summary>
-		protected const byte ReturnStatementContextIDBase = 5;
+		protected const byte ReturnStatementContextIDBase = Statement.StatementContextIDBase; // == 5
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="ReturnStatement"/> class.
