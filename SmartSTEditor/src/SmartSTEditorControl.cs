@@ -422,13 +422,13 @@ namespace SmartSTEditor
                         if (activeHwnd != IntPtr.Zero)
                         {
                             Control activeForm = Control.FromChildHandle(activeHwnd);
-                            PopupControl legendPopup = null;
+                            PopupControl activePopup = null;
                             // Control.FromChildHandle returns null for windows that belong to no
                             // control in this process. The "as" test then yields null and nothing
                             // is closed.
-                            if ((legendPopup = activeForm as PopupControl) != null)
+                            if ((activePopup = activeForm as PopupControl) != null)
                             {
-                                legendPopup.Close();
+                                activePopup.Close();
                             }
                         }
                     }
@@ -583,11 +583,11 @@ namespace SmartSTEditor
                 SmartSTEditor.STLanguage.ExternalEntities.FBStructDeclaration newFBStructDeclaration = 
                     new SmartSTEditor.STLanguage.ExternalEntities.FBStructDeclaration(isFB, name, description);
 
-                string type, name1, input;
+                string type, memberName, input;
                 int leftPos;
                 leftPos = -1;
                 input = "";
-                name1 = "";
+                memberName = "";
                 type = "";
                 // Each entry has the form "type,name[,rest]". "INT,Count,Loop counter" gives type
                 // "INT", name "Count" and rest "Loop counter". "BOOL,Done" gives an empty rest.
@@ -603,15 +603,15 @@ namespace SmartSTEditor
                     leftPos = input.IndexOf(',');
                     if (leftPos != -1)
                     {
-                        name1 = input.Substring(0, leftPos);
+                        memberName = input.Substring(0, leftPos);
                         input = input.Remove(0, leftPos + 1);
                     }
                     else
                     {
-                        name1 = input;
+                        memberName = input;
                         input = "";
                     }
-                    newFBStructDeclaration.AddParameter(type, name1, input);
+                    newFBStructDeclaration.AddParameter(type, memberName, input);
                 }
 
                 stContext.AddFBStructDeclaration(newFBStructDeclaration);
@@ -643,11 +643,11 @@ namespace SmartSTEditor
                     modifiedFBStructDeclarationRef.Description = description;
                     modifiedFBStructDeclarationRef.ResetParameters();
 
-                    string type, name1, input;
+                    string type, memberName, input;
                     int leftPos;
                     leftPos = -1;
                     input = "";
-                    name1 = "";
+                    memberName = "";
                     type = "";
                     foreach (var param in parameters)
                     {
@@ -658,16 +658,16 @@ namespace SmartSTEditor
                         leftPos = input.IndexOf(',');
                         if (leftPos != -1) // historical problem.
                         {
-                            name1 = input.Substring(0, leftPos);
+                            memberName = input.Substring(0, leftPos);
                             input = input.Remove(0, leftPos + 1);
                         }
                         else
                         {
-                            name1 = input;
+                            memberName = input;
                             input = "";
                         }
                             
-                        modifiedFBStructDeclarationRef.AddParameter(type, name1, input);
+                        modifiedFBStructDeclarationRef.AddParameter(type, memberName, input);
                     }
                 }
             }
@@ -868,11 +868,11 @@ namespace SmartSTEditor
                     int LCID = 9;  //English
                     // OpenSubKey only reads the key, so no rights to write under LocalMachine are
                     // needed; it returns null when the key does not exist.
-                    RegistryKey currentUser = Registry.LocalMachine.OpenSubKey("Software\\Omron\\CX-Programmer\\SFCEditorControl");
-                    if (currentUser != null)
+                    RegistryKey cultureKey = Registry.LocalMachine.OpenSubKey("Software\\Omron\\CX-Programmer\\SFCEditorControl");
+                    if (cultureKey != null)
                     {
-                        LCID = (int)currentUser.GetValue("CurrentUICultureLCID", LCID);
-                        currentUser.Close();
+                        LCID = (int)cultureKey.GetValue("CurrentUICultureLCID", LCID);
+                        cultureKey.Close();
                     }
 
                     Thread.CurrentThread.CurrentUICulture = new CultureInfo(LCID);
