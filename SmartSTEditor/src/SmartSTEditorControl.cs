@@ -447,9 +447,9 @@ namespace SmartSTEditor
                 else
                 {
                     tokenStream = syntaxEditor.Document.GetTextStream(syntaxEditor.Caret.Offset);
-                    // When the caret sits at the start of a token that is not a delimiter, the
+                    // When the caret sits at the start of a token that is not an identifier, the
                     // preceding token is examined instead.
-                    if (tokenStream.Token != null && tokenStream.Token.ID != (int)TokenID.Delimiter && tokenStream.IsAtTokenStart)
+                    if (tokenStream.Token != null && tokenStream.Token.ID != (int)TokenID.Identifier && tokenStream.IsAtTokenStart)
                        tokenStream.GoToPreviousToken();
                 }
 

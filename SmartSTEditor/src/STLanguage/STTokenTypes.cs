@@ -85,6 +85,6 @@ namespace SmartSTEditor.STLanguage
 	public class TokenID
 	{
 		public const int Comment = STTokenType.MultiLineComment;
-		public const int Delimiter = STTokenType.Identifier;
+		public const int Identifier = STTokenType.Identifier;
 	}
 }
