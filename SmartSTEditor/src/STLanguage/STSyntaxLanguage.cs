@@ -755,7 +755,7 @@ namespace SmartSTEditor.STLanguage
 
             FindReplaceResultSet result;
             TextStream stream = null;
-            bool retry = false;
+            bool found = false;
             try
             {
                 // Matches that are neither a variable nor a function name are skipped. The loop
@@ -765,28 +765,28 @@ namespace SmartSTEditor.STLanguage
                     result = syntaxEditor.SelectedView.FindReplace.Find(options);
                     if (result.Count == 0)
                     {
-                        retry = false;
+                        found = false;
                         break;
                     }
                     if (result.PastSearchStartOffset)
                     {
-                        retry = false;
+                        found = false;
                         break;
                     }
                     stream = syntaxEditor.Document.GetTextStream(result[0].StartOffset);
                 } while (!(ValidateIdentifierTokenType(stream.Token, IdentifierTokenType.VariableName) 
 					          || ValidateIdentifierTokenType(stream.Token, IdentifierTokenType.FunctionName)));
                 if (stream != null && result.Count != 0 && !result.PastSearchStartOffset)
-                    retry = true;
+                    found = true;
             }
-            catch { retry = false; }
+            catch { found = false; }
 
             // The caret is restored only when the line search was made without selecting the
             // match.
             if (!selFound && lineIndex >= 0)
                 syntaxEditor.Caret.Offset = offset;
 
-            return retry;
+            return found;
         }
 
         /// <summary>
@@ -1480,12 +1480,12 @@ namespace SmartSTEditor.STLanguage
                         if (funcAccessParentheses != -1)
                         {
                             //Mode(PlantF, MODE_VELOCITY) or Mode( PlantF.Inout_1)
-                            TextStream stream2 = document.GetTextStream(funcAccessParentheses - 1);
-                            if (stream2.GoToPreviousNonWhitespaceOrCommentToken() && stream2.Token.ID == (int)STTokenType.Identifier &&
-                                ValidateIdentifierTokenType(stream2.Token, IdentifierTokenType.FunctionName))
+                            TextStream nameStream = document.GetTextStream(funcAccessParentheses - 1);
+                            if (nameStream.GoToPreviousNonWhitespaceOrCommentToken() && nameStream.Token.ID == (int)STTokenType.Identifier &&
+                                ValidateIdentifierTokenType(nameStream.Token, IdentifierTokenType.FunctionName))
                             {
                                 IntelliPromptMemberListItem item;
-                                if (context.Variables.TryGetValue(stream2.TokenText, out item))
+                                if (context.Variables.TryGetValue(nameStream.TokenText, out item))
                                 {
                                     fbName = (item.Tag as Variable).Type;
                                 }
@@ -1521,15 +1521,15 @@ namespace SmartSTEditor.STLanguage
                         // Case-1: 捕获到已经重命名了的SmartTag.
                         TextRange tagTextRange = (TextRange)sTag.Tag;
                         context.SyntaxEditor.IntelliPrompt.SmartTag.Remove(sTag);
-                        TextStream stream2 = document.GetTextStream(tagTextRange.FirstOffset);
-                        if (stream2.Token == null)
+                        TextStream tagStream = document.GetTextStream(tagTextRange.FirstOffset);
+                        if (tagStream.Token == null)
                         {
                             sTag.Tag = stream.Token.TextRange;
                         }
                         else
                         {
-                            tagTextRange = stream2.Token.TextRange;
-                            if (!(stream2.TokenText == stream.TokenText && stream2.Token.ID == (int)STTokenType.Identifier 
+                            tagTextRange = tagStream.Token.TextRange;
+                            if (!(tagStream.TokenText == stream.TokenText && tagStream.Token.ID == (int)STTokenType.Identifier 
                                     && tagTextRange.LastOffset <= context.SyntaxEditor.Caret.Offset 
                                     && tagTextRange.LastOffset >= stream.Token.EndOffset))
                             {
