@@ -449,7 +449,7 @@ namespace SmartSTEditor
                     tokenStream = syntaxEditor.Document.GetTextStream(syntaxEditor.Caret.Offset);
                     // When the caret sits at the start of a token that is not an identifier, the
                     // preceding token is examined instead.
-                    if (tokenStream.Token != null && tokenStream.Token.ID != (int)TokenID.Identifier && tokenStream.IsAtTokenStart)
+                    if (tokenStream.Token != null && tokenStream.Token.ID != TokenID.Identifier && tokenStream.IsAtTokenStart)
                        tokenStream.GoToPreviousToken();
                 }
 
@@ -755,13 +755,13 @@ namespace SmartSTEditor
                 // non-empty selection, at its end. An end that only touches the comment's first
                 // character does not count. In every other case the method returns without
                 // changing anything.
-                if (token.ID != (int)TokenID.Comment)
+                if (token.ID != TokenID.Comment)
                 {
                     if (length == 0) 
                         return;
                     tokenStream = syntaxEditor.Document.GetTextStream(syntaxEditor.SelectedView.Selection.LastOffset);
                     token = tokenStream.Token;
-                    if (token.ID != (int)TokenID.Comment || syntaxEditor.SelectedView.Selection.LastOffset == token.StartOffset) 
+                    if (token.ID != TokenID.Comment || syntaxEditor.SelectedView.Selection.LastOffset == token.StartOffset) 
                         return;
                 }
                 else

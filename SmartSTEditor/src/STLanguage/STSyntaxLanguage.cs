@@ -136,11 +136,11 @@ namespace SmartSTEditor.STLanguage
         {
             switch (token.ID)
             {
-                case (int)STTokenType.MultiLineComment: return HighlightingStyles[HighlightStyleName[(int)HighlightStyleType.HighlightComment]];
-                case (int)STTokenType.String: return HighlightingStyles[HighlightStyleName[(int)HighlightStyleType.HighlightString]];
+                case STTokenType.MultiLineComment: return HighlightingStyles[HighlightStyleName[(int)HighlightStyleType.HighlightComment]];
+                case STTokenType.String: return HighlightingStyles[HighlightStyleName[(int)HighlightStyleType.HighlightString]];
                 // BYTE is listed on its own because its ID is not inside the Keyword_S to
                 // Keyword_E range checked in the default branch.
-                case (int)STTokenKeyID.Keyword_BYTE:
+                case STTokenKeyID.Keyword_BYTE:
                 {
                     return HighlightingStyles[HighlightStyleName[(int)HighlightStyleType.HighlightKeyword]];
                 }
@@ -148,7 +148,7 @@ namespace SmartSTEditor.STLanguage
                 {
                     // Keyword IDs lie strictly between the Keyword_S and Keyword_E markers, so any
                     // new keyword must be placed inside that range to be coloured as a keyword.
-                    if (token.ID > ((int)STTokenKeyID.Keyword_S) && token.ID < ((int)STTokenKeyID.Keyword_E))
+                    if (token.ID > STTokenKeyID.Keyword_S && token.ID < STTokenKeyID.Keyword_E)
                         return HighlightingStyles[HighlightStyleName[(int)HighlightStyleType.HighlightKeyword]];
                     else
                         return token.LexicalState.DefaultHighlightingStyle;
@@ -161,42 +161,42 @@ namespace SmartSTEditor.STLanguage
             // Keyword IDs in the open range between Keyword_S and Keyword_E are resolved through
             // the key table; every other ID falls through to the explicit cases, and an unlisted
             // ID gives null.
-            if (tokenID > ((int)STTokenKeyID.Keyword_S) && tokenID < ((int)STTokenKeyID.Keyword_E))
+            if (tokenID > STTokenKeyID.Keyword_S && tokenID < STTokenKeyID.Keyword_E)
                 return STTokenID.GetTokenKey(tokenID);
             switch (tokenID)
             {
-                case (int)STTokenType.DocumentEnd: return "DocumentEnd";
-                case (int)STTokenType.Whitespace: return "Whitespace";
-                case (int)STTokenType.LineTerminator: return "LineTerminator";
-                case (int)STTokenType.MultiLineComment: return "MultiLineComment";
-                case (int)STTokenType.String: return ResourceTools.GetResourceString("TokenText_StringDelimiter");
-                case (int)STTokenType.Number: return ResourceTools.GetResourceString("TokenText_Number");
-                case (int)STTokenType.Identifier: return ResourceTools.GetResourceString("TokenText_Identifier");
-                case (int)STTokenType.Constant: return ResourceTools.GetResourceString("TokenText_Constant");
+                case STTokenType.DocumentEnd: return "DocumentEnd";
+                case STTokenType.Whitespace: return "Whitespace";
+                case STTokenType.LineTerminator: return "LineTerminator";
+                case STTokenType.MultiLineComment: return "MultiLineComment";
+                case STTokenType.String: return ResourceTools.GetResourceString("TokenText_StringDelimiter");
+                case STTokenType.Number: return ResourceTools.GetResourceString("TokenText_Number");
+                case STTokenType.Identifier: return ResourceTools.GetResourceString("TokenText_Identifier");
+                case STTokenType.Constant: return ResourceTools.GetResourceString("TokenText_Constant");
 
-                case (int)STTokenPunctuatorID.Punctuator_Concat: return "&";
-                case (int)STTokenPunctuatorID.Punctuator_Comma: return ",";
-                case (int)STTokenPunctuatorID.Punctuator_SemiColon: return ";";
-                case (int)STTokenPunctuatorID.Punctuator_Colon: return ":";
-                case (int)STTokenPunctuatorID.Punctuator_Plus: return "+";
-                case (int)STTokenPunctuatorID.Punctuator_Minus: return "-";
-                case (int)STTokenPunctuatorID.Punctuator_Mul: return "*";
-                case (int)STTokenPunctuatorID.Punctuator_Div: return "/";
-                case (int)STTokenPunctuatorID.Punctuator_Power: return "**";
-                case (int)STTokenPunctuatorID.Punctuator_OP: return "(";
-                case (int)STTokenPunctuatorID.Punctuator_CP: return ")";
-                case (int)STTokenPunctuatorID.Punctuator_Assignment: return ":=";
-                case (int)STTokenPunctuatorID.Punctuator_LT: return "<";
-                case (int)STTokenPunctuatorID.Punctuator_LE: return "<=";
-                case (int)STTokenPunctuatorID.Punctuator_GT: return ">";
-                case (int)STTokenPunctuatorID.Punctuator_GE: return ">=";
-                case (int)STTokenPunctuatorID.Punctuator_EQ: return "=";
-                case (int)STTokenPunctuatorID.Punctuator_NE: return "<>";
-                case (int)STTokenPunctuatorID.Punctuator_Dot: return ".";
-                case (int)STTokenPunctuatorID.Punctuator_Range: return "..";
-                case (int)STTokenPunctuatorID.Punctuator_OB: return "[";
-                case (int)STTokenPunctuatorID.Punctuator_CB: return "]";
-                case (int)STTokenPunctuatorID.Punctuator_RightPointer: return "=>";
+                case STTokenPunctuatorID.Punctuator_Concat: return "&";
+                case STTokenPunctuatorID.Punctuator_Comma: return ",";
+                case STTokenPunctuatorID.Punctuator_SemiColon: return ";";
+                case STTokenPunctuatorID.Punctuator_Colon: return ":";
+                case STTokenPunctuatorID.Punctuator_Plus: return "+";
+                case STTokenPunctuatorID.Punctuator_Minus: return "-";
+                case STTokenPunctuatorID.Punctuator_Mul: return "*";
+                case STTokenPunctuatorID.Punctuator_Div: return "/";
+                case STTokenPunctuatorID.Punctuator_Power: return "**";
+                case STTokenPunctuatorID.Punctuator_OP: return "(";
+                case STTokenPunctuatorID.Punctuator_CP: return ")";
+                case STTokenPunctuatorID.Punctuator_Assignment: return ":=";
+                case STTokenPunctuatorID.Punctuator_LT: return "<";
+                case STTokenPunctuatorID.Punctuator_LE: return "<=";
+                case STTokenPunctuatorID.Punctuator_GT: return ">";
+                case STTokenPunctuatorID.Punctuator_GE: return ">=";
+                case STTokenPunctuatorID.Punctuator_EQ: return "=";
+                case STTokenPunctuatorID.Punctuator_NE: return "<>";
+                case STTokenPunctuatorID.Punctuator_Dot: return ".";
+                case STTokenPunctuatorID.Punctuator_Range: return "..";
+                case STTokenPunctuatorID.Punctuator_OB: return "[";
+                case STTokenPunctuatorID.Punctuator_CB: return "]";
+                case STTokenPunctuatorID.Punctuator_RightPointer: return "=>";
                 default: return null;
             }
         }
@@ -208,12 +208,12 @@ namespace SmartSTEditor.STLanguage
             IToken token = node.Document.Tokens.GetTokenAtOffset(node.StartOffset);
             switch (token.ID)
             {
-                case (int)STTokenType.MultiLineComment:
-                case (int)STTokenKeyID.Keyword_IF:
-                case (int)STTokenKeyID.Keyword_CASE:
-                case (int)STTokenKeyID.Keyword_WHILE:
-                case (int)STTokenKeyID.Keyword_REPEAT:
-                case (int)STTokenKeyID.Keyword_FOR:
+                case STTokenType.MultiLineComment:
+                case STTokenKeyID.Keyword_IF:
+                case STTokenKeyID.Keyword_CASE:
+                case STTokenKeyID.Keyword_WHILE:
+                case STTokenKeyID.Keyword_REPEAT:
+                case STTokenKeyID.Keyword_FOR:
                 {
                     // The collapsed text is the first line of the block followed by a made-up
                     // closing part. For example, "IF a THEN\r\n..." becomes "IF a THEN...END_IF",
@@ -223,7 +223,7 @@ namespace SmartSTEditor.STLanguage
                     // A node with no CRLF, or with one at position 0, keeps its full text.
                     if (i > 0)
                     {
-                        if (token.ID != (int)STTokenType.MultiLineComment)
+                        if (token.ID != STTokenType.MultiLineComment)
                             text = string.Format("{0}...END_{1}", node.Text.Substring(0,i), token.Key);
                         else
                             text = string.Format("{0}*)",node.Text.Substring(0,i));
@@ -415,16 +415,16 @@ namespace SmartSTEditor.STLanguage
             // The line is scanned from its first token up to the start of the selection; an
             // unclosed block opener or VAR section anywhere before the caret adds one indent
             // level.
-            while (stream.Token.ID != (int)STTokenType.LineTerminator && stream.Offset < syntaxEditor.SelectedView.Selection.FirstOffset)
+            while (stream.Token.ID != STTokenType.LineTerminator && stream.Offset < syntaxEditor.SelectedView.Selection.FirstOffset)
             {
                 int matchTokenID = 0;
                 switch (stream.Token.ID)
                 {
-                    case (int)STTokenKeyID.Keyword_IF:
-                    case (int)STTokenKeyID.Keyword_CASE:
-                    case (int)STTokenKeyID.Keyword_FOR:
-                    case (int)STTokenKeyID.Keyword_WHILE:
-                    case (int)STTokenKeyID.Keyword_REPEAT:
+                    case STTokenKeyID.Keyword_IF:
+                    case STTokenKeyID.Keyword_CASE:
+                    case STTokenKeyID.Keyword_FOR:
+                    case STTokenKeyID.Keyword_WHILE:
+                    case STTokenKeyID.Keyword_REPEAT:
                         matchTokenID = stream.Token.MatchingTokenID;
                         break;
                 }
@@ -438,8 +438,8 @@ namespace SmartSTEditor.STLanguage
                         break;
                     }
                 }
-                else if (stream.Token.ID == (int)STTokenKeyID.Keyword_VAR
-                    || stream.Token.ID == (int)STTokenKeyID.Keyword_VAR_INPUT)
+                else if (stream.Token.ID == STTokenKeyID.Keyword_VAR
+                    || stream.Token.ID == STTokenKeyID.Keyword_VAR_INPUT)
                 {
                     // This cast assumes the document's semantic data is a CompilationUnit; before a
                     // parse has finished there is none, so no node is found.
@@ -519,19 +519,19 @@ namespace SmartSTEditor.STLanguage
 
                     if (e.Modification.Type == DocumentModificationType.AutoIndent)
                         stream.GoToNextNonWhitespaceOrCommentToken();
-                    else if (e.Modification.Type == DocumentModificationType.AutoComplete && stream.Token.ID == (int)STTokenType.Punctuator_SemiColon)
+                    else if (e.Modification.Type == DocumentModificationType.AutoComplete && stream.Token.ID == STTokenType.Punctuator_SemiColon)
                         stream.GoToPreviousToken();
 
                     switch (stream.Token.ID)
                     {
-                        case (int)STTokenKeyID.Keyword_VAR:
-                        case (int)STTokenKeyID.Keyword_VAR_INPUT:
-                        case (int)STTokenKeyID.Keyword_VAR_OUTPUT:
-                        case (int)STTokenKeyID.Keyword_VAR_IN_OUT:
-                        case (int)STTokenKeyID.Keyword_TRANSITION:
-                        case (int)STTokenKeyID.Keyword_PROCEDURE:
-                        case (int)STTokenKeyID.Keyword_ACTION:
-                        case (int)STTokenKeyID.Keyword_CONFIGURATION:
+                        case STTokenKeyID.Keyword_VAR:
+                        case STTokenKeyID.Keyword_VAR_INPUT:
+                        case STTokenKeyID.Keyword_VAR_OUTPUT:
+                        case STTokenKeyID.Keyword_VAR_IN_OUT:
+                        case STTokenKeyID.Keyword_TRANSITION:
+                        case STTokenKeyID.Keyword_PROCEDURE:
+                        case STTokenKeyID.Keyword_ACTION:
+                        case STTokenKeyID.Keyword_CONFIGURATION:
                         {
                             // MatchTokenIDが見つかったので、フォーマット処理を実行する。
                             matchTokenID = stream.Token.MatchingTokenID;
@@ -540,10 +540,10 @@ namespace SmartSTEditor.STLanguage
 
                         // ELSIF, ELSE, OF and CASE are left alone here, the same as any token not
                         // listed above.
-                        case (int)STTokenKeyID.Keyword_ELSIF:
-                        case (int)STTokenKeyID.Keyword_ELSE:
-                        case (int)STTokenKeyID.Keyword_OF:
-                        case (int)STTokenKeyID.Keyword_CASE:
+                        case STTokenKeyID.Keyword_ELSIF:
+                        case STTokenKeyID.Keyword_ELSE:
+                        case STTokenKeyID.Keyword_OF:
+                        case STTokenKeyID.Keyword_CASE:
                         {
                             return;
                         }
@@ -624,13 +624,13 @@ namespace SmartSTEditor.STLanguage
                 // 判断Colon(:)是否是Assign区域的
 
                 // See if the colon is directly after an identifier
-                if (token.ID != (int)STTokenType.Punctuator_Colon) return;
+                if (token.ID != STTokenType.Punctuator_Colon) return;
 
                 // Skip back if we're inside call
                 if (!stream.GoToPreviousNonWhitespaceOrCommentToken()) return;
                 // For an indexed target such as "a[i]:", the bracket pair is skipped so the
                 // identifier in front of "[" is tested.
-                if (stream.Token.ID == (int)STTokenType.Punctuator_CB)
+                if (stream.Token.ID == STTokenType.Punctuator_CB)
                 {
                     if (!stream.GoToPreviousMatchingToken(stream.Token))
                         return;
@@ -639,7 +639,7 @@ namespace SmartSTEditor.STLanguage
                         return;
                 }
 
-                if (stream.Token.ID == (int)STTokenType.Identifier)
+                if (stream.Token.ID == STTokenType.Identifier)
                     syntaxEditor.Document.ReplaceText(DocumentModificationType.AutoComplete, token.TextRange, ":= ", DocumentModificationOptions.CheckReadOnly);
             }
             else if (keyPressTrigger.Key == ResourceTools.TriggerNameFullSpace)
@@ -648,7 +648,7 @@ namespace SmartSTEditor.STLanguage
                 TextRange tr = new TextRange(syntaxEditor.Caret.Offset - 1, syntaxEditor.Caret.Offset);
                 // The replacement is made only if the character in front of the caret is still the
                 // full-width space, U+3000, and it is replaced by two ASCII spaces.
-                if (syntaxEditor.Document.GetSubstring(tr) == Convert.ToChar('\u3000').ToString())
+                if (syntaxEditor.Document.GetSubstring(tr) == '\u3000'.ToString())
                     syntaxEditor.Document.ReplaceText(DocumentModificationType.AutoReplace, tr, "  ", DocumentModificationOptions.CheckReadOnly);
             }
         }
@@ -803,7 +803,7 @@ namespace SmartSTEditor.STLanguage
             {
                 stream = editor.Document.GetTextStream(editor.Caret.Offset);
                 // When the caret is right after a word, the stream steps back onto that word.
-                if (stream.Token != null && stream.Token.ID != (int)STTokenType.Identifier && stream.IsAtTokenStart)
+                if (stream.Token != null && stream.Token.ID != STTokenType.Identifier && stream.IsAtTokenStart)
                     stream.GoToPreviousToken();
             }
 
@@ -862,11 +862,11 @@ namespace SmartSTEditor.STLanguage
             }
 
             if (((STToken)textStream.Token).IsValidIdentifierType
-                || (textStream.Token.ID > ((int)STTokenKeyID.Keyword_S) && textStream.Token.ID < ((int)STTokenKeyID.Keyword_E)))
+                || (textStream.Token.ID > STTokenKeyID.Keyword_S && textStream.Token.ID < STTokenKeyID.Keyword_E))
             {
                 tokenTextRange = textStream.Token.TextRange;
             }
-            else if (textStream.Token.ID != (int)STTokenType.Punctuator_Dot)
+            else if (textStream.Token.ID != STTokenType.Punctuator_Dot)
                 return false;
 
             // The first character decides the path: identifier-like text loads the general list,
@@ -877,7 +877,7 @@ namespace SmartSTEditor.STLanguage
                 if (!LoadMemberListForNormal(syntaxEditor, textStream))
                     return false;
             } 
-            else if(textStream.Token.ID == (int)STTokenType.Punctuator_Dot && textStream.Offset > 0)
+            else if(textStream.Token.ID == STTokenType.Punctuator_Dot && textStream.Offset > 0)
             {
                 if (!LoadMemberListForTypeMember(syntaxEditor, textStream))
                     return false;
@@ -939,10 +939,10 @@ namespace SmartSTEditor.STLanguage
                 if (previousToken != null){
                 	// A word right after a dot, number, constant or invalid token is not offered
                 	// the general list.
-                	if (previousToken.ID == (int)STTokenType.Punctuator_Dot 
-            		    || previousToken.ID == (int)STTokenType.Number 
-					    || previousToken.ID == (int)STTokenType.Constant 
-					    || previousToken.ID == (int)STTokenType.Invalid)
+                	if (previousToken.ID == STTokenType.Punctuator_Dot 
+            		    || previousToken.ID == STTokenType.Number 
+					    || previousToken.ID == STTokenType.Constant 
+					    || previousToken.ID == STTokenType.Invalid)
                 		return false;
                 }
 			}
@@ -993,7 +993,7 @@ namespace SmartSTEditor.STLanguage
             // The token in front of the given offset must be "(" and the token in front of that a
             // function name.
             stream.GoToPreviousToken();
-            if (stream.Token.ID != (int)STTokenType.Punctuator_OP)
+            if (stream.Token.ID != STTokenType.Punctuator_OP)
                 return false;
             stream.GoToPreviousNonWhitespaceOrCommentToken();
 
@@ -1004,7 +1004,7 @@ namespace SmartSTEditor.STLanguage
             IToken token = stream.PeekTokenReverse();
             // A function name that follows a dot on the same line is a member access, so no
             // parameter info is shown for it.
-            if (token != null && token.ID == (int)STTokenType.Punctuator_Dot && stream.DocumentLineIndex == lineIndex)
+            if (token != null && token.ID == STTokenType.Punctuator_Dot && stream.DocumentLineIndex == lineIndex)
                 return false;
 
             string varName = stream.TokenText;
@@ -1331,7 +1331,7 @@ namespace SmartSTEditor.STLanguage
                 index = i % 2;
                 if (index == 0)
                 {
-                    if (token.ID == (int)STTokenType.Punctuator_Dot)
+                    if (token.ID == STTokenType.Punctuator_Dot)
                         continue;
                     stream.GoToNextToken();
                     break;
@@ -1340,7 +1340,7 @@ namespace SmartSTEditor.STLanguage
                 {
                     // An indexed member such as "b[i]" is read as b, after skipping back over the
                     // brackets.
-                    if (token.ID == (int)STTokenType.Punctuator_CB)
+                    if (token.ID == STTokenType.Punctuator_CB)
                     {
                         if (!stream.GoToPreviousMatchingToken(token))
                             return false;
@@ -1437,13 +1437,13 @@ namespace SmartSTEditor.STLanguage
             while (stream.Offset > minLimitOffset)
             {
                 IToken token = stream.ReadTokenReverse();
-                if (token.ID == (int)STTokenType.Punctuator_CP)
+                if (token.ID == STTokenType.Punctuator_CP)
                 {
                     // Complete "(...)" pairs are skipped, so the result is the nearest "(" that is
                     // still open, and its end offset is returned.
                     stream.GoToPreviousMatchingToken(token);
                 }
-                else if (token.ID == (int)STTokenType.Punctuator_OP)
+                else if (token.ID == STTokenType.Punctuator_OP)
                 {
                     funcAccessParentheses = token.EndOffset;
                     break;
@@ -1457,7 +1457,7 @@ namespace SmartSTEditor.STLanguage
             // Identifiers are visited from the end of the range back to its start.
             TextStream stream = document.GetTextStream(searchRange.LastOffset);
 
-            if (!stream.GoToPreviousTokenWithID((int)STTokenType.Identifier))
+            if (!stream.GoToPreviousTokenWithID(STTokenType.Identifier))
                 return;
 
             STContext context = (STContext)document.Tag;
@@ -1481,7 +1481,7 @@ namespace SmartSTEditor.STLanguage
                         {
                             //Mode(PlantF, MODE_VELOCITY) or Mode( PlantF.Inout_1)
                             TextStream nameStream = document.GetTextStream(funcAccessParentheses - 1);
-                            if (nameStream.GoToPreviousNonWhitespaceOrCommentToken() && nameStream.Token.ID == (int)STTokenType.Identifier &&
+                            if (nameStream.GoToPreviousNonWhitespaceOrCommentToken() && nameStream.Token.ID == STTokenType.Identifier &&
                                 ValidateIdentifierTokenType(nameStream.Token, IdentifierTokenType.FunctionName))
                             {
                                 IntelliPromptMemberListItem item;
@@ -1511,7 +1511,7 @@ namespace SmartSTEditor.STLanguage
                 }
 
                 // Add Smart Tag
-                if (found && stream.Token.ID == (int)STTokenType.Identifier && !context.Variables.ContainsKey(stream.TokenText))
+                if (found && stream.Token.ID == STTokenType.Identifier && !context.Variables.ContainsKey(stream.TokenText))
                 {
                     SmartTag sTag = null;
                     // An existing tag for the same name is moved to this occurrence unless its old
@@ -1529,7 +1529,7 @@ namespace SmartSTEditor.STLanguage
                         else
                         {
                             tagTextRange = tagStream.Token.TextRange;
-                            if (!(tagStream.TokenText == stream.TokenText && tagStream.Token.ID == (int)STTokenType.Identifier 
+                            if (!(tagStream.TokenText == stream.TokenText && tagStream.Token.ID == STTokenType.Identifier 
                                     && tagTextRange.LastOffset <= context.SyntaxEditor.Caret.Offset 
                                     && tagTextRange.LastOffset >= stream.Token.EndOffset))
                             {
@@ -1548,7 +1548,7 @@ namespace SmartSTEditor.STLanguage
                     context.SyntaxEditor.IntelliPrompt.SmartTag.Add(sTag, (TextRange)sTag.Tag,
                         new SmartTagSpanIndicator(sTag, Color.Indigo));
                 }
-                if (!stream.GoToPreviousTokenWithID((int)STTokenType.Identifier))
+                if (!stream.GoToPreviousTokenWithID(STTokenType.Identifier))
                     return;
                 // found is reset for each identifier, because both checks above only clear it.
                 found = true;
