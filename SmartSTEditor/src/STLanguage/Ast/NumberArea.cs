@@ -12,9 +12,9 @@ namespace SmartSTEditor.STLanguage.Ast
         /// Signs live in plain fields, not in ChildNodes, so visitor traversal and child counts
         /// never include them.
         /// </summary>
-        private Expression sIGN1;
+        private Expression sign1;
 
-        private Expression sIGN2;
+        private Expression sign2;
 
 		public NumberArea(Expression sign1, Expression expression1, Expression sign2, Expression expression2,TextRange textRange) : this(textRange)
 		{
@@ -66,11 +66,11 @@ namespace SmartSTEditor.STLanguage.Ast
         {
             get
             {
-                return sIGN1;
+                return sign1;
             }
             set
             {
-                sIGN1 = value;
+                sign1 = value;
             }
         }
 
@@ -78,11 +78,11 @@ namespace SmartSTEditor.STLanguage.Ast
         {
             get
             {
-                return sIGN2;
+                return sign2;
             }
             set
             {
-                sIGN2 = value;
+                sign2 = value;
             }
         }
 
